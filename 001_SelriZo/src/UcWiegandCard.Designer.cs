@@ -1,6 +1,6 @@
 namespace SelriZo
 {
-    partial class UcWiegandCard_Old
+    partial class UcWiegandCard
     {
         private System.ComponentModel.IContainer components = null;
 
@@ -17,8 +17,8 @@ namespace SelriZo
         {
             this.txtDecCode = new System.Windows.Forms.MaskedTextBox();
             this.txtHexCode = new System.Windows.Forms.MaskedTextBox();
-            this.maskedTextBox1 = new System.Windows.Forms.MaskedTextBox();
-            this.maskedTextBox2 = new System.Windows.Forms.MaskedTextBox();
+            this.txtNotationCode = new System.Windows.Forms.MaskedTextBox();
+            this.lblShowCode = new System.Windows.Forms.Label();
             this.SuspendLayout();
             // 
             // txtDecCode
@@ -30,50 +30,48 @@ namespace SelriZo
             this.txtDecCode.Size = new System.Drawing.Size(70, 20);
             this.txtDecCode.TabIndex = 0;
             this.txtDecCode.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
+            this.txtDecCode.TextChanged += new System.EventHandler(this.txtDecCode_TextChanged);
             // 
             // txtHexCode
             // 
             this.txtHexCode.ForeColor = System.Drawing.Color.CornflowerBlue;
-            this.txtHexCode.Location = new System.Drawing.Point(78, 3);
+            this.txtHexCode.Location = new System.Drawing.Point(2, 3);
             this.txtHexCode.Mask = "AAAAAAAAAA";
             this.txtHexCode.Name = "txtHexCode";
             this.txtHexCode.Size = new System.Drawing.Size(86, 20);
             this.txtHexCode.TabIndex = 1;
-            this.txtHexCode.TabStop = false;
             this.txtHexCode.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
             this.txtHexCode.TextChanged += new System.EventHandler(this.txtHexCode_TextChanged);
             // 
-            // maskedTextBox1
+            // txtNotationCode
             // 
-            this.maskedTextBox1.ForeColor = System.Drawing.Color.CornflowerBlue;
-            this.maskedTextBox1.Location = new System.Drawing.Point(170, 3);
-            this.maskedTextBox1.Mask = "AAAAA";
-            this.maskedTextBox1.Name = "maskedTextBox1";
-            this.maskedTextBox1.Size = new System.Drawing.Size(50, 20);
-            this.maskedTextBox1.TabIndex = 2;
-            this.maskedTextBox1.TabStop = false;
-            this.maskedTextBox1.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
+            this.txtNotationCode.ForeColor = System.Drawing.Color.CornflowerBlue;
+            this.txtNotationCode.Location = new System.Drawing.Point(2, 3);
+            this.txtNotationCode.Mask = "000-00000";
+            this.txtNotationCode.Name = "txtNotationCode";
+            this.txtNotationCode.Size = new System.Drawing.Size(86, 20);
+            this.txtNotationCode.TabIndex = 2;
+            this.txtNotationCode.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
+            this.txtNotationCode.TextChanged += new System.EventHandler(this.txtNotationCode_TextChanged);
             // 
-            // maskedTextBox2
+            // lblShowCode
             // 
-            this.maskedTextBox2.ForeColor = System.Drawing.Color.CornflowerBlue;
-            this.maskedTextBox2.Location = new System.Drawing.Point(226, 3);
-            this.maskedTextBox2.Mask = "000-00000";
-            this.maskedTextBox2.Name = "maskedTextBox2";
-            this.maskedTextBox2.Size = new System.Drawing.Size(86, 20);
-            this.maskedTextBox2.TabIndex = 3;
-            this.maskedTextBox2.TabStop = false;
-            this.maskedTextBox2.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
+            this.lblShowCode.ForeColor = System.Drawing.Color.CornflowerBlue;
+            this.lblShowCode.Location = new System.Drawing.Point(96, 3);
+            this.lblShowCode.Name = "lblShowCode";
+            this.lblShowCode.Size = new System.Drawing.Size(220, 20);
+            this.lblShowCode.TabIndex = 3;
+            this.lblShowCode.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             // 
-            // UcWiegandCard_Old
+            // UcWiegandCard
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.Controls.Add(this.maskedTextBox2);
-            this.Controls.Add(this.maskedTextBox1);
+            this.Controls.Add(this.txtNotationCode);
+            this.Controls.Add(this.lblShowCode);
             this.Controls.Add(this.txtHexCode);
             this.Controls.Add(this.txtDecCode);
-            this.Name = "UcWiegandCard_Old";
+            this.Name = "UcWiegandCard";
             this.Size = new System.Drawing.Size(320, 27);
             this.ResumeLayout(false);
             this.PerformLayout();
@@ -81,7 +79,7 @@ namespace SelriZo
 
         internal System.Windows.Forms.MaskedTextBox txtDecCode;
         internal System.Windows.Forms.MaskedTextBox txtHexCode;
-        internal System.Windows.Forms.MaskedTextBox maskedTextBox1;
-        internal System.Windows.Forms.MaskedTextBox maskedTextBox2;
+        private System.Windows.Forms.Label lblShowCode;
+        internal System.Windows.Forms.MaskedTextBox txtNotationCode;
     }
 }

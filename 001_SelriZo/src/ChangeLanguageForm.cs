@@ -1,0 +1,53 @@
+using System;
+using System.Diagnostics;
+using System.Windows.Forms;
+using SelriZo.Dictionary;
+using SelriZo.Properties;
+
+namespace SelriZo
+{
+    /// <summary>
+    /// Modal choice among the .dict files in the dictionaries folder. OK makes the chosen one the
+    /// session language and saves it as the user's setting.
+    /// </summary>
+    public partial class ChangeLanguageForm : Form
+    {
+        public ChangeLanguageForm()
+        {
+            InitializeComponent();
+        }
+
+        private void ChangeLanguageForm_Load(object sender, EventArgs e)
+        {
+            Text = DictionaryHelper.GetString(DictionaryConstants.CHANGE_LANGUAGE);
+            lblLanguage.Text = DictionaryHelper.GetString(DictionaryConstants.SELECT_LANGUAGE) + ":";
+            llblDictionariesFolder.Text = DictionaryHelper.GetString(DictionaryConstants.DICTIONARIES_FOLDER);
+            btnOk.Text = DictionaryHelper.GetString(DictionaryConstants.OK);
+            btnCancel.Text = DictionaryHelper.GetString(DictionaryConstants.CANCEL);
+            cboLanguage.DataSource = DictionaryHelper.GetAvailableDictionaries();
+            cboLanguage.SelectedItem = CurrentSession.CurrentLanguage;
+        }
+
+        private void btnOk_Click(object sender, EventArgs e)
+        {
+            string language = cboLanguage.SelectedItem as string;
+            if (language != null && !language.Equals(CurrentSession.CurrentLanguage))
+            {
+                // The session loads the dictionary and tells every open form.
+                CurrentSession.CurrentLanguage = language;
+                Settings.Default.CurrentLanguage = language;
+                Settings.Default.Save();
+            }
+            DialogResult = DialogResult.OK;
+        }
+
+        private void llblDictionariesFolder_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        {
+            // Starting a folder path through the shell opens it in the file explorer.
+            Process.Start(new ProcessStartInfo()
+            {
+                FileName = DictionaryHelper.DictionariesFolder
+            });
+        }
+    }
+}
