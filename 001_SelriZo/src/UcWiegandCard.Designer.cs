@@ -79,7 +79,7 @@ namespace SelriZo
 
         internal System.Windows.Forms.MaskedTextBox txtDecCode;
         internal System.Windows.Forms.MaskedTextBox txtHexCode;
-        private System.Windows.Forms.Label lblShowCode;
+        internal System.Windows.Forms.Label lblShowCode;
         internal System.Windows.Forms.MaskedTextBox txtNotationCode;
     }
 }

@@ -72,13 +72,16 @@ namespace SelriZo
         }
 
         /// <summary>
-        /// Fills the boxes not being typed in and the shown code from the decimal code; a code
-        /// that fails CheckData shows nothing.
+        /// Fills the boxes not being typed in and the shown code from the decimal code; an
+        /// incomplete or out-of-range code shows nothing.
         /// </summary>
         private void ShowCode()
         {
+            // Inside a TextChanged the box's Text still holds the prompt characters, so the code
+            // is read from its text provider.
+            string code = txtDecCode.MaskedTextProvider.ToString().Trim();
             int value = 0;
-            bool valid = txtDecCode.Text.Trim().Length > 0 && CheckData() && int.TryParse(txtDecCode.Text.Trim(), out value);
+            bool valid = txtDecCode.MaskCompleted && int.TryParse(code, out value) && value <= 0xffffff;
             if (!txtHexCode.Focused)
             {
                 txtHexCode.Text = valid ? value.ToString("X10") : string.Empty;
@@ -87,7 +90,7 @@ namespace SelriZo
             {
                 txtNotationCode.Text = valid ? string.Format("{0:000}-{1:00000}", value >> 16, value & 0xFFFF) : string.Empty;
             }
-            lblShowCode.Text = valid ? Wiegand.FormatCode(txtDecCode.Text.Trim(), CodeShowFormat) : string.Empty;
+            lblShowCode.Text = valid ? Wiegand.FormatCode(code, CodeShowFormat) : string.Empty;
             lblShowCode.Visible = !CodeShowFormat.Equals(CodeInputFormat);
         }
 
@@ -159,8 +162,9 @@ namespace SelriZo
                 return false;
             }
             // An empty box passes. The mask allows up to 99999999, but only values up to 0xffffff
-            // (16777215) are accepted.
-            if (!string.IsNullOrEmpty(txtDecCode.Text.Trim()) && int.Parse(txtDecCode.Text.Trim()) > 0xffffff)
+            // (16777215) are accepted; digits with a gap between them are no number.
+            int value;
+            if (!string.IsNullOrEmpty(txtDecCode.Text.Trim()) && (!int.TryParse(txtDecCode.Text.Trim(), out value) || value > 0xffffff))
             {
                 ret = false;
             }

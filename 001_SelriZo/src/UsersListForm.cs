@@ -123,34 +123,34 @@ namespace SelriZo
         {
             SetupGrid();
             ProcessGrantLevel();
-            CurrentSession.CurrentSiteChanged += new EventHandler<EventArgs<SitePresenter>>(CurrentSession_CurrentSiteChanged);
-            CurrentSession.NewUserAdded += new EventHandler<EventArgs<User>>(CurrentSession_NewUserAdded);
-            CurrentSession.UserUpdatedOrDeleted += new EventHandler<EventArgs<bool>>(CurrentSession_UserUpdatedOrDeleted);
+            CurrentSession.CurrentSiteChanged += new EventHandler<SelriZo.Common.EventArgs<SitePresenter>>(CurrentSession_CurrentSiteChanged);
+            CurrentSession.NewUserAdded += new EventHandler<SelriZo.Common.EventArgs<User>>(CurrentSession_NewUserAdded);
+            CurrentSession.UserUpdatedOrDeleted += new EventHandler<SelriZo.Common.EventArgs<bool>>(CurrentSession_UserUpdatedOrDeleted);
             // Codes are formatted into the list, so a format change reloads it.
             CurrentSession.WiegandFormatChanged += new SignalEventHandler(RefreshGrid);
             CurrentSession.TransmitterFormatChanged += new SignalEventHandler(RefreshGrid);
             LocalizeThis();
             CurrentSession.LanguageChanged += new SignalEventHandler(LocalizeThis);
             pnlCommands.Enabled = !CurrentSession.RealTimeEvents;
-            CurrentSession.RealTimeEventsChanged += new EventHandler<EventArgs<bool>>(CurrentSession_RealTimeEventsChanged);
+            CurrentSession.RealTimeEventsChanged += new EventHandler<SelriZo.Common.EventArgs<bool>>(CurrentSession_RealTimeEventsChanged);
         }
 
-        void CurrentSession_RealTimeEventsChanged(object sender, EventArgs<bool> e)
+        void CurrentSession_RealTimeEventsChanged(object sender, SelriZo.Common.EventArgs<bool> e)
         {
             pnlCommands.Enabled = !e.Value;
         }
 
-        void CurrentSession_NewUserAdded(object sender, EventArgs<User> e)
+        void CurrentSession_NewUserAdded(object sender, SelriZo.Common.EventArgs<User> e)
         {
             RefreshGrid();
         }
 
-        void CurrentSession_UserUpdatedOrDeleted(object sender, EventArgs<bool> e)
+        void CurrentSession_UserUpdatedOrDeleted(object sender, SelriZo.Common.EventArgs<bool> e)
         {
             RefreshGrid();
         }
 
-        void CurrentSession_CurrentSiteChanged(object sender, EventArgs<SitePresenter> e)
+        void CurrentSession_CurrentSiteChanged(object sender, SelriZo.Common.EventArgs<SitePresenter> e)
         {
             RefreshGrid();
             ProcessGrantLevel();
