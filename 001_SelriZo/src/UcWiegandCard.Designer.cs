@@ -52,7 +52,7 @@ namespace SelriZo
             this.txtNotationCode.Size = new System.Drawing.Size(86, 20);
             this.txtNotationCode.TabIndex = 2;
             this.txtNotationCode.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
-            this.txtNotationCode.TextChanged += new System.EventHandler(this.txtNotationCode_TextChanged);
+            this.txtNotationCode.TextChanged += new System.EventHandler(this.txtHexCode_TextChanged);
             // 
             // lblShowCode
             // 

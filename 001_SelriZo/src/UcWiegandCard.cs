@@ -36,7 +36,8 @@ namespace SelriZo
         }
 
         /// <summary>
-        /// Shows only the box for the format; DecNoFormat takes decimals without leading zeros.
+        /// Shows only the box for the format, masked to its length; DecNoFormat takes decimals
+        /// without leading zeros.
         /// </summary>
         public WiegandCodeFormat CodeInputFormat
         {
@@ -47,6 +48,7 @@ namespace SelriZo
                 string code = Code;
                 txtDecCode.Mask = value.Equals(WiegandCodeFormat.DecNoFormat) ? "99999999" : "00000000";
                 txtDecCode.Text = code;
+                txtHexCode.Mask = value.Equals(WiegandCodeFormat.Hex) ? "AAAAAA" : "AAAAAAAAAA";
                 MaskedTextBox input = InputBox;
                 txtHexCode.Visible = input == txtHexCode;
                 txtNotationCode.Visible = input == txtNotationCode;
@@ -72,23 +74,20 @@ namespace SelriZo
         }
 
         /// <summary>
-        /// Fills the boxes not being typed in and the shown code from the decimal code; an
-        /// incomplete or out-of-range code shows nothing.
+        /// Fills the input box, unless it is being typed in, and the shown code from the decimal
+        /// code; an incomplete or out-of-range code shows nothing.
         /// </summary>
         private void ShowCode()
         {
             // Inside a TextChanged the box's Text still holds the prompt characters, so the code
             // is read from its text provider.
             string code = txtDecCode.MaskedTextProvider.ToString().Trim();
-            int value = 0;
+            int value;
             bool valid = txtDecCode.MaskCompleted && int.TryParse(code, out value) && value <= 0xffffff;
-            if (!txtHexCode.Focused)
+            MaskedTextBox input = InputBox;
+            if (input != txtDecCode && !input.Focused)
             {
-                txtHexCode.Text = valid ? value.ToString("X10") : string.Empty;
-            }
-            if (!txtNotationCode.Focused)
-            {
-                txtNotationCode.Text = valid ? string.Format("{0:000}-{1:00000}", value >> 16, value & 0xFFFF) : string.Empty;
+                input.Text = valid ? Wiegand.FormatCode(code, CodeInputFormat) : string.Empty;
             }
             lblShowCode.Text = valid ? Wiegand.FormatCode(code, CodeShowFormat) : string.Empty;
             lblShowCode.Visible = !CodeShowFormat.Equals(CodeInputFormat);
@@ -100,51 +99,21 @@ namespace SelriZo
         }
 
         /// <summary>
-        /// "PPP-SSSSS": the first group 0..255 and the second 0..65535 make the 24-bit code, e.g.
-        /// "001-00001" is 65537.
+        /// Serves the hex and the "PPP-SSSSS" box.
         /// </summary>
-        private void txtNotationCode_TextChanged(object sender, EventArgs e)
-        {
-            if (txtNotationCode.Focused)
-            {
-                int high, low;
-                if (txtNotationCode.MaskCompleted && int.TryParse(txtNotationCode.Text.Substring(0, 3), out high) && high <= 255
-                    && int.TryParse(txtNotationCode.Text.Substring(4, 5), out low) && low <= 0xFFFF)
-                {
-                    txtDecCode.Text = ((high << 16) + low).ToString("00000000");
-                }
-                else
-                {
-                    txtDecCode.Text = string.Empty;
-                }
-            }
-        }
-
         private void txtHexCode_TextChanged(object sender, EventArgs e)
         {
-            // Only typing in the hex box updates the decimal box; ShowCode fills it the other
-            // way.
-            if (txtHexCode.Focused)
+            MaskedTextBox box = (MaskedTextBox)sender;
+            // Only typing in the box updates the decimal box; ShowCode fills it the other way.
+            if (box.Focused)
             {
-                if (!txtHexCode.MaskCompleted)
+                if (!box.MaskCompleted)
                     txtDecCode.Text = string.Empty;
                 else
                 {
-                    txtDecCode.Text = HexToDec(txtHexCode.Text);
+                    txtDecCode.Text = Wiegand.GetCode(box.Text, CodeInputFormat);
                 }
             }
-        }
-
-        private static string HexToDec(string inputStr)
-        {
-            int aux;
-            // MaskCompleted guarantees 10 characters and only the last six are read, e.g.
-            // "0000ABCDEF" gives 11259375. Non-hex text yields empty.
-            if (int.TryParse(inputStr.Substring(4, 6), System.Globalization.NumberStyles.HexNumber, null, out aux))
-            {
-                return aux.ToString("00000000");
-            }
-            return string.Empty;
         }
 
         public bool CheckData()
