@@ -1,0 +1,13 @@
+namespace SelriZo.Common
+{
+    /// <summary>
+    /// A controller reached through a modem.
+    /// </summary>
+    public class ModemController : Controller
+    {
+        public ModemController()
+        {
+            CommunicationType = CommunicationType.Modem;
+        }
+    }
+}

@@ -1,0 +1,13 @@
+namespace SelriZo.Common
+{
+    /// <summary>
+    /// A controller reached through a serial port.
+    /// </summary>
+    public class SerialController : Controller
+    {
+        public SerialController()
+        {
+            CommunicationType = CommunicationType.Serial;
+        }
+    }
+}
