@@ -2,13 +2,12 @@ using System;
 using System.Diagnostics;
 using System.Windows.Forms;
 using SelriZo.Dictionary;
-using SelriZo.Properties;
 
 namespace SelriZo
 {
     /// <summary>
     /// Modal choice among the .dict files in the dictionaries folder. OK makes the chosen one the
-    /// session language and saves it as the user's setting.
+    /// session language.
     /// </summary>
     public partial class ChangeLanguageForm : Form
     {
@@ -33,10 +32,8 @@ namespace SelriZo
             string language = cboLanguage.SelectedItem as string;
             if (language != null && !language.Equals(CurrentSession.CurrentLanguage))
             {
-                // The session loads the dictionary and tells every open form.
+                // The session loads the dictionary, saves the setting and tells every open form.
                 CurrentSession.CurrentLanguage = language;
-                Settings.Default.CurrentLanguage = language;
-                Settings.Default.Save();
             }
             DialogResult = DialogResult.OK;
         }
