@@ -98,7 +98,7 @@ namespace SelriZo
             this.Controls.Add(this.panel1);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedToolWindow;
             this.Name = "ChangeLanguageForm";
-            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "@Change language";
             this.Load += new System.EventHandler(this.ChangeLanguageForm_Load);
             this.panel1.ResumeLayout(false);

@@ -34,7 +34,7 @@ namespace SelriZo
             // 
             // txtHexCode
             // 
-            this.txtHexCode.ForeColor = System.Drawing.Color.CornflowerBlue;
+            this.txtHexCode.ForeColor = System.Drawing.SystemColors.ControlText;
             this.txtHexCode.Location = new System.Drawing.Point(2, 3);
             this.txtHexCode.Mask = "AAAAAAAAAA";
             this.txtHexCode.Name = "txtHexCode";
@@ -45,7 +45,7 @@ namespace SelriZo
             // 
             // txtNotationCode
             // 
-            this.txtNotationCode.ForeColor = System.Drawing.Color.CornflowerBlue;
+            this.txtNotationCode.ForeColor = System.Drawing.SystemColors.ControlText;
             this.txtNotationCode.Location = new System.Drawing.Point(2, 3);
             this.txtNotationCode.Mask = "000-00000";
             this.txtNotationCode.Name = "txtNotationCode";

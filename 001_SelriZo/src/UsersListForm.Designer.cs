@@ -55,7 +55,7 @@ namespace SelriZo
             this.btnNew.Name = "btnNew";
             this.btnNew.Size = new System.Drawing.Size(75, 36);
             this.btnNew.TabIndex = 1;
-            this.btnNew.Text = "@Add new user";
+            this.btnNew.Text = "@New";
             this.btnNew.UseVisualStyleBackColor = true;
             this.btnNew.Click += new System.EventHandler(this.btnNew_Click);
             // 

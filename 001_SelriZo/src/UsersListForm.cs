@@ -81,13 +81,19 @@ namespace SelriZo
             bs.DataSource = GetUsersList();
             this.rgGrid.DataSource = bs;
 
-            rgGrid.SetColumnAppearance("ID", false, string.Empty, -1, RichGridAlignment.Default, RichGridAlignment.Default, string.Empty);
-            rgGrid.SetColumnAppearance("TimeScheduleID", false, string.Empty, -1, RichGridAlignment.Default, RichGridAlignment.Default, string.Empty);
-            rgGrid.SetColumnAppearance("PictureFilename", false, string.Empty, -1, RichGridAlignment.Default, RichGridAlignment.Default, string.Empty);
-            rgGrid.SetColumnAppearance("FirstName", true, string.Empty, 140, RichGridAlignment.Left, RichGridAlignment.Left, string.Empty);
-            rgGrid.SetColumnAppearance("LastName", true, string.Empty, 140, RichGridAlignment.Left, RichGridAlignment.Left, string.Empty);
-            rgGrid.SetColumnAppearance("Address", true, string.Empty, 180, RichGridAlignment.Left, RichGridAlignment.Left, string.Empty);
-            rgGrid.SetColumnAppearance("Status", true, string.Empty, 80, RichGridAlignment.Center, RichGridAlignment.Center, string.Empty);
+            foreach (string column in new string[] { "ID", "TimeScheduleID", "PictureFilename", "Notes" })
+            {
+                rgGrid.SetColumnAppearance(column, false, string.Empty, -1, RichGridAlignment.Default, RichGridAlignment.Default, string.Empty);
+            }
+            // Narrow columns, so that the codes fit beside the names.
+            foreach (string column in new string[] { "FirstName", "LastName", "Address" })
+            {
+                rgGrid.SetColumnAppearance(column, true, string.Empty, 100, RichGridAlignment.Left, RichGridAlignment.Left, string.Empty);
+            }
+            foreach (string column in new string[] { "Phone", "Mobile", "Status", "Transmitter1", "Transmitter2", "Transmitter3", "Wiegand1", "Wiegand2", "Wiegand3" })
+            {
+                rgGrid.SetColumnAppearance(column, true, string.Empty, 72, RichGridAlignment.Center, RichGridAlignment.Center, string.Empty);
+            }
             UIUtils.SetupColumnsHeaderCaption(rgGrid);
         }
 
@@ -159,7 +165,7 @@ namespace SelriZo
         private void LocalizeThis()
         {
             btnOpen.Text = DictionaryHelper.GetString(DictionaryConstants.EDIT);
-            btnNew.Text = DictionaryHelper.GetString(DictionaryConstants.ADD_NEW_USER);
+            btnNew.Text = DictionaryHelper.GetString(DictionaryConstants.NEW);
             btnDelete.Text = DictionaryHelper.GetString(DictionaryConstants.DELETE_USERS);
             btnDeleteAll.Text = DictionaryHelper.GetString(DictionaryConstants.DELETE_ALL);
             btnRefreshList.Text = DictionaryHelper.GetString(DictionaryConstants.REFRESH_LIST);
