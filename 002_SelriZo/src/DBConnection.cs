@@ -1006,7 +1006,7 @@ namespace SelriZo
             try
             {
                 // Late bind to Jet Object library to compact/restructure database.
-                Object jro = Activator.CreateInstance(Type.GetTypeFromProgID("JRO.JetEngine"));
+                Object jro = Activator.CreateInstance(Type.GetType("JRO.JetEngine"));
                 Object[] args = {
 									sourceConnStr,
 									string.Format("Provider=Microsoft.Jet.OLEDB.4.0;Data Source={0};Jet OLEDB:Engine Type=5", tempFilePath)};
