@@ -270,13 +270,13 @@ namespace UiControls
             // Passes only the control as sender. Handlers read the row through
             // GetActiveRowColumnValue.
             if (DoubleClickRow != null)
-                DoubleClickRow(this, EventArgs.Empty);
+                DoubleClickRow(this);
         }
 
         private void OnActiveRowChanged()
         {
             if (ActiveRowChanged != null)
-                ActiveRowChanged(this, EventArgs.Empty);
+                ActiveRowChanged(this);
         }
 
         public void SetColumnAppearance(
@@ -388,7 +388,7 @@ namespace UiControls
                 ultraDropDown.DisplayMember = "Value";
                 ultraDropDown.ValueMember = "Key";
 
-                grid.DisplayLayout.Bands[0].Columns[columnName].Style = ColumnStyle.DropDownList;
+                grid.DisplayLayout.Bands[0].Columns[columnName].Style = Infragistics.Win.UltraWinGrid.ColumnStyle.DropDownList;
                 grid.DisplayLayout.Bands[0].Columns[columnName].ValueList = ultraDropDown;
             }
         }
