@@ -1,0 +1,253 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using SelriZo;
+using SelriZo.AccessPersistence;
+using SelriZo.Common;
+using Xunit;
+
+namespace SiteManager.Tests
+{
+    /// <summary>
+    /// Runs alone: DBConnection holds one static connection, and its message boxes, being modal,
+    /// disable the forms of tests running beside them.
+    /// </summary>
+    [CollectionDefinition("Database", DisableParallelization = true)]
+    public class DatabaseCollection
+    {
+    }
+
+    /// <summary>
+    /// The site and system databases through SiteConfiguration and DBConnection, on copies of the
+    /// built TEMPLATE_SITE/Default.mdb and APPDATA/Sm.mdb.
+    /// </summary>
+    [Collection("Database")]
+    public class DatabaseTests : IDisposable
+    {
+        private static readonly string Output = AppDomain.CurrentDomain.BaseDirectory;
+        private readonly string _folder = Path.Combine(Path.GetTempPath(), "sm-db-" + Guid.NewGuid().ToString("N"));
+        private readonly List<string> _messages = new List<string>();
+        private readonly Timer _closer = new Timer { Interval = 100 };
+
+        public DatabaseTests()
+        {
+            Directory.CreateDirectory(_folder);
+            // DBConnection reports errors in message boxes: record their captions and close them.
+            // The timer ticks on this thread, in the box's message loop.
+            _closer.Tick += (s, e) =>
+            {
+                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal && !f.InvokeRequired).ToList())
+                {
+                    _messages.Add(box.Text);
+                    box.Close();
+                }
+            };
+            _closer.Start();
+        }
+
+        public void Dispose()
+        {
+            _closer.Dispose();
+            SiteConfiguration.FreeAllConnections(true);
+            Directory.Delete(_folder, true);
+        }
+
+        private string Copy(string builtFile, string name)
+        {
+            string path = Path.Combine(_folder, name);
+            File.Copy(Path.Combine(Output, builtFile), path);
+            return path;
+        }
+
+        private string NewSite(string name)
+        {
+            string path = Copy(Path.Combine("TEMPLATE_SITE", "Default.mdb"), name + ".mdb");
+            DBConnection.DbName = path;
+            return path;
+        }
+
+        private static int Count(string table)
+        {
+            return DBConnection.ExecScalarIntCommand("SELECT COUNT(*) FROM " + table);
+        }
+
+        [Fact]
+        public void NewSiteFromTheTemplateHoldsItsInfo()
+        {
+            string path = NewSite("North Gate");
+            Site site = new Site(path) { Description = "Main entrance", ConfiguratorPwd = "12345" };
+            Assert.Equal(DatabaseOpOutcome.Success, SiteConfiguration.WriteSiteInfoToDb(site));
+            Assert.NotEqual(0, site.Id);
+            site.Description = "Both entrances";
+            Assert.Equal(DatabaseOpOutcome.Success, SiteConfiguration.WriteSiteInfoToDb(site));
+
+            Site read = SiteConfiguration.GetSiteFromDb(path, true);
+            Assert.Equal(site.Id, read.Id);
+            Assert.Equal(new[] { "North Gate", "Both entrances", "12345", "11111", "" },
+                new[] { read.SiteName, read.Description, read.ConfiguratorPwd, read.User1Pwd, read.User2Pwd });
+            Assert.Empty(_messages);
+        }
+
+        [Fact]
+        public void ControllerKeepsItsTimeProgramsAndRelaysAndTakesThemAlongWhenDeleted()
+        {
+            NewSite("Controllers");
+            TcpIpController controller = new TcpIpController
+            {
+                ControllerName = "Gate", Group = 3, Address = 5, Buzzer = true, HashKey = 77,
+                IpAddress = "127.0.0.1", TcpPort = 4001, Apb = ApbMode.Wiegand2InWiegand1Out
+            };
+            TimePeriod period = controller.Schedule.TimePeriods[2];
+            period.UsedSubZones = 1;
+            period.ValidDays = PeriodValidity.Monday | PeriodValidity.Friday;
+            period.SubZones[1].StartTime = new TimeSpan(8, 30, 0);
+            period.SubZones[1].EndTime = new TimeSpan(17, 0, 0);
+            controller.Relays[2].OpMode = RelayOperationMode.Timed;
+            controller.Relays[2].TimeValue = 9;
+            controller.Relays[2].Description = "Door";
+            Assert.Equal(DatabaseOpOutcome.Success, SiteConfiguration.WriteCompleteControllerToDb(controller));
+            // Saved again: the rewritten time programs replace their zones.
+            Assert.Equal(DatabaseOpOutcome.Success, SiteConfiguration.WriteCompleteControllerToDb(controller));
+
+            Controller read = SiteConfiguration.GetController(controller.Id);
+            Assert.IsType<TcpIpController>(read);
+            Assert.Equal(new object[] { "Gate", 3, 5, true, 77, 4001, ApbMode.Wiegand2InWiegand1Out },
+                new object[] { read.ControllerName, read.Group, read.Address, read.Buzzer, read.HashKey, read.TcpPort, read.Apb });
+            TimePeriod readPeriod = read.Schedule.TimePeriods[2];
+            Assert.Equal(PeriodValidity.Monday | PeriodValidity.Friday, readPeriod.ValidDays);
+            Assert.Equal(new TimeSpan(8, 30, 0), readPeriod.SubZones[1].StartTime);
+            Assert.Equal(new TimeSpan(17, 0, 0), readPeriod.SubZones[1].EndTime);
+            Assert.Equal(new object[] { RelayOperationMode.Timed, 9, "Door" },
+                new object[] { read.Relays[2].OpMode, read.Relays[2].TimeValue, read.Relays[2].Description });
+            Assert.Equal(TimeSchedule.PERIODS_NUMBER * TimePeriod.SUBZONES_NUMBER, Count("TimePeriodZones"));
+            Assert.Equal(3, (int)SiteConfiguration.GetSiteControllersList().Rows[0]["Group"]);
+            Assert.True(SiteConfiguration.ExistsControllerHashKey(77, 0));
+            Assert.False(SiteConfiguration.ExistsControllerHashKey(77, controller.Id));
+
+            Assert.Equal(DatabaseOpOutcome.Success, SiteConfiguration.DeleteControllerFromDb(controller.Id));
+            Assert.Equal(0, Count("ControllerPeriods") + Count("TimePeriodZones") + Count("ControllerRelays"));
+            Assert.Empty(_messages);
+        }
+
+        [Fact]
+        public void UserWithItsDevicesIsFoundByCodeAndDeletedWithThem()
+        {
+            NewSite("Users");
+            User user = new User { FirstName = "Ann", LastName = "Lee", Notes = "007" };
+            user.RalrefenGroups[1] = 5;
+            user.RalrefenGroups[2] = 3;
+            user.Transmitters[1].Code = "ABC-00123";
+            user.Transmitters[1].Type = TransmitterType.Personal;
+            user.Transmitters[1].Buttons[2].Relay = 4;
+            user.Transmitters[1].Buttons[2].RalrefenGroup = 3;
+            user.Wiegands[1].Code = "00001234";
+            user.Wiegands[1].RalrefenGroups[1] = 3;
+            user.Wiegands[1].RalrefenGroups[2] = 3;
+            Assert.Equal(DatabaseOpOutcome.Success, SiteConfiguration.WriteUserToDb(user));
+            Assert.Equal(DatabaseOpOutcome.Success, SiteConfiguration.WriteUserToDb(user));
+
+            // Codes compare without case, as in Jet.
+            User read = SiteConfiguration.GetUserByTransmitterCode("abc-00123");
+            Assert.Equal(new object[] { user.Id, "Lee", "007", 3, 5 },
+                new object[] { read.Id, read.LastName, read.Notes, read.RalrefenGroups[1], read.RalrefenGroups[2] });
+            Assert.Equal(TransmitterType.Personal, read.Transmitters[1].Type);
+            Assert.Equal(new[] { 4, 3 }, new[] { read.Transmitters[1].Buttons[2].Relay, read.Transmitters[1].Buttons[2].RalrefenGroup });
+            Assert.Equal("00001234", read.Wiegands[1].Code);
+            Assert.Equal(new[] { 3, 0 }, new[] { read.Wiegands[1].RalrefenGroups[1], read.Wiegands[1].RalrefenGroups[2] });
+            Assert.Equal(user.Id, SiteConfiguration.GetUserByWiegandCode("00001234").Id);
+            Assert.Null(SiteConfiguration.GetUserByWiegandCode("00009999"));
+            Assert.Equal(1, SiteConfiguration.CountExistentTransmittersByRange("00100", "00200", "abc"));
+            Assert.Equal(1, SiteConfiguration.CountExistentWiegandsByRange("00001000", "00002000"));
+
+            // What a controller of group 3 gets: the transmitter with its button's relay, and the card.
+            List<RalrefenUser> device = SiteConfiguration.GetSiteRalrefenUsers(3).Values.ToList();
+            Assert.Equal(new[] { "ABC-00123", "00001234" }, device.Select(u => u.Code));
+            Assert.Equal(new[] { 0, 4, 0, 0 }, device[0].ButtonRelays);
+            Assert.Equal(new[] { "00001234", "ABC-00123" },
+                new[] { SiteConfiguration.GetSiteUsersList().Rows[0]["Wiegand1"], SiteConfiguration.GetSiteUsersListByRalrefenGroup(5).Rows[0]["Transmitter1"] });
+
+            Assert.Equal(DatabaseOpOutcome.Success, SiteConfiguration.DeleteUserFromDb(user.Id));
+            Assert.Equal(0, Count("UserGroups") + Count("UserTransmitters") + Count("TransmitterButtons")
+                + Count("UserWiegands") + Count("WiegandGroups"));
+            Assert.Equal(0, SiteConfiguration.GetUserIdByTransmitterCode("ABC-00123"));
+            Assert.Empty(_messages);
+        }
+
+        [Fact]
+        public void EventsAreFilteredByDateRangeAndSource()
+        {
+            NewSite("Events");
+            DateTime today = DateTime.Today;
+            SiteConfiguration.WriteRalrefenEventToDb(new RalrefenEvent(today.AddHours(1)) { SourceType = RalrefenEventSource.Controller });
+            SiteConfiguration.WriteRalrefenEventToDb(new RalrefenEvent(today.AddDays(-3)) { SourceType = RalrefenEventSource.Host });
+            SiteConfiguration.WriteRalrefenEventToDb(new RalrefenEvent(today.AddDays(-10)) { SourceType = RalrefenEventSource.Controller });
+
+            Assert.Equal(2, SiteConfiguration.GetSiteEventsList(2, today.AddDays(-5), today.AddDays(1)).Rows.Count);
+            var fromControllers = SiteConfiguration.GetSiteEventsList((int)RalrefenEventSource.Controller, today.AddDays(-20), today.AddDays(1));
+            Assert.Equal(new[] { today.AddHours(1), today.AddDays(-10) }, fromControllers.Rows.Cast<System.Data.DataRow>().Select(r => (DateTime)r["EventDate"]));
+            Assert.Equal(1, SiteConfiguration.GetSiteEventsList((int)RalrefenEventSource.Host, today.AddDays(-5), today).Rows.Count);
+
+            var todays = SiteConfiguration.GetSiteTodayEventsList();
+            Assert.Equal(1, todays.Rows.Count);
+            Assert.Equal(0, SiteConfiguration.GetSiteTodayEventsList((int)todays.Rows[0]["ID"]).Rows.Count);
+            Assert.True(SiteConfiguration.DeleteAllEventsFromDb());
+            Assert.Equal(0, Count("Events"));
+            Assert.Empty(_messages);
+        }
+
+        [Fact]
+        public void SystemModemsAreReadAndSaved()
+        {
+            DBConnection.SystemDbName = Copy(Path.Combine("APPDATA", "Sm.mdb"), "Sm.mdb");
+            ControllerModem modem = new ControllerModem("Office modem", "COM3");
+            // A modem without its own dialog gets the template's.
+            SiteConfiguration.GetSystemModemDialogItems(modem);
+            Assert.Equal(new[] { ModemCommand.Init, ModemCommand.Init, ModemCommand.Dial }, modem.DialogItems.Values.Select(i => i.Command).ToArray());
+            Assert.Equal("CONNECT", modem.DialogItems[3].ExpectedAnswer);
+
+            modem.DialogItems[3].CommandToSend = "ATDP";
+            Assert.Equal(DatabaseOpOutcome.Success, SiteConfiguration.WriteModemToDb(modem));
+            modem.DialogItems.Remove(2);
+            Assert.Equal(DatabaseOpOutcome.Success, SiteConfiguration.WriteModemToDb(modem));
+
+            ControllerModem read = new ControllerModem("OFFICE MODEM", "COM3");
+            SiteConfiguration.GetSystemModemDialogItems(read);
+            Assert.Equal(new[] { "ATZ", "ATDP" }, read.DialogItems.Values.Select(i => i.CommandToSend));
+            Assert.Empty(_messages);
+        }
+
+        [Fact]
+        public void CompactedSiteKeepsItsRows()
+        {
+            string path = NewSite("Compact");
+            for (int i = 0; i < 100; i++)
+            {
+                SiteConfiguration.WriteRalrefenEventToDb(new RalrefenEvent(DateTime.Today) { Details = new string('x', 250) });
+            }
+            DBConnection.ExecCommand("DELETE FROM Events WHERE ID > 1");
+            SiteConfiguration.FreeAllConnections(true);
+            long size = new FileInfo(path).Length;
+
+            // Its result is false under Mono, where Marshal.ReleaseComObject refuses the managed engine
+            // once the work is done; the caller ignores it.
+            DbUtils.CompactAccessDatabase(path, path, Path.Combine(_folder, "TempDb"));
+            Assert.True(new FileInfo(path).Length < size);
+            DBConnection.DbName = path;
+            Assert.Equal(1, Count("Events"));
+            Assert.False(File.Exists(Path.Combine(_folder, "TempDb")));
+            Assert.Empty(_messages);
+        }
+
+        [Fact]
+        public void MissingSiteFileIsReportedAndNotCreated()
+        {
+            string path = Path.Combine(_folder, "Gone.mdb");
+            Site site = SiteConfiguration.GetSiteFromDb(path, true);
+            Assert.Equal(0, site.Id);
+            Assert.False(File.Exists(path));
+            Assert.Equal(new[] { "Errore accesso database" }, _messages);
+        }
+    }
+}
