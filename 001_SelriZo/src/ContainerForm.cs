@@ -635,8 +635,8 @@ namespace SelriZo {
                     msg = string.Format("{6}: {0:D2}:{1:D2}:{2:D2} [{7}: {3:D2}:{4:D2}:{5:D2}]",
                                         e.Value.Hours, e.Value.Minutes, e.Value.Seconds,
                                         toLive.Hours, toLive.Minutes, toLive.Seconds,
-                                        DictionaryHelper.GetString(MlsDefinitions.CONTROLLER_CONNECTION_TIME_ELAPSED),
-                                        DictionaryHelper.GetString(MlsDefinitions.CONTROLLER_CONNECTION_TIME_TO_LIVE));
+                                        DictionaryHelper.GetString(DictionaryConstants.CONNECTION_TIME),
+                                        DictionaryHelper.GetString(DictionaryConstants.AUTO_DISCONNECT_IN));
                     lblConnectionData.Text = msg;
 
             }
@@ -656,7 +656,7 @@ namespace SelriZo {
         /// </summary>
         void CurrentSession_CurrentUserChanged(object sender, Common.EventArgs<User> e) {
             ebLeft.Groups["CURRENT_USER"].Visible = e.Value != null;
-            lblCurrentUser.Text = CurrentSession.CurrentUser != null ? string.Format("{0} {1}", CurrentSession.CurrentUser.FirstName, CurrentSession.CurrentUser.LastName) : DictionaryHelper.GetString(MlsDefinitions.NONE);
+            lblCurrentUser.Text = CurrentSession.CurrentUser != null ? string.Format("{0} {1}", CurrentSession.CurrentUser.FirstName, CurrentSession.CurrentUser.LastName) : DictionaryHelper.GetString(DictionaryConstants.NONE);
             if (e.Value != null) {
                 ExplorerGroup group = ebLeft.Groups["CURRENT_USER"];
                 string title = string.Format("{0} - {1}", group.Text, group.Items["USER_DETAIL"].Text);
@@ -669,7 +669,7 @@ namespace SelriZo {
         /// </summary>
         void CurrentSession_CurrentControllerChanged(object sender, Common.EventArgs<Controller> e) {
             ebLeft.Groups["CURRENT_CONTROLLER"].Visible = e.Value != null;
-            lblCurrentController.Text = CurrentSession.CurrentController != null ? string.Format("{0} - {1}", CurrentSession.CurrentController.ControllerName, CurrentSession.CurrentController.Location) : DictionaryHelper.GetString(MlsDefinitions.NONE);
+            lblCurrentController.Text = CurrentSession.CurrentController != null ? string.Format("{0} - {1}", CurrentSession.CurrentController.ControllerName, CurrentSession.CurrentController.Location) : DictionaryHelper.GetString(DictionaryConstants.NONE);
             if (e.Value != null) {
                 ExplorerGroup group = ebLeft.Groups["CURRENT_CONTROLLER"];
                 string title = string.Format("{0} - {1}", group.Text, group.Items["CONTROLLER_CONFIG"].Text);
@@ -684,7 +684,7 @@ namespace SelriZo {
         void CurrentSession_CurrentSiteChanged(object sender, Common.EventArgs<SitePresenter> e) {
 
             ebLeft.Groups["CURRENT_SITE"].Visible = e.Value != null;
-            lblCurrentSite.Text = CurrentSession.CurrentSite != null ? CurrentSession.CurrentSite.Site.SiteName : DictionaryHelper.GetString(MlsDefinitions.NONE);
+            lblCurrentSite.Text = CurrentSession.CurrentSite != null ? CurrentSession.CurrentSite.Site.SiteName : DictionaryHelper.GetString(DictionaryConstants.NONE);
             if (e.Value != null) {
                 var group = ebLeft.Groups["CURRENT_SITE"];
                 var title = string.Format("{0} - {1}", group.Text, group.Items["SITE_DETAILS"].Text);
@@ -696,7 +696,7 @@ namespace SelriZo {
                 var group = ebLeft.Groups["SITE_LIST"];
                 currentGroup = group;
                 ShowForm(group.Key, group.Text);
-                lblCurrentAccess.Text = DictionaryHelper.GetString(MlsDefinitions.NONE);
+                lblCurrentAccess.Text = DictionaryHelper.GetString(DictionaryConstants.NONE);
                 ShowForm(group.Key, group.Text);
             }
         }
@@ -709,18 +709,18 @@ namespace SelriZo {
         private void ContainerForm_FormClosing(object sender, FormClosingEventArgs e) {
             if (e.CloseReason.Equals(CloseReason.UserClosing)) {
                 if (!UiDataSources.DataSourcesInitializationComplete) {
-                    MessageBox.Show(DictionaryHelper.GetString(MlsDefinitions.CANNOT_CLOSE_UNTIL_INIT_COMPLETE), DictionaryHelper.GetString(MlsDefinitions.EXIT), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    MessageBox.Show(DictionaryHelper.GetString(DictionaryConstants.APPLICATION_STILL_INITIALIZING), DictionaryHelper.GetString(DictionaryConstants.SESSION_END), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     e.Cancel = true;
                     return;
                 }
 
                 if (CurrentSession.CurrentSite != null && !CurrentSession.CurrentSite.CanClose()) {
-                    MessageBox.Show(DictionaryHelper.GetString(MlsDefinitions.CANNOT_CLOSE_UNTIL_OPERATION_COMPLETE), DictionaryHelper.GetString(MlsDefinitions.EXIT), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    MessageBox.Show(DictionaryHelper.GetString(DictionaryConstants.CURRENT_CONTROLLER_IS_CONNECTED), DictionaryHelper.GetString(DictionaryConstants.SESSION_END), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     e.Cancel = true;
                     return;
                 }
 
-                DialogResult res = MessageBox.Show(DictionaryHelper.GetString(MlsDefinitions.EXIT_ARE_YOU_SURE), DictionaryHelper.GetString(MlsDefinitions.CONFIRM), MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
+                DialogResult res = MessageBox.Show(DictionaryHelper.GetString(DictionaryConstants.QUIT_APPLICATION_Q), DictionaryHelper.GetString(DictionaryConstants.CONFIRM), MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
                 if (res != DialogResult.OK) {
                     e.Cancel = true;
                     return;
@@ -748,17 +748,17 @@ namespace SelriZo {
         /// </summary>
         private void LocalizeThis() {
             Text = Application.ProductName;
-            blbControllerOnLineCaption.Text = DictionaryHelper.GetString(MlsDefinitions.ONLINE) + ":";
-            lblCurrentAccessCaption.Text = DictionaryHelper.GetString(MlsDefinitions.ACCESS_AS) + ":";
-            lblCurrentUserCaption.Text = DictionaryHelper.GetString(MlsDefinitions.CURRENT_USER) + ":";
-            lblCurrentControllerCaption.Text = DictionaryHelper.GetString(MlsDefinitions.CURRENT_SONTROLLER) + ":";
-            lblCurrentSiteCaption.Text = DictionaryHelper.GetString(MlsDefinitions.CURRENT_SITE) + ":";
-            lblCurrentAccess.Text = CurrentSession.CurrentSite != null ? UiDataSources.GrantLevels[CurrentSession.CurrentGrantLevel] : DictionaryHelper.GetString(MlsDefinitions.NONE);
-            lblCurrentController.Text = CurrentSession.CurrentController != null ? string.Format("{0} - {1}", CurrentSession.CurrentController.ControllerName, CurrentSession.CurrentController.Location) : DictionaryHelper.GetString(MlsDefinitions.NONE);
-            lblCurrentUser.Text = CurrentSession.CurrentUser != null ? string.Format("{0} {1}", CurrentSession.CurrentUser.FirstName, CurrentSession.CurrentUser.LastName) : DictionaryHelper.GetString(MlsDefinitions.NONE);
-            lblCurrentSite.Text = CurrentSession.CurrentSite != null ? CurrentSession.CurrentSite.Site.SiteName : DictionaryHelper.GetString(MlsDefinitions.NONE);
+            blbControllerOnLineCaption.Text = DictionaryHelper.GetString(DictionaryConstants.ON_LINE) + ":";
+            lblCurrentAccessCaption.Text = DictionaryHelper.GetString(DictionaryConstants.ACCESS) + ":";
+            lblCurrentUserCaption.Text = DictionaryHelper.GetString(DictionaryConstants.CURRENT_USER) + ":";
+            lblCurrentControllerCaption.Text = DictionaryHelper.GetString(DictionaryConstants.CURRENT_CONTROLLER) + ":";
+            lblCurrentSiteCaption.Text = DictionaryHelper.GetString(DictionaryConstants.CURRENT_SITE) + ":";
+            lblCurrentAccess.Text = CurrentSession.CurrentSite != null ? UiDataSources.GrantLevels[CurrentSession.CurrentGrantLevel] : DictionaryHelper.GetString(DictionaryConstants.NONE);
+            lblCurrentController.Text = CurrentSession.CurrentController != null ? string.Format("{0} - {1}", CurrentSession.CurrentController.ControllerName, CurrentSession.CurrentController.Location) : DictionaryHelper.GetString(DictionaryConstants.NONE);
+            lblCurrentUser.Text = CurrentSession.CurrentUser != null ? string.Format("{0} {1}", CurrentSession.CurrentUser.FirstName, CurrentSession.CurrentUser.LastName) : DictionaryHelper.GetString(DictionaryConstants.NONE);
+            lblCurrentSite.Text = CurrentSession.CurrentSite != null ? CurrentSession.CurrentSite.Site.SiteName : DictionaryHelper.GetString(DictionaryConstants.NONE);
             // With no controller the label shows No, the same as a disconnected controller.
-            lblControllerOnLine.Text = CurrentSession.CurrentController != null ? CurrentSession.CurrentController.IsConnected ? DictionaryHelper.GetString(MlsDefinitions.YES) : DictionaryHelper.GetString(MlsDefinitions.NO) : DictionaryHelper.GetString(MlsDefinitions.NO);
+            lblControllerOnLine.Text = CurrentSession.CurrentController != null ? CurrentSession.CurrentController.IsConnected ? DictionaryHelper.GetString(DictionaryConstants.YES) : DictionaryHelper.GetString(DictionaryConstants.NO) : DictionaryHelper.GetString(DictionaryConstants.NO);
             LocalizeExplorerBar();
             // The title is the group caption alone, or "group - item" when an item is current.
             string contentText = currentGroup == null ? string.Empty : currentItem == null ? currentGroup.Text : string.Format("{0} - {1}", currentGroup.Text, currentItem.Text);
@@ -771,29 +771,29 @@ namespace SelriZo {
         /// </summary>
         private void LocalizeExplorerBar() {
             ExplorerGroup group = ebLeft.Groups["SITE_LIST"];
-            group.Text = DictionaryHelper.GetString(MlsDefinitions.SITE_LIST);
-            group.Items["HELP"].Text = DictionaryHelper.GetString(MlsDefinitions.HELP);
-            group.Items["CHANGE_LANGUAGE"].Text = DictionaryHelper.GetString(MlsDefinitions.CHANGE_LANGUAGE);
+            group.Text = DictionaryHelper.GetString(DictionaryConstants.HOME);
+            group.Items["HELP"].Text = DictionaryHelper.GetString(DictionaryConstants.HELP);
+            group.Items["CHANGE_LANGUAGE"].Text = DictionaryHelper.GetString(DictionaryConstants.CHANGE_LANGUAGE);
 
             group = ebLeft.Groups["CURRENT_SITE"];
             group.Text = DictionaryHelper.GetString(CurrentSiteGroupText);
-            group.Items["SITE_DETAILS"].Text = DictionaryHelper.GetString(MlsDefinitions.SITE_DETAILS);
-            group.Items["SITE_CONTROLLERS"].Text = DictionaryHelper.GetString(MlsDefinitions.SITE_CONTROLLERS);
-            group.Items["SITE_USERS"].Text = DictionaryHelper.GetString(MlsDefinitions.USERS);
-            group.Items["SITE_EVENTS"].Text = DictionaryHelper.GetString(MlsDefinitions.SITE_EVENTS);
-            group.Items["BATCH_UTILS"].Text = DictionaryHelper.GetString(MlsDefinitions.BATCH_UTILS);
-            group.Items["SYSTEM_MODEMS"].Text = DictionaryHelper.GetString(MlsDefinitions.SYSTEM_MODEMS);
+            group.Items["SITE_DETAILS"].Text = DictionaryHelper.GetString(DictionaryConstants.DETAILS);
+            group.Items["SITE_CONTROLLERS"].Text = DictionaryHelper.GetString(DictionaryConstants.CONTROLLERS);
+            group.Items["SITE_USERS"].Text = DictionaryHelper.GetString(DictionaryConstants.USERS);
+            group.Items["SITE_EVENTS"].Text = DictionaryHelper.GetString(DictionaryConstants.EVENTS);
+            group.Items["BATCH_UTILS"].Text = DictionaryHelper.GetString(DictionaryConstants.BATCH_UTILS);
+            group.Items["SYSTEM_MODEMS"].Text = DictionaryHelper.GetString(DictionaryConstants.SYSTEM_MODEMS);
 
             group = ebLeft.Groups["CURRENT_CONTROLLER"];
             group.Text = DictionaryHelper.GetString(CurrentControllerGroupText);
-            group.Items["CONTROLLER_CONFIG"].Text = DictionaryHelper.GetString(MlsDefinitions.CONTROLLER_CONFIG);
-            group.Items["CONTROLLER_USERS"].Text = DictionaryHelper.GetString(MlsDefinitions.USERS);
-            group.Items["CONTROLLER_SCHEDULE"].Text = DictionaryHelper.GetString(MlsDefinitions.CONTROLLER_SCHEDULE);
-            group.Items["CONTROLLER_CONNECT"].Text = DictionaryHelper.GetString(MlsDefinitions.CONNECT);
+            group.Items["CONTROLLER_CONFIG"].Text = DictionaryHelper.GetString(DictionaryConstants.CONFIGURATION);
+            group.Items["CONTROLLER_USERS"].Text = DictionaryHelper.GetString(DictionaryConstants.USERS);
+            group.Items["CONTROLLER_SCHEDULE"].Text = DictionaryHelper.GetString(DictionaryConstants.TIME_SCHEDULES);
+            group.Items["CONTROLLER_CONNECT"].Text = DictionaryHelper.GetString(DictionaryConstants.CONNECT);
 
             group = ebLeft.Groups["CURRENT_USER"];
             group.Text = DictionaryHelper.GetString(CurrentUserGroupText);
-            group.Items["USER_DETAIL"].Text = DictionaryHelper.GetString(MlsDefinitions.SITE_DETAILS);
+            group.Items["USER_DETAIL"].Text = DictionaryHelper.GetString(DictionaryConstants.DETAILS);
         }
 
         /// <summary>
@@ -828,30 +828,30 @@ namespace SelriZo {
         /// imlSmall.
         /// </summary>
         private void InitExplorerBar() {
-            ExplorerGroup group = ebLeft.AddGroup("SITE_LIST", DictionaryHelper.GetString(MlsDefinitions.SITE_LIST), "home.png");
+            ExplorerGroup group = ebLeft.AddGroup("SITE_LIST", DictionaryHelper.GetString(DictionaryConstants.HOME), "home.png");
             group.CanCollapse = false;
-            group.AddItem("HELP", DictionaryHelper.GetString(MlsDefinitions.HELP), "support.png");
-            group.AddItem("CHANGE_LANGUAGE", DictionaryHelper.GetString(MlsDefinitions.CHANGE_LANGUAGE), "addressbook.png");
+            group.AddItem("HELP", DictionaryHelper.GetString(DictionaryConstants.HELP), "support.png");
+            group.AddItem("CHANGE_LANGUAGE", DictionaryHelper.GetString(DictionaryConstants.CHANGE_LANGUAGE), "addressbook.png");
 
             group = ebLeft.AddGroup("CURRENT_SITE", DictionaryHelper.GetString(CurrentSiteGroupText), "database.png");
             group.Visible = false;
-            group.AddItem("SITE_DETAILS", DictionaryHelper.GetString(MlsDefinitions.SITE_DETAILS), "network.png");
-            group.AddItem("SITE_CONTROLLERS", DictionaryHelper.GetString(MlsDefinitions.SITE_CONTROLLERS), "disk_space.png");
-            group.AddItem("SITE_USERS", DictionaryHelper.GetString(MlsDefinitions.USERS), "group.png");
-            group.AddItem("SITE_EVENTS", DictionaryHelper.GetString(MlsDefinitions.SITE_EVENTS), "Forms.png");
-            group.AddItem("BATCH_UTILS", DictionaryHelper.GetString(MlsDefinitions.BATCH_UTILS), "archive.png");
-            group.AddItem("SYSTEM_MODEMS", DictionaryHelper.GetString(MlsDefinitions.SYSTEM_MODEMS), "upload.png");
+            group.AddItem("SITE_DETAILS", DictionaryHelper.GetString(DictionaryConstants.DETAILS), "network.png");
+            group.AddItem("SITE_CONTROLLERS", DictionaryHelper.GetString(DictionaryConstants.CONTROLLERS), "disk_space.png");
+            group.AddItem("SITE_USERS", DictionaryHelper.GetString(DictionaryConstants.USERS), "group.png");
+            group.AddItem("SITE_EVENTS", DictionaryHelper.GetString(DictionaryConstants.EVENTS), "Forms.png");
+            group.AddItem("BATCH_UTILS", DictionaryHelper.GetString(DictionaryConstants.BATCH_UTILS), "archive.png");
+            group.AddItem("SYSTEM_MODEMS", DictionaryHelper.GetString(DictionaryConstants.SYSTEM_MODEMS), "upload.png");
 
             group = ebLeft.AddGroup("CURRENT_CONTROLLER", DictionaryHelper.GetString(CurrentControllerGroupText), "disk_space.png");
             group.Visible = false;
-            group.AddItem("CONTROLLER_CONFIG", DictionaryHelper.GetString(MlsDefinitions.CONTROLLER_CONFIG), "configuration.png");
-            group.AddItem("CONTROLLER_USERS", DictionaryHelper.GetString(MlsDefinitions.USERS), "group.png");
-            group.AddItem("CONTROLLER_SCHEDULE", DictionaryHelper.GetString(MlsDefinitions.CONTROLLER_SCHEDULE), "calendar.png");
-            group.AddItem("CONTROLLER_CONNECT", DictionaryHelper.GetString(MlsDefinitions.CONNECT), "connect.png");
+            group.AddItem("CONTROLLER_CONFIG", DictionaryHelper.GetString(DictionaryConstants.CONFIGURATION), "configuration.png");
+            group.AddItem("CONTROLLER_USERS", DictionaryHelper.GetString(DictionaryConstants.USERS), "group.png");
+            group.AddItem("CONTROLLER_SCHEDULE", DictionaryHelper.GetString(DictionaryConstants.TIME_SCHEDULES), "calendar.png");
+            group.AddItem("CONTROLLER_CONNECT", DictionaryHelper.GetString(DictionaryConstants.CONNECT), "connect.png");
 
             group = ebLeft.AddGroup("CURRENT_USER", DictionaryHelper.GetString(CurrentUserGroupText), "user.png");
             group.Visible = false;
-            group.AddItem("USER_DETAIL", DictionaryHelper.GetString(MlsDefinitions.SITE_DETAILS), "info.png");
+            group.AddItem("USER_DETAIL", DictionaryHelper.GetString(DictionaryConstants.DETAILS), "info.png");
         }
 
 
@@ -927,7 +927,7 @@ namespace SelriZo {
         /// </summary>
         private void CurrentController_ConnectionStateChanged(object sender, Common.EventArgs<bool> e) {
             picConnect.Image = imlConnect.Images[e.Value == false ? "offline" : "online"];
-            lblControllerOnLine.Text = e.Value ? DictionaryHelper.GetString(MlsDefinitions.YES) : DictionaryHelper.GetString(MlsDefinitions.NO);
+            lblControllerOnLine.Text = e.Value ? DictionaryHelper.GetString(DictionaryConstants.YES) : DictionaryHelper.GetString(DictionaryConstants.NO);
             lblConnectionData.Text = string.Empty;
             lblConnectionData.Visible = e.Value;
         }
@@ -947,11 +947,11 @@ namespace SelriZo {
 
 
         private void StartupLocalizeThis() {
-            lblControllerOnLine.Text = DictionaryHelper.GetString(MlsDefinitions.NO);
-            lblCurrentAccess.Text = DictionaryHelper.GetString(MlsDefinitions.NONE);
-            lblCurrentUser.Text = DictionaryHelper.GetString(MlsDefinitions.NONE);
-            lblCurrentController.Text = DictionaryHelper.GetString(MlsDefinitions.NONE);
-            lblCurrentSite.Text = DictionaryHelper.GetString(MlsDefinitions.NONE);
+            lblControllerOnLine.Text = DictionaryHelper.GetString(DictionaryConstants.NO);
+            lblCurrentAccess.Text = DictionaryHelper.GetString(DictionaryConstants.NONE);
+            lblCurrentUser.Text = DictionaryHelper.GetString(DictionaryConstants.NONE);
+            lblCurrentController.Text = DictionaryHelper.GetString(DictionaryConstants.NONE);
+            lblCurrentSite.Text = DictionaryHelper.GetString(DictionaryConstants.NONE);
         }
 
         /// <summary>

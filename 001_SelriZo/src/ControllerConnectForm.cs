@@ -401,15 +401,15 @@ namespace SelriZo
 		private void SetupGridLayout()
 		{
 			//// Setup grid properties
-			rgGrid.Style = GridStyle.Sample;
-			rgGrid.SetColumnAppearance("Id", true, String.Empty, 50, RichGridAlignment.Leading, RichGridAlignment.Center, String.Empty);
-			rgGrid.SetColumnAppearance("Date", true, String.Empty, 150, RichGridAlignment.Leading, RichGridAlignment.Leading, "G");
-			rgGrid.SetColumnAppearance("Command", true, String.Empty, 100, RichGridAlignment.Leading, RichGridAlignment.Trailing, String.Empty);
-			rgGrid.SetColumnAppearance("Parameters", true, String.Empty, 120, RichGridAlignment.Leading, RichGridAlignment.Trailing, String.Empty);
-			rgGrid.SetColumnAppearance("Status", true, String.Empty, 100, RichGridAlignment.Leading, RichGridAlignment.Leading, String.Empty);
-			rgGrid.SetColumnAppearance("Outcome", true, String.Empty, 100, RichGridAlignment.Leading, RichGridAlignment.Leading, String.Empty);
-			rgGrid.SetColumnAppearance("Details", true, String.Empty, 150, RichGridAlignment.Leading, RichGridAlignment.Trailing, String.Empty);
-			rgGrid.SetColumnAppearance("Duration", true, String.Empty, 120, RichGridAlignment.Leading, RichGridAlignment.Leading, "g");
+			rgGrid.Style = GridStyle.Activity;
+			rgGrid.SetColumnAppearance("Id", true, String.Empty, 50, RichGridAlignment.Left, RichGridAlignment.Center, String.Empty);
+			rgGrid.SetColumnAppearance("Date", true, String.Empty, 150, RichGridAlignment.Left, RichGridAlignment.Left, "G");
+			rgGrid.SetColumnAppearance("Command", true, String.Empty, 100, RichGridAlignment.Left, RichGridAlignment.Right, String.Empty);
+			rgGrid.SetColumnAppearance("Parameters", true, String.Empty, 120, RichGridAlignment.Left, RichGridAlignment.Right, String.Empty);
+			rgGrid.SetColumnAppearance("Status", true, String.Empty, 100, RichGridAlignment.Left, RichGridAlignment.Left, String.Empty);
+			rgGrid.SetColumnAppearance("Outcome", true, String.Empty, 100, RichGridAlignment.Left, RichGridAlignment.Left, String.Empty);
+			rgGrid.SetColumnAppearance("Details", true, String.Empty, 150, RichGridAlignment.Left, RichGridAlignment.Right, String.Empty);
+			rgGrid.SetColumnAppearance("Duration", true, String.Empty, 120, RichGridAlignment.Left, RichGridAlignment.Left, "g");
 
 			rgGrid.SetColumnConditionalAppearance("Outcome");
 			LocalizeGrid();
@@ -429,9 +429,9 @@ namespace SelriZo
 			if (localizedGrid < 2)
 			{
 				//// Conditional row formatting
-				rgGrid.AddFormatCondition(ConditionType.Equal, UiDataSources.DeviceCommandOutcomes[DeviceCommandOutcome.Success]);
-				rgGrid.AddFormatCondition(ConditionType.NotEqual, UiDataSources.DeviceCommandOutcomes[DeviceCommandOutcome.Error]);
-				rgGrid.AddFormatCondition(ConditionType.NotEqual, UiDataSources.DeviceCommandOutcomes[DeviceCommandOutcome.Aborted]);
+				rgGrid.AddFormatCondition(ConditionType.Positive, UiDataSources.DeviceCommandOutcomes[DeviceCommandOutcome.Success]);
+				rgGrid.AddFormatCondition(ConditionType.Negative, UiDataSources.DeviceCommandOutcomes[DeviceCommandOutcome.Error]);
+				rgGrid.AddFormatCondition(ConditionType.Negative, UiDataSources.DeviceCommandOutcomes[DeviceCommandOutcome.Aborted]);
 			}
 
 			UIUtils.SetupColumnsHeaderCaption(rgGrid);
@@ -470,7 +470,7 @@ namespace SelriZo
 			pnlCommands.Visible = isConnected;
 			pnlRealTime.Visible = isConnected;
 			grpCurrentAction.Enabled = isConnected;
-			btnLogin.Text = isConnected ? DictionaryHelper.GetString(DictionaryPhrases.Logout) : DictionaryHelper.GetString(DictionaryPhrases.Login);
+			btnLogin.Text = isConnected ? DictionaryHelper.GetString(DictionaryConstants.LOGOUT) : DictionaryHelper.GetString(DictionaryConstants.LOGIN_TO_DEVICE);
 
 			if (isConnected)
 			{
@@ -516,40 +516,40 @@ namespace SelriZo
 			//// Localize text
 			if (ThisController != null)
 			{
-				btnLogin.Text = ThisController.IsConnected ? DictionaryHelper.GetString(DictionaryPhrases.Logout) : DictionaryHelper.GetString(DictionaryPhrases.Login);
+				btnLogin.Text = ThisController.IsConnected ? DictionaryHelper.GetString(DictionaryConstants.LOGOUT) : DictionaryHelper.GetString(DictionaryConstants.LOGIN_TO_DEVICE);
 			}
 			else
 			{
-				btnLogin.Text = DictionaryHelper.GetString(DictionaryPhrases.Login);
+				btnLogin.Text = DictionaryHelper.GetString(DictionaryConstants.LOGIN_TO_DEVICE);
 			}
 
-			btnStartStopRealTime.Text = CurrentSession.RealTimeEvents ? DictionaryHelper.GetString(DictionaryPhrases.StopRealtimeEvents) : DictionaryHelper.GetString(DictionaryPhrases.StartRealtimeEvents);
+			btnStartStopRealTime.Text = CurrentSession.RealTimeEvents ? DictionaryHelper.GetString(DictionaryConstants.STOP_REAL_TIME_EVENTS) : DictionaryHelper.GetString(DictionaryConstants.START_REAL_TIME_EVENTS);
 
-			grpUtilities.Text = DictionaryHelper.GetString(DictionaryPhrases.Utilities);
-			btnSetRalrefenTime.Text = DictionaryHelper.GetString(DictionaryPhrases.SetTime);
-			btnReadRalrefenDevices.Text = DictionaryHelper.GetString(DictionaryPhrases.ReadDevices);
-			btnReadRalrefenVersion.Text = DictionaryHelper.GetString(DictionaryPhrases.ReadVersion);
-			btnTestRalrefenLcd.Text = DictionaryHelper.GetString(DictionaryPhrases.TestLcd);
+			grpUtilities.Text = DictionaryHelper.GetString(DictionaryConstants.UTILITIES);
+			btnSetRalrefenTime.Text = DictionaryHelper.GetString(DictionaryConstants.SET_RALREFEN_TIME);
+			btnReadRalrefenDevices.Text = DictionaryHelper.GetString(DictionaryConstants.READ_RALREFEN_DEVICES);
+			btnReadRalrefenVersion.Text = DictionaryHelper.GetString(DictionaryConstants.READ_RALREFEN_VERSION);
+			btnTestRalrefenLcd.Text = DictionaryHelper.GetString(DictionaryConstants.TEST_RALREFEN_LCD);
 
-			grpDeviceToPc.Text = DictionaryHelper.GetString(DictionaryPhrases.DeviceToPcActions);
-			btnUploadConfig.Text = DictionaryHelper.GetString(DictionaryPhrases.UploadConfiguration);
-			btnUploadUsers.Text = DictionaryHelper.GetString(DictionaryPhrases.UploadUsers);
-			btnUploadEvents.Text = DictionaryHelper.GetString(DictionaryPhrases.UploadEvents);
+			grpDeviceToPc.Text = DictionaryHelper.GetString(DictionaryConstants.DEVICE_TO_PC_ACTIONS);
+			btnUploadConfig.Text = DictionaryHelper.GetString(DictionaryConstants.UPLOAD_CONFIGURATION);
+			btnUploadUsers.Text = DictionaryHelper.GetString(DictionaryConstants.UPLOAD_USERS);
+			btnUploadEvents.Text = DictionaryHelper.GetString(DictionaryConstants.UPLOAD_RALREFEN_EVENTS);
 
-			grpPcToDevice.Text = DictionaryHelper.GetString(DictionaryPhrases.PcToDeviceActions);
-			btnDownloadConfig.Text = DictionaryHelper.GetString(DictionaryPhrases.DownloadConfiguration);
-			btnDownloadUsers.Text = DictionaryHelper.GetString(DictionaryPhrases.DownloadUsers);
+			grpPcToDevice.Text = DictionaryHelper.GetString(DictionaryConstants.PC_TO_DEVICE_ACTIONS);
+			btnDownloadConfig.Text = DictionaryHelper.GetString(DictionaryConstants.DOWNLOAD_CONFIGURATION);
+			btnDownloadUsers.Text = DictionaryHelper.GetString(DictionaryConstants.DOWNLOAD_USERS);
 
-			grpCurrentAction.Text = DictionaryHelper.GetString(DictionaryPhrases.CurrentAction);
-			lblCurrentActionStatus.Text = DictionaryHelper.GetString(DictionaryPhrases.ActionStatus);
-			lblCurrentAction.Text = DictionaryHelper.GetString(DictionaryPhrases.CurrentAction);
-			btnAbortCommand.Text = DictionaryHelper.GetString(DictionaryPhrases.Abort);
+			grpCurrentAction.Text = DictionaryHelper.GetString(DictionaryConstants.CURRENT_ACTION);
+			lblCurrentActionStatus.Text = DictionaryHelper.GetString(DictionaryConstants.STATUS);
+			lblCurrentAction.Text = DictionaryHelper.GetString(DictionaryConstants.CURRENT_ACTION);
+			btnAbortCommand.Text = DictionaryHelper.GetString(DictionaryConstants.ABORT);
 
-			grpTrace.Text = DictionaryHelper.GetString(DictionaryPhrases.ActivityTrace);
-			btnClearTrace.Text = DictionaryHelper.GetString(DictionaryPhrases.Clear);
+			grpTrace.Text = DictionaryHelper.GetString(DictionaryConstants.ACTIVITY_TRACE);
+			btnClearTrace.Text = DictionaryHelper.GetString(DictionaryConstants.CLEAR_TRACE);
 
-			grpRealTime.Text = DictionaryHelper.GetString(DictionaryPhrases.RealTimeEvents);
-			lblMostRecentEvent.Text = DictionaryHelper.GetString(DictionaryPhrases.MostRecentEvent) + ":";
+			grpRealTime.Text = DictionaryHelper.GetString(DictionaryConstants.REAL_TIME_EVENTS);
+			lblMostRecentEvent.Text = DictionaryHelper.GetString(DictionaryConstants.MOST_RECENT_EVENT) + ":";
 		}
 
 		/// <summary>
@@ -579,7 +579,7 @@ namespace SelriZo
 			}
 			
 			lblConnectionData.Text = String.Format("{0} {1} {2} [{3}]", 
-				DictionaryHelper.GetString(DictionaryPhrases.ConnectedTo), 
+				DictionaryHelper.GetString(DictionaryConstants.CONNECTED_CONTROLLER), 
 				UiDataSources.CommunicationTypes[comController.CommunicationType], 
 				connModeData, 
 				ralrefenVersion);
@@ -1055,7 +1055,7 @@ namespace SelriZo
 		/// </summary>
 		/// <param name="sender">Event generator</param>
 		/// <param name="e">Device command run event args</param>
-		private void _thisController_DeviceCommandCompleted(object sender, EventArgs<DeviceCommandRun> e)
+		private void _thisController_DeviceCommandCompleted(object sender, Common.EventArgs<DeviceCommandRun> e)
 		{
 			// Invoke runs the handler on the UI thread and blocks the calling thread until it
 			// returns.
@@ -1076,7 +1076,7 @@ namespace SelriZo
 		/// </summary>
 		/// <param name="sender">Event generator</param>
 		/// <param name="e">Device command run event args</param>
-		private void _thisController_DeviceCommandRunning(object sender, EventArgs<DeviceCommandProgress> e)
+		private void _thisController_DeviceCommandRunning(object sender, Common.EventArgs<DeviceCommandProgress> e)
 		{
 			if (this.InvokeRequired)
 			{
@@ -1095,7 +1095,7 @@ namespace SelriZo
 		/// </summary>
 		/// <param name="sender">Event generator</param>
 		/// <param name="e">Device command run event args</param>
-		private void _thisController_DeviceCommandStarted(object sender, EventArgs<DeviceCommand> e)
+		private void _thisController_DeviceCommandStarted(object sender, Common.EventArgs<DeviceCommand> e)
 		{
 			if (this.InvokeRequired)
 			{
@@ -1114,7 +1114,7 @@ namespace SelriZo
 		/// </summary>
 		/// <param name="sender">Event sender</param>
 		/// <param name="e">Event argument</param>
-		private void _thisController_ConnectionStateChanged(object sender, EventArgs<bool> e)
+		private void _thisController_ConnectionStateChanged(object sender, Common.EventArgs<bool> e)
 		{
 			//// No used.. use Current session connection state changed event instead
 		}
@@ -1152,7 +1152,7 @@ namespace SelriZo
 		/// </summary>
 		/// <param name="sender"></param>
 		/// <param name="e"></param>
-		private void CurrentSession_CurrentControllerConnectionStateChanged(object sender, EventArgs<bool> e)
+		private void CurrentSession_CurrentControllerConnectionStateChanged(object sender, Common.EventArgs<bool> e)
 		{
 			SetConnectedStatusAppearance(e.Value);
 		}
@@ -1162,7 +1162,7 @@ namespace SelriZo
 		/// </summary>
 		/// <param name="sender">Event sender</param>
 		/// <param name="e">Event argument</param>
-		private void CurrentSession_CurrentControllerChanged(object sender, EventArgs<Controller> e)
+		private void CurrentSession_CurrentControllerChanged(object sender, Common.EventArgs<Controller> e)
 		{
 			////Replace current controller
 			ThisController = e.Value;
@@ -1173,7 +1173,7 @@ namespace SelriZo
 		/// </summary>
 		/// <param name="sender"></param>
 		/// <param name="e"></param>
-		private void CurrentSession_RealTimeEventsChanged(object sender, EventArgs<bool> e)
+		private void CurrentSession_RealTimeEventsChanged(object sender, Common.EventArgs<bool> e)
 		{
 			if (!CurrentSession.RealTimeEvents)
 			{
@@ -1185,8 +1185,8 @@ namespace SelriZo
 
 			SetRunningCommandAppearance(false);
 			btnStartStopRealTime.Text = CurrentSession.RealTimeEvents ?
-				DictionaryHelper.GetString(DictionaryPhrases.StopRealtimeEvents) :
-				DictionaryHelper.GetString(DictionaryPhrases.StartRealtimeEvents);
+				DictionaryHelper.GetString(DictionaryConstants.STOP_REAL_TIME_EVENTS) :
+				DictionaryHelper.GetString(DictionaryConstants.START_REAL_TIME_EVENTS);
 		}
 
 		/// <summary>
@@ -1418,8 +1418,8 @@ namespace SelriZo
 			if (ThisController.RalrefenUsers.Count > this.controllerTxNumberCapacity)
 			{
 				////Capacity of controller exceeded
-				string unableMessage = String.Format(DictionaryHelper.GetString(DictionaryPhrases.DownlaodedUsersCountIsLargerThanControllerCapacity), ThisController.RalrefenUsers.Count, controllerTxNumberCapacity);
-				MessageBox.Show(unableMessage, DictionaryHelper.GetString(DictionaryPhrases.DownloadUsers), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+				string unableMessage = String.Format(DictionaryHelper.GetString(DictionaryConstants.USERS_NUMBER_TO_DOWNLOAD_EXCEED_MAX_DEVICE_CAPACITY), ThisController.RalrefenUsers.Count, controllerTxNumberCapacity);
+				MessageBox.Show(unableMessage, DictionaryHelper.GetString(DictionaryConstants.DOWNLOAD_USERS), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 				return;
 			}
 
@@ -1428,8 +1428,8 @@ namespace SelriZo
 			if (ThisController.RalrefenUsers.Count == 0)
 			{
 				////No users to upload
-				string noUsersMessage = String.Format(DictionaryHelper.GetString(DictionaryPhrases.NoUsersToDownload), CurrentSession.CurrentController.Group);
-				MessageBox.Show(noUsersMessage, DictionaryHelper.GetString(DictionaryPhrases.DownloadUsers), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+				string noUsersMessage = String.Format(DictionaryHelper.GetString(DictionaryConstants.NO_DOWNLOADABLE_DEVICES_FOR_USERS_OF_GROUP_M), CurrentSession.CurrentController.Group);
+				MessageBox.Show(noUsersMessage, DictionaryHelper.GetString(DictionaryConstants.DOWNLOAD_USERS), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 				return;
 			}
 

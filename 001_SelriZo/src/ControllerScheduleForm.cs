@@ -158,7 +158,7 @@ namespace SelriZo
 
         private void LocalizeThis()
         {
-            btnOk.Text = Dictionary.DictionaryHelper.GetString(Dictionary.DictionaryString.Save);
+            btnOk.Text = Dictionary.DictionaryHelper.GetString(Dictionary.DictionaryConstants.SAVE);
         }
 
         void CurrentSession_CurrentControllerChanged(object sender, EventArgs<Controller> e)
@@ -192,14 +192,14 @@ namespace SelriZo
             // Only Error counts as failure, and any other outcome reports the schedule as saved.
             if (res == DatabaseOpOutcome.Error)
             {
-                MessageBox.Show(Dictionary.DictionaryHelper.GetString(Dictionary.DictionaryString.MnavigationProblemDatabase),
-                    Dictionary.DictionaryHelper.GetString(Dictionary.DictionaryString.MnavigationProblem),
+                MessageBox.Show(Dictionary.DictionaryHelper.GetString(Dictionary.DictionaryConstants.ERROR_SAVING_CONTROLLER_SCHEDULE),
+                    Dictionary.DictionaryHelper.GetString(Dictionary.DictionaryConstants.SAVE_CONTROLLER_SCHEDULE),
                     MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
             else
             {
-                MessageBox.Show(Dictionary.DictionaryHelper.GetString(Dictionary.DictionaryString.MnavigationTimeSaved),
-                    Dictionary.DictionaryHelper.GetString(Dictionary.DictionaryString.MnavigationProblem),
+                MessageBox.Show(Dictionary.DictionaryHelper.GetString(Dictionary.DictionaryConstants.CONTROLLER_SCHEDULE_SUCCESSFULLY_SAVED),
+                    Dictionary.DictionaryHelper.GetString(Dictionary.DictionaryConstants.SAVE_CONTROLLER_SCHEDULE),
                     MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
         }

@@ -83,9 +83,9 @@ namespace SelriZo
                 if (CurrentSession.CurrentController != null && !CurrentSession.CurrentController.CanClose())
                 {
                     MessageBox.Show(DictionaryHelper.GetString(
-                            TranslationKey.SA_CONTROLLER_UPDATE_IN_PROGRESS),
+                            DictionaryConstants.CURRENT_CONTROLLER_IS_CONNECTED),
                             DictionaryHelper.GetString(
-                            TranslationKey.SA_CANT_EXEC_COMMAND_TITLE),
+                            DictionaryConstants.RUNNING_ACTIVITIES),
                             MessageBoxButtons.OK,
                             MessageBoxIcon.Warning);
                     return;
@@ -163,16 +163,16 @@ namespace SelriZo
         {
             SetupGrid();
             ProcessGrantLevel();
-            CurrentSession.CurrentSiteChanged += new EventHandler<EventArgs<SitePresenter>>(CurrentSession_CurrentSiteChanged);
-            CurrentSession.ControllerUpdatedOrDeleted += new EventHandler<EventArgs<SelriZo.Common.Controller>>(CurrentSession_ControllerUpdatedOrDeleted);
+            CurrentSession.CurrentSiteChanged += new EventHandler<Common.EventArgs<SitePresenter>>(CurrentSession_CurrentSiteChanged);
+            CurrentSession.ControllerUpdatedOrDeleted += new EventHandler<Common.EventArgs<SelriZo.Common.Controller>>(CurrentSession_ControllerUpdatedOrDeleted);
             // Runs after SetupGridLayout so the captions and value lists apply to columns that
             // already exist.
             LocalizeThis();
             CurrentSession.LanguageChanged += new SignalEventHandler(CurrentSession_LanguageChanged);
-            CurrentSession.RealTimeEventsChanged += new EventHandler<EventArgs<bool>>(CurrentSession_RealTimeEventsChanged);
+            CurrentSession.RealTimeEventsChanged += new EventHandler<Common.EventArgs<bool>>(CurrentSession_RealTimeEventsChanged);
         }
 
-        void CurrentSession_RealTimeEventsChanged(object sender, EventArgs<bool> e)
+        void CurrentSession_RealTimeEventsChanged(object sender, Common.EventArgs<bool> e)
         {
             // Disables every button in the panel while real-time events are on, and re-enables
             // them when they stop.
@@ -187,19 +187,19 @@ namespace SelriZo
         private void LocalizeThis()
         {
             btnDelete.Text = DictionaryHelper.GetString(
-                TranslationKey.SA_CONTROLLERS_LIST_DELETE);
+                DictionaryConstants.DELETE);
 
             btnNew.Text = DictionaryHelper.GetString(
-                TranslationKey.SA_CONTROLLERS_LIST_NEW);
+                DictionaryConstants.NEW);
 
             btnRefreshList.Text = DictionaryHelper.GetString(
-                TranslationKey.SA_CONTROLLERS_LIST_REFRESH);
+                DictionaryConstants.REFRESH_LIST);
 
             btnClose.Text = DictionaryHelper.GetString(
-                TranslationKey.SA_MAIN_CLOSE_APP);
+                DictionaryConstants.CLOSE);
 
             btnOpen.Text = DictionaryHelper.GetString(
-                TranslationKey.SA_CONTROLLERS_LIST_SET_CURRENT);
+                DictionaryConstants.SET_CURRENT);
             UIUtils.SetupColumnsHeaderCaption(rgGrid);
             // Value lists are rebuilt on every language change so type names show in the new
             // language.
@@ -207,12 +207,12 @@ namespace SelriZo
             rgGrid.SetColumnValueList("CommunicationType", UIUtils.CommunicationTypeDictToList(UiDataSources.CommunicationTypes));
         }
 
-        void CurrentSession_ControllerUpdatedOrDeleted(object sender, EventArgs<SelriZo.Common.Controller> e)
+        void CurrentSession_ControllerUpdatedOrDeleted(object sender, Common.EventArgs<SelriZo.Common.Controller> e)
         {
             RefreshGrid();
         }
 
-        void CurrentSession_CurrentSiteChanged(object sender, EventArgs<SitePresenter> e)
+        void CurrentSession_CurrentSiteChanged(object sender, Common.EventArgs<SitePresenter> e)
         {
             RefreshGrid();
             // Buttons are re-evaluated so they follow CurrentGrantLevel after a site switch.
@@ -253,7 +253,7 @@ namespace SelriZo
         private void DeleteController()
         {
             string mCaption = DictionaryHelper.GetString(
-                TranslationKey.SA_DELETE_CONTROLLER);
+                DictionaryConstants.DELETE_CONTROLLER);
 
             string tCaption = string.Empty;
 
@@ -261,7 +261,7 @@ namespace SelriZo
             {
 
                 MessageBox.Show(DictionaryHelper.GetString(
-                    TranslationKey.SA_DELETE_CONTROLLER_NO_ROW),
+                    DictionaryConstants.NO_CONTROLLER_SELECTED),
                     tCaption,
                     MessageBoxButtons.OK,
                     MessageBoxIcon.Warning);
@@ -269,8 +269,8 @@ namespace SelriZo
             }
 
             DialogResult cRes = MessageBox.Show(DictionaryHelper.GetString(
-                TranslationKey.SA_DELETE_CONTROLLER_PROCEED_PROMPT),
-                DictionaryHelper.GetString(TranslationKey.SA_DELETE_CONTROLLER),
+                DictionaryConstants.DELETE_SELECTED_CONTROLLER_Q),
+                DictionaryHelper.GetString(DictionaryConstants.DELETE_CONTROLLER),
                 MessageBoxButtons.OKCancel,
                 MessageBoxIcon.Question);
 
@@ -282,9 +282,9 @@ namespace SelriZo
             if ((CurrentSession.CurrentController != null) && (CurrentSession.CurrentController.Id == id) && (!CurrentSession.CurrentController.CanClose()))
             {
                 MessageBox.Show(DictionaryHelper.GetString(
-                    TranslationKey.SA_DELETE_CONTROLLER_IN_PROGRESS),
+                    DictionaryConstants.THE_CONTROLLER_BEING_DELETED_IS_CURRENTLY_CONNECTED),
                     DictionaryHelper.GetString(
-                    TranslationKey.SA_CANT_EXEC_COMMAND_TITLE),
+                    DictionaryConstants.RUNNING_ACTIVITIES),
                     MessageBoxButtons.OK,
                     MessageBoxIcon.Warning);
                 return;
@@ -302,8 +302,8 @@ namespace SelriZo
                         CurrentSession.CurrentController = null;
                 }
                 MessageBox.Show(DictionaryHelper.GetString(
-                    TranslationKey.SA_DELETE_CONTROLLER_RESULT),
-                    DictionaryHelper.GetString(TranslationKey.SA_DELETE_CONTROLLER),
+                    DictionaryConstants.CONTROLLER_SUCCESSFULLY_DELETED),
+                    DictionaryHelper.GetString(DictionaryConstants.DELETE_CONTROLLER),
                     MessageBoxButtons.OK,
                     MessageBoxIcon.Information);
 

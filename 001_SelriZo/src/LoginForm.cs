@@ -161,11 +161,11 @@ namespace SelriZo {
       }
 
       private void LocalizeThis() {
-         btnOk.Text = DictionaryHelper.GetString(DictionaryEntryId.OkCaption);
-         btnCancel.Text = DictionaryHelper.GetString(DictionaryEntryId.CancelCaption);
-         lblLoginType.Text = DictionaryHelper.GetString(DictionaryEntryId.Login) + ":";
-         PasswordLabel.Text = DictionaryHelper.GetString(DictionaryEntryId.Password) + ":";
-         Text = DictionaryHelper.GetString(DictionaryEntryId.CaptionSiteLogin);
+         btnOk.Text = DictionaryHelper.GetString(DictionaryConstants.OK);
+         btnCancel.Text = DictionaryHelper.GetString(DictionaryConstants.CANCEL);
+         lblLoginType.Text = DictionaryHelper.GetString(DictionaryConstants.LOGIN_TYPE) + ":";
+         PasswordLabel.Text = DictionaryHelper.GetString(DictionaryConstants.PASSWORD) + ":";
+         Text = DictionaryHelper.GetString(DictionaryConstants.LOGIN_SITE);
       }
 
       private void SetupCombos() {
@@ -180,8 +180,8 @@ namespace SelriZo {
          if (ValidateAccess()) {
             DialogResult = DialogResult.OK;
          } else {
-            MessageBox.Show(DictionaryHelper.GetString(DictionaryEntryId.UserNotRecognized),
-               DictionaryHelper.GetString(DictionaryEntryId.UserNotRecognizedCaption),
+            MessageBox.Show(DictionaryHelper.GetString(DictionaryConstants.INCORRECT_PASSWORD),
+               DictionaryHelper.GetString(DictionaryConstants.SITE_LOGIN),
                MessageBoxButtons.OK, MessageBoxIcon.Warning);
             SelectPasswordText();
          }
@@ -199,7 +199,7 @@ namespace SelriZo {
             case AccessType.Configurator:
                if (password.Equals(_sitePresenter.Site.ConfiguratorPwd)) {
                   CurrentSession.CurrentGrantLevel = GrantLevel.Configurator;
-                  CurrentSession.CurrentSiteUser = DictionaryHelper.GetString(DictionaryEntryId.Configurator);
+                  CurrentSession.CurrentSiteUser = DictionaryHelper.GetString(DictionaryConstants.CONFIGURATOR);
                   retval = true;
                }
                break;
@@ -208,15 +208,15 @@ namespace SelriZo {
                // level is granted.
                if (password.Equals(_sitePresenter.Site.User1Pwd)) {
                   CurrentSession.CurrentGrantLevel = GrantLevel.User1;
-                  CurrentSession.CurrentSiteUser = DictionaryHelper.GetString(DictionaryEntryId.User1);
+                  CurrentSession.CurrentSiteUser = DictionaryHelper.GetString(DictionaryConstants.USER_1);
                   retval = true;
                } else if (password.Equals(_sitePresenter.Site.User2Pwd)) {
                   CurrentSession.CurrentGrantLevel = GrantLevel.User2;
-                  CurrentSession.CurrentSiteUser = DictionaryHelper.GetString(DictionaryEntryId.User2);
+                  CurrentSession.CurrentSiteUser = DictionaryHelper.GetString(DictionaryConstants.USER_2);
                   retval = true; 
                } else if (password.Equals(_sitePresenter.Site.User3Pwd)) {
                   CurrentSession.CurrentGrantLevel = GrantLevel.User3;
-                  CurrentSession.CurrentSiteUser = DictionaryHelper.GetString(DictionaryEntryId.User3);
+                  CurrentSession.CurrentSiteUser = DictionaryHelper.GetString(DictionaryConstants.USER_3);
                   retval = true;
                }
                break;

@@ -200,10 +200,10 @@ namespace SelriZo {
       }
 
       private void LocalizeThis() {
-         Text = DictionaryHelper.GetString(DictionaryEntryId.MergeUsersCaption);
-         btnAbort.Text = DictionaryHelper.GetString(DictionaryEntryId.AbortCaption);
-         btnClose.Text = DictionaryHelper.GetString(DictionaryEntryId.CloseCaption);
-         btnMerge.Text = DictionaryHelper.GetString(DictionaryEntryId.MergeUsersToDB);
+         Text = DictionaryHelper.GetString(DictionaryConstants.MERGE_RALREFEN_USERS_TO_DB);
+         btnAbort.Text = DictionaryHelper.GetString(DictionaryConstants.ABORT);
+         btnClose.Text = DictionaryHelper.GetString(DictionaryConstants.CLOSE);
+         btnMerge.Text = DictionaryHelper.GetString(DictionaryConstants.MERGE_TO_DB);
       }
 
       private void InitUsersTable() {
@@ -262,11 +262,11 @@ namespace SelriZo {
       }
       
       private void SetupGridLayout() {
-         rgGrid.SetColumnAppearance("Id", true, string.Empty, 100, RichGridAlignment.Centre, RichGridAlignment.LeftStretch, string.Empty);
-         rgGrid.SetColumnAppearance("DeviceUserType", true, string.Empty, 100, RichGridAlignment.Centre, RichGridAlignment.Centre, string.Empty);
-         rgGrid.SetColumnAppearance("Code", true, string.Empty, 100, RichGridAlignment.Centre, RichGridAlignment.Centre, string.Empty);
-         rgGrid.SetColumnAppearance("Status", true, string.Empty, 100, RichGridAlignment.Centre, RichGridAlignment.LeftAlign, string.Empty);
-         rgGrid.SetColumnAppearance("Process", true, string.Empty, 100, RichGridAlignment.Centre, RichGridAlignment.LeftAlign, string.Empty);
+         rgGrid.SetColumnAppearance("Id", true, string.Empty, 100, RichGridAlignment.Center, RichGridAlignment.Left, string.Empty);
+         rgGrid.SetColumnAppearance("DeviceUserType", true, string.Empty, 100, RichGridAlignment.Center, RichGridAlignment.Center, string.Empty);
+         rgGrid.SetColumnAppearance("Code", true, string.Empty, 100, RichGridAlignment.Center, RichGridAlignment.Center, string.Empty);
+         rgGrid.SetColumnAppearance("Status", true, string.Empty, 100, RichGridAlignment.Center, RichGridAlignment.Left, string.Empty);
+         rgGrid.SetColumnAppearance("Process", true, string.Empty, 100, RichGridAlignment.Center, RichGridAlignment.Left, string.Empty);
          rgGrid.SetColumnValueList("Status", UIUtils.UserStatusDictToList(UiDataSources.UserStatuses));
          UIUtils.SetupColumnsHeaderCaption(rgGrid);
       }
@@ -295,18 +295,18 @@ namespace SelriZo {
          string msg = string.Empty;
          try {
             if (e.Cancelled) {
-               msg = string.Format(DictionaryHelper.GetString(DictionaryEntryId.MergingUsersCancelled));
+               msg = string.Format(DictionaryHelper.GetString(DictionaryConstants.PROCESS_ABORTED_BY_USER));
             } else {
                // Result counts processed rows, failed rows included.
                int mergedUsers = (int)e.Result;
-               msg = string.Format(DictionaryHelper.GetString(DictionaryEntryId.MergedUsers), mergedUsers);
+               msg = string.Format(DictionaryHelper.GetString(DictionaryConstants.PROCESS_COMPLETED), mergedUsers);
             }
          } catch (Exception) {
-            msg = string.Format(DictionaryHelper.GetString(DictionaryEntryId.MergingUsersCancelled));
+            msg = string.Format(DictionaryHelper.GetString(DictionaryConstants.PROCESS_ABORTED_BY_USER));
          } finally {
             // The finally block always restores the buttons and notifies the session, even after a
             // cancel or an error, because some users may already have been written.
-            MessageBox.Show(msg, DictionaryHelper.GetString(DictionaryEntryId.MergedUsers), MessageBoxButtons.OK,
+            MessageBox.Show(msg, DictionaryHelper.GetString(DictionaryConstants.PROCESS_COMPLETED), MessageBoxButtons.OK,
                MessageBoxIcon.Asterisk);         
             StopActivityShow();
             CurrentSession.OnNewUserAdded(new User());
@@ -376,9 +376,9 @@ namespace SelriZo {
          if (dbUser == null) {
             dbUser = new User();
             dbUser.Id = 0;
-            dbUser.FirstName = DictionaryHelper.GetString(DictionaryEntryId.DefaultFirstName);
-            dbUser.LastName = DictionaryHelper.GetString(DictionaryEntryId.DefaultLastName);
-            dbUser.Address = DictionaryHelper.GetString(DictionaryEntryId.DefaultAddress) + " " + CurrentSession.CurrentController.Address.ToString();         
+            dbUser.FirstName = DictionaryHelper.GetString(DictionaryConstants.GENERIC_USER);
+            dbUser.LastName = DictionaryHelper.GetString(DictionaryConstants.UNDEFINED);
+            dbUser.Address = DictionaryHelper.GetString(DictionaryConstants.BATCH_INSERTED) + " " + CurrentSession.CurrentController.Address.ToString();         
          }
          dbUser.TimeScheduleId = ralrefenUser.ScheduleId;
          dbUser.Status = ralrefenUser.Status;
@@ -443,9 +443,9 @@ namespace SelriZo {
          if (dbUser == null) {
             dbUser = new User();
             dbUser.Id = 0;
-            dbUser.FirstName = DictionaryHelper.GetString(DictionaryEntryId.DefaultFirstName);
-            dbUser.LastName = DictionaryHelper.GetString(DictionaryEntryId.DefaultLastName);
-            dbUser.Address = DictionaryHelper.GetString(DictionaryEntryId.DefaultAddress) + " " + CurrentSession.CurrentController.Address.ToString();
+            dbUser.FirstName = DictionaryHelper.GetString(DictionaryConstants.GENERIC_USER);
+            dbUser.LastName = DictionaryHelper.GetString(DictionaryConstants.UNDEFINED);
+            dbUser.Address = DictionaryHelper.GetString(DictionaryConstants.BATCH_INSERTED) + " " + CurrentSession.CurrentController.Address.ToString();
          }
          dbUser.TimeScheduleId = ralrefenUser.ScheduleId;
          dbUser.Status = ralrefenUser.Status;

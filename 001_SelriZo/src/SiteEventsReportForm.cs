@@ -375,20 +375,20 @@ namespace SelriZo
             rgGrid.SetColumnValueList("EventTypeId", UIUtils.EventTypeDictToList(UiDataSources.EventTypes));
             rgGrid.SetColumnValueList("SourceTypeId", UIUtils.EventSourceDictToList(UiDataSources.EventSources));
 
-            rgGrid.SetColumnAppearance("LongName", true, string.Empty, 150, RichGridAlignment.Center, RichGridAlignment.Near, string.Empty);
-            rgGrid.SetColumnAppearance("SourceDeviceCode", true, string.Empty, 100, RichGridAlignment.Center, RichGridAlignment.Near, string.Empty);
-            rgGrid.SetColumnAppearance("ID", true, string.Empty, 50, RichGridAlignment.Center, RichGridAlignment.Far, string.Empty);
-            rgGrid.SetColumnAppearance("UserName", true, string.Empty, 100, RichGridAlignment.Center, RichGridAlignment.Near, string.Empty);
-            rgGrid.SetColumnAppearance("Location", true, string.Empty, 100, RichGridAlignment.Center, RichGridAlignment.Near, string.Empty);
+            rgGrid.SetColumnAppearance("LongName", true, string.Empty, 150, RichGridAlignment.Center, RichGridAlignment.Left, string.Empty);
+            rgGrid.SetColumnAppearance("SourceDeviceCode", true, string.Empty, 100, RichGridAlignment.Center, RichGridAlignment.Left, string.Empty);
+            rgGrid.SetColumnAppearance("ID", true, string.Empty, 50, RichGridAlignment.Center, RichGridAlignment.Right, string.Empty);
+            rgGrid.SetColumnAppearance("UserName", true, string.Empty, 100, RichGridAlignment.Center, RichGridAlignment.Left, string.Empty);
+            rgGrid.SetColumnAppearance("Location", true, string.Empty, 100, RichGridAlignment.Center, RichGridAlignment.Left, string.Empty);
             rgGrid.SetColumnAppearance("EventDate", true, string.Empty, 120, RichGridAlignment.Center, RichGridAlignment.Center, "G");
             rgGrid.SetColumnAppearance("SourceDeviceAddress", true, string.Empty, 70, RichGridAlignment.Center, RichGridAlignment.Center, "T");
             rgGrid.SetColumnAppearance("SiteGroup", true, string.Empty, 80, RichGridAlignment.Center, RichGridAlignment.Center, string.Empty);
-            rgGrid.SetColumnAppearance("SourceTypeId", true, string.Empty, 120, RichGridAlignment.Center, RichGridAlignment.Near, string.Empty);
-            rgGrid.SetColumnAppearance("Source", true, string.Empty, 100, RichGridAlignment.Center, RichGridAlignment.Near, string.Empty);
+            rgGrid.SetColumnAppearance("SourceTypeId", true, string.Empty, 120, RichGridAlignment.Center, RichGridAlignment.Left, string.Empty);
+            rgGrid.SetColumnAppearance("Source", true, string.Empty, 100, RichGridAlignment.Center, RichGridAlignment.Left, string.Empty);
             rgGrid.SetColumnAppearance("SourceAddress", true, string.Empty, 100, RichGridAlignment.Center, RichGridAlignment.Center, string.Empty);
-            rgGrid.SetColumnAppearance("DeviceName", true, string.Empty, 100, RichGridAlignment.Center, RichGridAlignment.Near, string.Empty);
-            rgGrid.SetColumnAppearance("Details", true, string.Empty, 100, RichGridAlignment.Center, RichGridAlignment.Near, string.Empty);
-            rgGrid.SetColumnAppearance("EventTypeId", true, string.Empty, 200, RichGridAlignment.Center, RichGridAlignment.Near, string.Empty);
+            rgGrid.SetColumnAppearance("DeviceName", true, string.Empty, 100, RichGridAlignment.Center, RichGridAlignment.Left, string.Empty);
+            rgGrid.SetColumnAppearance("Details", true, string.Empty, 100, RichGridAlignment.Center, RichGridAlignment.Left, string.Empty);
+            rgGrid.SetColumnAppearance("EventTypeId", true, string.Empty, 200, RichGridAlignment.Center, RichGridAlignment.Left, string.Empty);
 
 
             // These columns stay in the data source but are hidden.

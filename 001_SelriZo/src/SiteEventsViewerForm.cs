@@ -337,13 +337,13 @@ namespace SelriZo
 
 		private void LocalizeThis()
 		{
-			btnDelete.Text = SelriZo.Dictionary.DictionaryHelper.GetString(StringId.DeleteAllEvents);
-			btnReport.Text = SelriZo.Dictionary.DictionaryHelper.GetString(StringId.Report);
-			btnRefreshList.Text = SelriZo.Dictionary.DictionaryHelper.GetString(StringId.RefreshList);
-			btnClose.Text = SelriZo.Dictionary.DictionaryHelper.GetString(StringId.Close);
-			btnOpen.Text = SelriZo.Dictionary.DictionaryHelper.GetString(StringId.Open);
-			this.chkShowUser.Text = SelriZo.Dictionary.DictionaryHelper.GetString(StringId.ShowUser);
-			this.btnStopRealtimeEvents.Text = SelriZo.Dictionary.DictionaryHelper.GetString(StringId.StopRealtimeEvents);
+			btnDelete.Text = SelriZo.Dictionary.DictionaryHelper.GetString(SelriZo.Dictionary.DictionaryConstants.DELETE_ALL_EVENTS);
+			btnReport.Text = SelriZo.Dictionary.DictionaryHelper.GetString(SelriZo.Dictionary.DictionaryConstants.REPORT);
+			btnRefreshList.Text = SelriZo.Dictionary.DictionaryHelper.GetString(SelriZo.Dictionary.DictionaryConstants.REFRESH_LIST);
+			btnClose.Text = SelriZo.Dictionary.DictionaryHelper.GetString(SelriZo.Dictionary.DictionaryConstants.CLOSE);
+			btnOpen.Text = SelriZo.Dictionary.DictionaryHelper.GetString(SelriZo.Dictionary.DictionaryConstants.OPEN);
+			this.chkShowUser.Text = SelriZo.Dictionary.DictionaryHelper.GetString(SelriZo.Dictionary.DictionaryConstants.SHOW_USER);
+			this.btnStopRealtimeEvents.Text = SelriZo.Dictionary.DictionaryHelper.GetString(SelriZo.Dictionary.DictionaryConstants.STOP_REAL_TIME_EVENTS);
 
 			// Lookup lists are rebuilt so that the event type and source columns show names in the
 			// new language.
@@ -381,19 +381,19 @@ namespace SelriZo
 			rgGrid.SetColumnValueList("EventTypeId", UIUtils.EventTypeDictToList(UiDataSources.EventTypes));
 			rgGrid.SetColumnValueList("SourceTypeId", UIUtils.EventSourceDictToList(UiDataSources.EventSources));
 
-			rgGrid.SetColumnAppearance("ID", true, string.Empty, 50, RichGridAlignment.Center, RichGridAlignment.Far, string.Empty);
-			rgGrid.SetColumnAppearance("LongName", true, string.Empty, 150, RichGridAlignment.Center, RichGridAlignment.Near, string.Empty);
-			rgGrid.SetColumnAppearance("SourceDeviceCode", true, string.Empty, 100, RichGridAlignment.Center, RichGridAlignment.Near, string.Empty);
-			rgGrid.SetColumnAppearance("Location", true, string.Empty, 100, RichGridAlignment.Center, RichGridAlignment.Near, string.Empty);
+			rgGrid.SetColumnAppearance("ID", true, string.Empty, 50, RichGridAlignment.Center, RichGridAlignment.Right, string.Empty);
+			rgGrid.SetColumnAppearance("LongName", true, string.Empty, 150, RichGridAlignment.Center, RichGridAlignment.Left, string.Empty);
+			rgGrid.SetColumnAppearance("SourceDeviceCode", true, string.Empty, 100, RichGridAlignment.Center, RichGridAlignment.Left, string.Empty);
+			rgGrid.SetColumnAppearance("Location", true, string.Empty, 100, RichGridAlignment.Center, RichGridAlignment.Left, string.Empty);
 			rgGrid.SetColumnAppearance("EventDate", true, string.Empty, 120, RichGridAlignment.Center, RichGridAlignment.Center, "G");
 			rgGrid.SetColumnAppearance("SourceDeviceAddress", true, string.Empty, 70, RichGridAlignment.Center, RichGridAlignment.Center, "T");
 			rgGrid.SetColumnAppearance("SiteGroup", true, string.Empty, 80, RichGridAlignment.Center, RichGridAlignment.Center, string.Empty);
-			rgGrid.SetColumnAppearance("SourceTypeId", true, string.Empty, 120, RichGridAlignment.Center, RichGridAlignment.Near, string.Empty);
-			rgGrid.SetColumnAppearance("Source", true, string.Empty, 100, RichGridAlignment.Center, RichGridAlignment.Near, string.Empty);
+			rgGrid.SetColumnAppearance("SourceTypeId", true, string.Empty, 120, RichGridAlignment.Center, RichGridAlignment.Left, string.Empty);
+			rgGrid.SetColumnAppearance("Source", true, string.Empty, 100, RichGridAlignment.Center, RichGridAlignment.Left, string.Empty);
 			rgGrid.SetColumnAppearance("SourceAddress", true, string.Empty, 100, RichGridAlignment.Center, RichGridAlignment.Center, string.Empty);
-			rgGrid.SetColumnAppearance("DeviceName", true, string.Empty, 100, RichGridAlignment.Center, RichGridAlignment.Near, string.Empty);
-			rgGrid.SetColumnAppearance("Details", true, string.Empty, 100, RichGridAlignment.Center, RichGridAlignment.Near, string.Empty);
-			rgGrid.SetColumnAppearance("EventTypeId", true, string.Empty, 200, RichGridAlignment.Center, RichGridAlignment.Near, string.Empty);
+			rgGrid.SetColumnAppearance("DeviceName", true, string.Empty, 100, RichGridAlignment.Center, RichGridAlignment.Left, string.Empty);
+			rgGrid.SetColumnAppearance("Details", true, string.Empty, 100, RichGridAlignment.Center, RichGridAlignment.Left, string.Empty);
+			rgGrid.SetColumnAppearance("EventTypeId", true, string.Empty, 200, RichGridAlignment.Center, RichGridAlignment.Left, string.Empty);
 			// UserId and PictureFilename are hidden, but ShowActiveRowUserPicture still reads them
 			// from the active row.
 			rgGrid.SetColumnAppearance("UserId", false, string.Empty, 100, RichGridAlignment.Center, RichGridAlignment.Center, string.Empty);
@@ -440,14 +440,14 @@ namespace SelriZo
 
 		private void DeleteAllEvents()
 		{
-			string question = SelriZo.Dictionary.DictionaryHelper.GetString(StringId.DeleteAllEventsQuestion);
+			string question = SelriZo.Dictionary.DictionaryHelper.GetString(SelriZo.Dictionary.DictionaryConstants.DELETE_ALL_EVENTS_FOR_CURRENT_SITE_Q);
 			// Dictionary text holds the two characters "\n", which are turned into real line
 			// breaks before display.
 			question = question.Replace("\\n", "\n");
-			question += SelriZo.Dictionary.DictionaryHelper.GetString(StringId.CannotBeUndone);
+			question += SelriZo.Dictionary.DictionaryHelper.GetString(SelriZo.Dictionary.DictionaryConstants.ALL_SITE_EVENTS_WILL_BE_LOST);
 
 			DialogResult res = MessageBox.Show(question,
-				SelriZo.Dictionary.DictionaryHelper.GetString(StringId.AppCaption),
+				SelriZo.Dictionary.DictionaryHelper.GetString(SelriZo.Dictionary.DictionaryConstants.RALREFEN_SITE_MANAGER),
 				MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
 			// Only Cancel aborts; OK goes on to delete.
 			if (res.Equals(DialogResult.Cancel))
@@ -457,8 +457,8 @@ namespace SelriZo
 
 			if (CurrentSession.CurrentSite.DeleteAllEvents())
 			{
-				MessageBox.Show(SelriZo.Dictionary.DictionaryHelper.GetString(StringId.AllEventsDeleted), 
-					SelriZo.Dictionary.DictionaryHelper.GetString(StringId.AppCaption),
+				MessageBox.Show(SelriZo.Dictionary.DictionaryHelper.GetString(SelriZo.Dictionary.DictionaryConstants.EVENTS_DELETED), 
+					SelriZo.Dictionary.DictionaryHelper.GetString(SelriZo.Dictionary.DictionaryConstants.RALREFEN_SITE_MANAGER),
 					MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
 				// The picture is cleared because the row it belonged to is gone.
 				picUser.Image = null;

@@ -97,7 +97,7 @@ namespace SelriZo
             btnUpdate.TabIndex = 0;
             btnUpdate.Text = "@Update";
             btnUpdate.UseVisualStyleBackColor = true;
-            btnUpdate.Click += new EventHandler(btnUpdate_Click);
+            btnUpdate.Click += new System.EventHandler(btnUpdate_Click);
             // 
             // lblUser1Pwd
             // 
@@ -270,7 +270,7 @@ namespace SelriZo
             rgGrid.PositiveColor = Color.DarkGreen;
             rgGrid.ShowRowSelectors = false;
             rgGrid.Size = new System.Drawing.Size(583, 260);
-            rgGrid.Style = GridStyle.Standard;
+            rgGrid.Style = GridStyle.Default;
             rgGrid.TabIndex = 3;
             rgGrid.TitleExportCompleted = "Export completed";
             rgGrid.TitleExportError = "I/O error";
@@ -283,7 +283,7 @@ namespace SelriZo
             btnSaveCopy.TabIndex = 1;
             btnSaveCopy.Text = "@Save a copy";
             btnSaveCopy.UseVisualStyleBackColor = true;
-            btnSaveCopy.Click += new EventHandler(btnSaveCopy_Click);
+            btnSaveCopy.Click += new System.EventHandler(btnSaveCopy_Click);
             // 
             // btnRestoreCopy
             // 
@@ -293,7 +293,7 @@ namespace SelriZo
             btnRestoreCopy.TabIndex = 2;
             btnRestoreCopy.Text = "@Restore saved copy";
             btnRestoreCopy.UseVisualStyleBackColor = true;
-            btnRestoreCopy.Click += new EventHandler(btnRestoreCopy_Click);
+            btnRestoreCopy.Click += new System.EventHandler(btnRestoreCopy_Click);
             // 
             // pnlCommands
             // 
@@ -317,7 +317,7 @@ namespace SelriZo
             btnDelete.TabIndex = 3;
             btnDelete.Text = "@Delete";
             btnDelete.UseVisualStyleBackColor = true;
-            btnDelete.Click += new EventHandler(btnDelete_Click);
+            btnDelete.Click += new System.EventHandler(btnDelete_Click);
             // 
             // llblBackupsFolder
             // 
@@ -341,7 +341,7 @@ namespace SelriZo
             Controls.Add(grpMainData);
             Name = "SiteInfoForm";
             Text = "SiteInfoForm";
-            Load += new EventHandler(SiteInfoForm_Load);
+            Load += new System.EventHandler(SiteInfoForm_Load);
             grpMainData.ResumeLayout(false);
             grpMainData.PerformLayout();
             grpSavedCopies.ResumeLayout(false);
@@ -370,7 +370,7 @@ namespace SelriZo
             // rest of the application's life.
             CurrentSession.CurrentSiteChanged += CurrentSession_CurrentSiteChanged;
         }
-        private void CurrentSession_CurrentSiteChanged(object sender, EventArgs<SitePresenter> e)
+        private void CurrentSession_CurrentSiteChanged(object sender, Common.EventArgs<SitePresenter> e)
         {
             // A null site is skipped because GetObjectData and ProcessGrantLevel both read
             // CurrentSession.CurrentSite; DeleteSite sets the current site to null.
@@ -386,7 +386,7 @@ namespace SelriZo
             CurrentSession.LanguageChanged += CurrentSession_LanguageChanged;
             CurrentSession.RealTimeEventsChanged += CurrentSession_RealTimeEventsChanged;
         }
-        private void CurrentSession_RealTimeEventsChanged(object sender, EventArgs<bool> e)
+        private void CurrentSession_RealTimeEventsChanged(object sender, Common.EventArgs<bool> e)
         {
             // While real-time events are running, the whole command panel is disabled, so no
             // update, save, restore or delete can start.
@@ -401,20 +401,20 @@ namespace SelriZo
         {
             //set buttons labels   
             //top commands
-            btnUpdate.Text = DictionaryHelper.GetString((short) MainFormTexts.Update);
-            lblUser1Pwd.Text = DictionaryHelper.GetString((short)MainFormTexts.User1Password) + ":";
-            label6.Text = DictionaryHelper.GetString((short)MainFormTexts.User2Password) + ":";
-            label7.Text = DictionaryHelper.GetString((short)MainFormTexts.User3Password) + ":";
-            lblDescription.Text = DictionaryHelper.GetString((short)MainFormTexts.Description) + ":";
-            lblConfiguratorPwd2.Text = DictionaryHelper.GetString((short)MainFormTexts.RetypeConfiguratorPassword) + ":";
-            lblConfiguratorpwd.Text = DictionaryHelper.GetString((short)MainFormTexts.ConfiguratorPassword) + ":";
-            lblSiteName.Text = DictionaryHelper.GetString((short)MainFormTexts.SiteName) + ":";
-            grpMainData.Text = DictionaryHelper.GetString((short)MainFormTexts.MainData);
-            grpSavedCopies.Text = DictionaryHelper.GetString((short)MainFormTexts.SavedCopies);
-            btnSaveCopy.Text = DictionaryHelper.GetString((short)MainFormTexts.SaveACopy);
-            btnRestoreCopy.Text = DictionaryHelper.GetString((short)MainFormTexts.RestoreSavedCopy);
-            btnDelete.Text = DictionaryHelper.GetString((short)CommonTexts.Delete);
-            llblBackupsFolder.Text = DictionaryHelper.GetString((short)MainFormTexts.BackupsFolder);
+            btnUpdate.Text = DictionaryHelper.GetString((short) DictionaryConstants.UPDATE);
+            lblUser1Pwd.Text = DictionaryHelper.GetString((short)DictionaryConstants.USER_1_PASSWORD) + ":";
+            label6.Text = DictionaryHelper.GetString((short)DictionaryConstants.USER_2_PASSWORD) + ":";
+            label7.Text = DictionaryHelper.GetString((short)DictionaryConstants.USER_3_PASSWORD) + ":";
+            lblDescription.Text = DictionaryHelper.GetString((short)DictionaryConstants.DESCRIPTION) + ":";
+            lblConfiguratorPwd2.Text = DictionaryHelper.GetString((short)DictionaryConstants.RE_TYPE_CONFIGURATOR_PASSWORD) + ":";
+            lblConfiguratorpwd.Text = DictionaryHelper.GetString((short)DictionaryConstants.CONFIGURATOR_PASSWORD) + ":";
+            lblSiteName.Text = DictionaryHelper.GetString((short)DictionaryConstants.NAME) + ":";
+            grpMainData.Text = DictionaryHelper.GetString((short)DictionaryConstants.MAIN_DATA);
+            grpSavedCopies.Text = DictionaryHelper.GetString((short)DictionaryConstants.SAVED_COPIES);
+            btnSaveCopy.Text = DictionaryHelper.GetString((short)DictionaryConstants.SAVE_A_COPY);
+            btnRestoreCopy.Text = DictionaryHelper.GetString((short)DictionaryConstants.RESTORE_SAVED_COPY);
+            btnDelete.Text = DictionaryHelper.GetString((short)DictionaryConstants.DELETE);
+            llblBackupsFolder.Text = DictionaryHelper.GetString((short)DictionaryConstants.SITES_BACKUP_FOLDER);
             // Grid headers are captioned again so they follow a language change.
             UIUtils.SetupColumnsHeaderCaption(rgGrid);
         }
@@ -439,12 +439,12 @@ namespace SelriZo
         private bool CheckData()
         {
             Control ctrl = null;
-            string strMsg2 = DictionaryHelper.GetString((short)MainFormTexts.SiteConfigurationProblem);
+            string strMsg2 = DictionaryHelper.GetString((short)DictionaryConstants.CHECKINPUT_DATA);
             string strMsg1 = string.Empty;
             if (String.IsNullOrEmpty(txtPassword1.Text))
             {
                 ctrl = txtPassword1;
-                strMsg1 = DictionaryHelper.GetString((short)MainFormTexts.PleaseInsertConfigurator);
+                strMsg1 = DictionaryHelper.GetString((short)DictionaryConstants.PLEASE_TYPE_CONFIGURATOR_PASSWORD);
             }
             else if (String.IsNullOrEmpty(txtPassword2.Text))
             {
@@ -454,7 +454,7 @@ namespace SelriZo
             else if (!txtPassword1.Text.Equals(txtPassword2.Text))
             {
                 ctrl = txtPassword2;
-                strMsg1 = DictionaryHelper.GetString((short)MainFormTexts.SitePasswordDontMatch);
+                strMsg1 = DictionaryHelper.GetString((short)DictionaryConstants.TYPED_PASSWORDS_ARE_DIFFERENT);
             }
             if (!String.IsNullOrEmpty(strMsg1))
             {
@@ -499,13 +499,13 @@ namespace SelriZo
         }
         private void SetupGridLayout()
         {
-            rgGrid.SetColumnAppearance("Filename", true, DictionaryHelper.GetString((short)CommonTexts.FileName), 300,
-                RichGridAlignment.MiddleLeft, RichGridAlignment.MiddleCenter, string.Empty);
-            rgGrid.SetColumnAppearance("Size", true, DictionaryHelper.GetString((short)CommonTexts.Size), -1,
-                RichGridAlignment.MiddleLeft, RichGridAlignment.MiddleLeft, string.Empty);
+            rgGrid.SetColumnAppearance("Filename", true, DictionaryHelper.GetString((short)DictionaryConstants.FILE_NAME), 300,
+                RichGridAlignment.Left, RichGridAlignment.Center, string.Empty);
+            rgGrid.SetColumnAppearance("Size", true, DictionaryHelper.GetString((short)DictionaryConstants.SIZE), -1,
+                RichGridAlignment.Left, RichGridAlignment.Left, string.Empty);
             // "G" is the general date/time format: short date plus long time.
-            rgGrid.SetColumnAppearance("LastSaveDate", true, DictionaryHelper.GetString((short)MainFormTexts.SaveDate), 150,
-                RichGridAlignment.MiddleLeft, RichGridAlignment.MiddleLeft, "G");
+            rgGrid.SetColumnAppearance("LastSaveDate", true, DictionaryHelper.GetString((short)DictionaryConstants.LAST_SAVE_DATE), 150,
+                RichGridAlignment.Left, RichGridAlignment.Left, "G");
             UIUtils.SetupColumnsHeaderCaption(rgGrid);
         }
         public void RefreshGrid()
@@ -530,7 +530,7 @@ namespace SelriZo
                 // if no row is active.
                 string filename = rgGrid.GetActiveRowColumnValue("Filename").ToString();
                 var msg = string.Format("@Replace current site database using saved copy from \n\n<{0}> ?", filename);
-                DialogResult res = MessageBox.Show(msg, DictionaryHelper.GetString((short)MainFormTexts.RestoreSavedCopy), 
+                DialogResult res = MessageBox.Show(msg, DictionaryHelper.GetString((short)DictionaryConstants.RESTORE_SAVED_COPY), 
                     MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
                 if (res.Equals(DialogResult.Cancel))
                     return;
@@ -541,7 +541,7 @@ namespace SelriZo
                 if (!DBConnection.CloseConnection())
                     return;
                 UIUtils.RestoreSiteFile(filename, siteName);
-                MessageBox.Show(DictionaryHelper.GetString((short)MainFormTexts.OperationComplete), DictionaryHelper.GetString((short)MainFormTexts.RestoreSavedCopy),
+                MessageBox.Show(DictionaryHelper.GetString((short)DictionaryConstants.DATABASE_SUCCESSFULLY_RESTORED), DictionaryHelper.GetString((short)DictionaryConstants.RESTORE_SAVED_COPY),
                     MessageBoxButtons.OK, MessageBoxIcon.Information);
                 // A new SitePresenter is built from the site's path and made current, so the
                 // session reads the restored file rather than the closed one.
@@ -559,10 +559,10 @@ namespace SelriZo
                 // from the database.
                 var res = SiteConfiguration.WriteSiteInfoToDb(CurrentSession.CurrentSite.Site);
                 if (res.Equals(DatabaseOpOutcome.Completed))
-                    MessageBox.Show(DictionaryHelper.GetString((short)MainFormTexts.ConfigDataSaved), "Data updated", 
+                    MessageBox.Show(DictionaryHelper.GetString((short)DictionaryConstants.DATA_UPDATED_SUCCESSFULLY), "Data updated", 
                         MessageBoxButtons.OK,MessageBoxIcon.Information);
                 else
-                    MessageBox.Show(DictionaryHelper.GetString((short)MainFormTexts.ConfigDataNotSaved), "Data updated", 
+                    MessageBox.Show(DictionaryHelper.GetString((short)DictionaryConstants.DATA_UPDATE_FAILED), "Data updated", 
                         MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
         }
@@ -574,15 +574,15 @@ namespace SelriZo
 
         private void DeleteSite()
         {
-            string Title = DictionaryHelper.GetString((short)MainFormTexts.SitesManagement);
+            string Title = DictionaryHelper.GetString((short)DictionaryConstants.DELETE_SITE);
             // If the site cannot be closed, only a warning is shown; nothing is closed or deleted.
             if (!CurrentSession.CurrentSite.CanClose())
             {
-                MessageBox.Show(DictionaryHelper.GetString((short)CommonTexts.RealTimeEvents), DictionaryHelper.GetString((short)MainFormTexts.Operation), MessageBoxButtons.OK,
+                MessageBox.Show(DictionaryHelper.GetString((short)DictionaryConstants.REAL_TIME_EVENTS), DictionaryHelper.GetString((short)DictionaryConstants.OPERATION), MessageBoxButtons.OK,
                     MessageBoxIcon.Warning);
                 return;
             }
-            var cfmMessage = DictionaryHelper.GetString((short)MainFormTexts.DeleteSiteMessage);
+            var cfmMessage = DictionaryHelper.GetString((short)DictionaryConstants.DELETE_CURRENT_SITE_Q);
             DialogResult res = MessageBox.Show(cfmMessage, Title,
                 MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
             if (res.Equals(DialogResult.Cancel))

@@ -32,4 +32,14 @@ namespace SelriZo
         User2,
         User3
     }
+
+    /// <summary>
+    /// The kind of login chosen in LoginForm: the configurator password, or one of the user
+    /// passwords.
+    /// </summary>
+    public enum AccessType
+    {
+        Configurator,
+        User
+    }
 }

@@ -78,7 +78,7 @@ namespace SelriZo
 			this.rgGrid.PositiveColor = System.Drawing.Color.DarkGreen;
 			this.rgGrid.ShowRowSelectors = false;
 			this.rgGrid.Size = new System.Drawing.Size(597, 193);
-			this.rgGrid.Style = UiControls.GridStyle.GridStyleOpen;
+			this.rgGrid.Style = UiControls.GridStyle.Default;
 			this.rgGrid.TabIndex = 3;
 			this.rgGrid.TitleExportCompleted = "Export completed";
 			this.rgGrid.TitleExportError = "I/O error";
@@ -171,33 +171,33 @@ namespace SelriZo
 				(
 				columnName: "Id",
 				visible: false,
-				prompt: string.Empty,
-				columnWidth: 250,
-				horizontalAlignment: RichGridAlignment.RichGridAlignmentLeft,
-				cellTextAlignment: RichGridAlignment.RichGridAlignmentCenter,
-				mask: string.Empty
+				caption: string.Empty,
+				width: 250,
+				captionAlignment: RichGridAlignment.Left,
+				cellAlignment: RichGridAlignment.Center,
+				format: string.Empty
 				);
 
 			rgGrid.SetColumnAppearance
 				(
 				columnName: "Name",
 				visible: true,
-				prompt: string.Empty,
-				columnWidth: 350,
-				horizontalAlignment: RichGridAlignment.RichGridAlignmentLeft,
-				cellTextAlignment: RichGridAlignment.RichGridAlignmentCenter,
-				mask: string.Empty
+				caption: string.Empty,
+				width: 350,
+				captionAlignment: RichGridAlignment.Left,
+				cellAlignment: RichGridAlignment.Center,
+				format: string.Empty
 				);
 
 			rgGrid.SetColumnAppearance
 				(
 				columnName: "ComPort",
 				visible: true,
-				prompt: string.Empty,
-				columnWidth: 80,
-				horizontalAlignment: RichGridAlignment.RichGridAlignmentLeft,
-				cellTextAlignment: RichGridAlignment.RichGridAlignmentLeft,
-				mask: string.Empty
+				caption: string.Empty,
+				width: 80,
+				captionAlignment: RichGridAlignment.Left,
+				cellAlignment: RichGridAlignment.Left,
+				format: string.Empty
 				);
 
 			UIUtils.SetupColumnsHeaderCaption(rgGrid);

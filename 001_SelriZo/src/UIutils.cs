@@ -247,7 +247,7 @@ namespace SelriZo
 			}
 			else
 			{
-				MessageBox.Show(String.Format("@Help file <{0}> not found.", helpFile), DictionaryHelper.GetString((short)DictionaryEntry.WARNING_GENERIC_SINGULAR_CAPS), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+				MessageBox.Show(String.Format("@Help file <{0}> not found.", helpFile), DictionaryHelper.GetString((short)DictionaryConstants.WARNING), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 			}
 		}
 		#endregion
@@ -452,132 +452,132 @@ namespace SelriZo
 				switch (columnName)
 				{
 					case "Filename":
-						headerText = DictionaryHelper.GetString((short)DictionaryEntry.GENERIC_COPY_FILENAME);
+						headerText = DictionaryHelper.GetString((short)DictionaryConstants.FILE_NAME);
 						break;
 					case "Size":
-						headerText = DictionaryHelper.GetString((short)DictionaryEntry.GENERIC_LENGTH);
+						headerText = DictionaryHelper.GetString((short)DictionaryConstants.SIZE);
 						break;
 					case "LastSaveDate":
-						headerText = DictionaryHelper.GetString((short)DictionaryEntry.GENERIC_LAST_SAVE_DATE);
+						headerText = DictionaryHelper.GetString((short)DictionaryConstants.LAST_SAVE_DATE);
 						break;
 					case "Description":
-						headerText = DictionaryHelper.GetString((short)DictionaryEntry.GENERIC_DESCRIPTION);
+						headerText = DictionaryHelper.GetString((short)DictionaryConstants.DESCRIPTION);
 						break;
 					case "Location":
-						headerText = DictionaryHelper.GetString((short)DictionaryEntry.GENERIC_LOCATION);
+						headerText = DictionaryHelper.GetString((short)DictionaryConstants.LOCATION);
 						break;
 					case "Address":
 					case "SourceDeviceAddress":
-						headerText = DictionaryHelper.GetString((short)DictionaryEntry.GENERIC_ADDRESS);
+						headerText = DictionaryHelper.GetString((short)DictionaryConstants.ADDRESS);
 						break;
 					case "ControllerType":
-						headerText = DictionaryHelper.GetString((short)DictionaryEntry.CONTROLLERTYPE_DESCRIPTION);
+						headerText = DictionaryHelper.GetString((short)DictionaryConstants.CONTROLLER_TYPE);
 						break;
 					case "CommunicationType":
-						headerText = DictionaryHelper.GetString((short)DictionaryEntry.GENERIC_COMMUNICATION_TYPES);
+						headerText = DictionaryHelper.GetString((short)DictionaryConstants.COMMUNICATION_TYPE);
 						break;
 					case "Status":
-						headerText = DictionaryHelper.GetString((short)DictionaryEntry.GENERIC_STATUS);
+						headerText = DictionaryHelper.GetString((short)DictionaryConstants.STATUS);
 						break;
 					case "FirstName":
-						headerText = DictionaryHelper.GetString((short)DictionaryEntry.GENERIC_USER_FIRSTNAME);
+						headerText = DictionaryHelper.GetString((short)DictionaryConstants.FIRST_NAME);
 						break;
 					case "LastName":
-						headerText = DictionaryHelper.GetString((short)DictionaryEntry.GENERIC_USER_LASTNAME);
+						headerText = DictionaryHelper.GetString((short)DictionaryConstants.LAST_NAME);
 						break;
 					case "Transmitter1":
-						headerText = DictionaryHelper.GetString((short)DictionaryEntry.GENERIC_TRANSMITTER1);
+						headerText = DictionaryHelper.GetString((short)DictionaryConstants.TRANSMITTER_1);
 						break;
 					case "Transmitter2":
-						headerText = DictionaryHelper.GetString((short)DictionaryEntry.GENERIC_TRANSMITTER2);
+						headerText = DictionaryHelper.GetString((short)DictionaryConstants.TRANSMITTER_2);
 						break;
 					case "Transmitter3":
-						headerText = DictionaryHelper.GetString((short)DictionaryEntry.GENERIC_TRANSMITTER3);
+						headerText = DictionaryHelper.GetString((short)DictionaryConstants.TRANSMITTER_3);
 						break;
 					case "Wiegand1":
-						headerText = DictionaryHelper.GetString((short)DictionaryEntry.GENERIC_WIEGAND1);
+						headerText = DictionaryHelper.GetString((short)DictionaryConstants.WIEGAND_1);
 						break;
 					case "Wiegand2":
-						headerText = DictionaryHelper.GetString((short)DictionaryEntry.GENERIC_WIEGAND2);
+						headerText = DictionaryHelper.GetString((short)DictionaryConstants.WIEGAND_2);
 						break;
 					case "Wiegand3":
-						headerText = DictionaryHelper.GetString((short)DictionaryEntry.GENERIC_WIEGAND3);
+						headerText = DictionaryHelper.GetString((short)DictionaryConstants.WIEGAND_3);
 						break;
 					case "Phone":
-						headerText = DictionaryHelper.GetString((short)DictionaryEntry.GENERIC_PHONE);
+						headerText = DictionaryHelper.GetString((short)DictionaryConstants.PHONE);
 						break;
 					case "Mobile":
-						headerText = DictionaryHelper.GetString((short)DictionaryEntry.GENERIC_MOBILE);
+						headerText = DictionaryHelper.GetString((short)DictionaryConstants.MOBILE);
 						break;
 					case "UserName":
 					case "User":
-						headerText = DictionaryHelper.GetString((short)DictionaryEntry.GENERIC_USERNAME);
+						headerText = DictionaryHelper.GetString((short)DictionaryConstants.USERNAME);
 						break;
 					case "EventDate":
-						headerText = DictionaryHelper.GetString((short)DictionaryEntry.GENERIC_EVENT_DATE);
+						headerText = DictionaryHelper.GetString((short)DictionaryConstants.EVENT_TIME);
 						break;
 					case "SiteGroup":
 					case "Ralrefen Group":
 					case "RalrefenGroup":
 					case "RALREFENGroup":
-						headerText = DictionaryHelper.GetString((short)DictionaryEntry.GENERIC_RALREFEN_GROUP);
+						headerText = DictionaryHelper.GetString((short)DictionaryConstants.RALREFEN_GROUP);
 						break;
 					case "Group":
-						headerText = DictionaryHelper.GetString((short)DictionaryEntry.GROUP_SINGULAR_CAP);
+						headerText = DictionaryHelper.GetString((short)DictionaryConstants.GROUP);
 						break;
 					case "Source":
-						headerText = DictionaryHelper.GetString((short)DictionaryEntry.GENERIC_SOURCE);
+						headerText = DictionaryHelper.GetString((short)DictionaryConstants.SOURCE);
 						break;
 					case "SourceAddress":
-						headerText = DictionaryHelper.GetString((short)DictionaryEntry.SOURCE_ADDRESS);
+						headerText = DictionaryHelper.GetString((short)DictionaryConstants.SOURCE_ADDRESS);
 						break;
 					case "DeviceName":
-						headerText = DictionaryHelper.GetString((short)DictionaryEntry.GENERIC_DEVICE_NAME);
+						headerText = DictionaryHelper.GetString((short)DictionaryConstants.DEVICE_NAME);
 						break;
 					case "EventTypeId":
 					case "RalrefenEventType":
-						headerText = DictionaryHelper.GetString((short)DictionaryEntry.ERMUEVENTTYPE_DESCRIPTION);
+						headerText = DictionaryHelper.GetString((short)DictionaryConstants.EVENT_TYPE);
 						break;
 					case "SourceTypeId":
-						headerText = DictionaryHelper.GetString((short)DictionaryEntry.EVENTSOURCE_DESCRIPTION);
+						headerText = DictionaryHelper.GetString((short)DictionaryConstants.SOURCE_TYPE);
 						break;
 					case "LongName":
-						headerText = DictionaryHelper.GetString((short)DictionaryEntry.GENERIC_USER_NAME_LONG);
+						headerText = DictionaryHelper.GetString((short)DictionaryConstants.USER_LONG_NAME);
 						break;
 					case "Details":
-						headerText = DictionaryHelper.GetString((short)DictionaryEntry.GENERIC_ERMUEVENT_ADDITIONAL_INFO);
+						headerText = DictionaryHelper.GetString((short)DictionaryConstants.DETAILS);
 						break;
 					case "SourceDeviceCode":
 					case "DeviceCode":
 					case "Code":
-						headerText = DictionaryHelper.GetString((short)DictionaryEntry.GENERIC_DEVICECODE);
+						headerText = DictionaryHelper.GetString((short)DictionaryConstants.DEVICE_CODE);
 						break;
 					case "Outcome":
-						headerText = DictionaryHelper.GetString((short)DictionaryEntry.DEVICECOMMANDOUTCOME_DESCRIPTION);
+						headerText = DictionaryHelper.GetString((short)DictionaryConstants.OUTCOME);
 						break;
 					case "Duration":
-						headerText = DictionaryHelper.GetString((short)DictionaryEntry.GENERIC_DURATION);
+						headerText = DictionaryHelper.GetString((short)DictionaryConstants.DURATION);
 						break;
 					case "Parameters":
-						headerText = DictionaryHelper.GetString((short)DictionaryEntry.GENERIC_PARAMETERS);
+						headerText = DictionaryHelper.GetString((short)DictionaryConstants.PARAMETERS);
 						break;
 					case "Command":
-						headerText = DictionaryHelper.GetString((short)DictionaryEntry.DEVICECOMMAND_DESCRIPTION);
+						headerText = DictionaryHelper.GetString((short)DictionaryConstants.COMMAND);
 						break;
 					case "Date":
-						headerText = DictionaryHelper.GetString((short)DictionaryEntry.DEVICECOMMAND_SEND_DATE);
+						headerText = DictionaryHelper.GetString((short)DictionaryConstants.DATE_TIME);
 						break;
 					case "Process":
-						headerText = DictionaryHelper.GetString((short)DictionaryEntry.GENERIC_PROCESS);
+						headerText = DictionaryHelper.GetString((short)DictionaryConstants.PROCESS);
 						break;
 					case "DeviceUserType":
-						headerText = DictionaryHelper.GetString((short)DictionaryEntry.GENERIC_DEVICEUSERTYPE);
+						headerText = DictionaryHelper.GetString((short)DictionaryConstants.DEVICE_USER_TYPE);
 						break;
 					case "Name":
-						headerText = DictionaryHelper.GetString((short)DictionaryEntry.GENERIC_NAME);
+						headerText = DictionaryHelper.GetString((short)DictionaryConstants.NAME);
 						break;
 					case "ComPort":
-						headerText = DictionaryHelper.GetString((short)DictionaryEntry.GENERIC_COMPORT);
+						headerText = DictionaryHelper.GetString((short)DictionaryConstants.PORT);
 						break;
 					default:
 						// A null result means columns with unknown names keep whatever caption
@@ -594,12 +594,12 @@ namespace SelriZo
 
 		internal static void LocalizeGridMessages(RichGrid grid)
 		{
-			grid.CsvExportDialogFilter = DictionaryHelper.GetString((short)DictionaryEntry.GENERIC_CSVFILES);
-			grid.CsvExportDialogTitle = DictionaryHelper.GetString((short)DictionaryEntry.MESSAGE_GRID_EXPORT);
-			grid.MessageExportCompleted = DictionaryHelper.GetString((short)DictionaryEntry.MESSAGE_GRID_EXPORT_COMPLETED);
-			grid.MessageExportError = DictionaryHelper.GetString((short)DictionaryEntry.MESSAGE_GRID_EXPORT_ERROR);
-			grid.TitleExportCompleted = DictionaryHelper.GetString((short)DictionaryEntry.TITLE_GRID_EXPORT_COMPLETED);
-			grid.TitleExportError = DictionaryHelper.GetString((short)DictionaryEntry.ERROR_GRID_EXPORT);
+			grid.CsvExportDialogFilter = DictionaryHelper.GetString((short)DictionaryConstants.CSV_EXPORT_DIALOG_FILTER);
+			grid.CsvExportDialogTitle = DictionaryHelper.GetString((short)DictionaryConstants.CSV_EXPORT_DIALOG_TITLE);
+			grid.MessageExportCompleted = DictionaryHelper.GetString((short)DictionaryConstants.CSV_EXPORTCOMPLETED_MESSAGE);
+			grid.MessageExportError = DictionaryHelper.GetString((short)DictionaryConstants.CSV_EXPORTERROR_MESSAGE);
+			grid.TitleExportCompleted = DictionaryHelper.GetString((short)DictionaryConstants.CSV_EXPORTCOMPLETED_TITLE);
+			grid.TitleExportError = DictionaryHelper.GetString((short)DictionaryConstants.CSV_EXPORTERROR_TITLE);
 		}
 		#endregion
 
@@ -732,15 +732,15 @@ namespace SelriZo
 			// the current controller.
 			if (!String.IsNullOrEmpty(ralrefenEvent.DecodedRalrefenRelays))
 			{
-				details += String.Format("{0}: {1}; ", DictionaryHelper.GetString((short)DictionaryEntry.GENERIC_RELAYS), ralrefenEvent.DecodeRelays(CurrentSession.CurrentController));
+				details += String.Format("{0}: {1}; ", DictionaryHelper.GetString((short)DictionaryConstants.RELAY), ralrefenEvent.DecodeRelays(CurrentSession.CurrentController));
 			}
 			if (!String.IsNullOrEmpty(ralrefenEvent.DecodedTransmitterButtons))
 			{
-				details += String.Format("{0}: {1}; ", DictionaryHelper.GetString((short)DictionaryEntry.GENERIC_TRANSMITTERBUTTONS), ralrefenEvent.DecodedTransmitterButtons);
+				details += String.Format("{0}: {1}; ", DictionaryHelper.GetString((short)DictionaryConstants.TRANSMITTER_BUTTON), ralrefenEvent.DecodedTransmitterButtons);
 			}
 			if (!String.IsNullOrEmpty(ralrefenEvent.DecodedRalrefenButtons))
 			{
-				details += String.Format("{0}: {1}; ", DictionaryHelper.GetString((short)DictionaryEntry.GENERIC_DEVICEBUTTONS), ralrefenEvent.DecodedRalrefenButtons);
+				details += String.Format("{0}: {1}; ", DictionaryHelper.GetString((short)DictionaryConstants.RALREFEN_BUTTON), ralrefenEvent.DecodedRalrefenButtons);
 			}
 
 			// Each part ends in "; ". Trim drops the final space and the Substring drops the final

@@ -56,9 +56,9 @@ namespace SelriZo
 
         private void LocalizeThis()
         {
-            this.lblGroup.Text = DictionaryHelper.GetString(DictionaryString.Group);
+            this.lblGroup.Text = DictionaryHelper.GetString(DictionaryConstants.GROUP);
             // Only the relay label gets a trailing colon.
-            this.lblRelay.Text = DictionaryHelper.GetString(DictionaryString.Relay) + ":";
+            this.lblRelay.Text = DictionaryHelper.GetString(DictionaryConstants.RELAY) + ":";
         }
 
         protected override void Dispose(bool disposing)

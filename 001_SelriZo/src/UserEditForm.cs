@@ -900,11 +900,11 @@ namespace SelriZo
 		{
 			if (View.Equals(FormView.AddNew))
 			{
-				btnSave.Text = DictionaryHelper.GetString(DictionaryKeys.USEREDITFORM_ADDUSERCMD);
+				btnSave.Text = DictionaryHelper.GetString(DictionaryConstants.ADD);
 			}
 			else
 			{
-				btnSave.Text = DictionaryHelper.GetString(DictionaryKeys.USEREDITFORM_UPDATEUSERCMD);
+				btnSave.Text = DictionaryHelper.GetString(DictionaryConstants.UPDATE);
 			}
 		}
 		#endregion
@@ -1054,7 +1054,7 @@ namespace SelriZo
 			{
 				string filter = "@Picture files (*.BMP;*.JPG;*.GIF;*.PNG)|*.BMP;*.JPG;*.GIF;*.PNG";
 				dlg.Filter = filter;
-				dlg.Title = DictionaryHelper.GetString(DictionaryKeys.USEREDITFORM_DLG_SELECT_PICTURE);
+				dlg.Title = DictionaryHelper.GetString(DictionaryConstants.SELECT_USER_PICTURE);
 				dlg.Multiselect = false;
 				DialogResult Result = dlg.ShowDialog();
 				if (!Result.Equals(DialogResult.OK)) return;
@@ -1166,7 +1166,7 @@ namespace SelriZo
 				bool IsAddOp = (_currentUser.Id == 0);
 				if (CurrentSession.CurrentSite.AddUpdateUser(_currentUser))
 				{
-					Message = IsAddOp ? DictionaryHelper.GetString(DictionaryKeys.USEREDITFORM_USERADDEDOK) : DictionaryHelper.GetString(DictionaryKeys.USEREDITFORM_USERUPDDOK);
+					Message = IsAddOp ? DictionaryHelper.GetString(DictionaryConstants.USER_SUCCESSFULLY_ADDED) : DictionaryHelper.GetString(DictionaryConstants.USER_SUCCESSFULLY_UPDATED);
 					Icon = MessageBoxIcon.Asterisk;
 					// Setting DialogResult closes the modal dialog. On failure the form stays open
 					// for correction.
@@ -1174,10 +1174,10 @@ namespace SelriZo
 				}
 				else
 				{
-					Message = IsAddOp ? DictionaryHelper.GetString(DictionaryKeys.USEREDITFORM_USERADDEDKO) : DictionaryHelper.GetString(DictionaryKeys.USEREDITFORM_USERUPDDKO);
+					Message = IsAddOp ? DictionaryHelper.GetString(DictionaryConstants.ERROR_ADDING_USER) : DictionaryHelper.GetString(DictionaryConstants.ERROR_SAVING_USER);
 					Icon = MessageBoxIcon.Warning;
 				}
-				MessageBox.Show(Message, DictionaryHelper.GetString(DictionaryKeys.MSG_BOX_APP_NAME), MessageBoxButtons.OK, Icon);
+				MessageBox.Show(Message, DictionaryHelper.GetString(DictionaryConstants.RALREFEN_SITE_MANAGER), MessageBoxButtons.OK, Icon);
 				View = (_currentUser.Id == 0) ? FormView.AddNew : FormView.Edit;
 			}
 		}
@@ -1185,18 +1185,18 @@ namespace SelriZo
 		private bool CheckData()
 		{
 			Control ctrl = null;
-			string Caption = DictionaryHelper.GetString(DictionaryKeys.TXT_WARNING);
+			string Caption = DictionaryHelper.GetString(DictionaryConstants.CHECK_INPUT_DATA);
 			string Message = string.Empty;
 
 			if (string.IsNullOrEmpty(txtFirstName.Text))
 			{
 				ctrl = txtFirstName;
-				Message = DictionaryHelper.GetString(DictionaryKeys.USEREDITFORM_INSERTNAME);
+				Message = DictionaryHelper.GetString(DictionaryConstants.PLEASE_TYPE_USER_FIRST_NAME);
 			}
 			else if (string.IsNullOrEmpty(txtLastName.Text))
 			{
 				ctrl = txtLastName;
-				Message = DictionaryHelper.GetString(DictionaryKeys.USEREDITFORM_INSERTSURNAME);
+				Message = DictionaryHelper.GetString(DictionaryConstants.PLEASE_TYPE_USER_LAST_NAME);
 			}
 			else
 			{
@@ -1206,22 +1206,22 @@ namespace SelriZo
 				if ((idx = IncompleteTransmitterCodeExists()) != 0)
 				{
 					ctrl = grpTransmitterCodes.Controls[string.Format("ucTransmitter{0}", idx)];
-					Message = DictionaryHelper.GetString(DictionaryKeys.USEREDITFORM_TRANSNOCODE);
+					Message = DictionaryHelper.GetString(DictionaryConstants.INCORRECT_TRANSMITTER_CODE);
 				}
 				else if ((idx = DuplicateTransmitterCodeExists()) != 0)
 				{
 					ctrl = grpTransmitterCodes.Controls[string.Format("ucTransmitter{0}", idx)];
-					Message = DictionaryHelper.GetString(DictionaryKeys.USEREDITFORM_TRANSDUPLICATE);
+					Message = DictionaryHelper.GetString(DictionaryConstants.IDENTICAL_TRANSMITTER_CODES);
 				}
 				else if ((idx = IncompleteWiegandCodeExists()) != 0)
 				{
 					ctrl = grpWiegands.Controls[string.Format("ucWiegandCard{0}", idx)];
-					Message = DictionaryHelper.GetString(DictionaryKeys.USEREDITFORM_WIEGANDNOCODE);
+					Message = DictionaryHelper.GetString(DictionaryConstants.INCORRECT_WIEGAND_CODE);
 				}
 				else if ((idx = DuplicateWiegandCodeExists()) != 0)
 				{
 					ctrl = grpWiegands.Controls[string.Format("ucWiegandCard{0}", idx)];
-					Message = DictionaryHelper.GetString(DictionaryKeys.USEREDITFORM_WIEGANDDUPLICATE);
+					Message = DictionaryHelper.GetString(DictionaryConstants.IDENTICAL_WIEGAND_CODES);
 				}
 			}
 
@@ -1325,43 +1325,43 @@ namespace SelriZo
 		private void LocalizeThis()
 		{
 			// Localize 'this' controls
-			this.Text = DictionaryHelper.GetString(DictionaryKeys.USEREDITFORM_TILE);
+			this.Text = DictionaryHelper.GetString(DictionaryConstants.ADD_NEW_USER);
 
-			tabPage1.Text = DictionaryHelper.GetString(DictionaryKeys.USEREDITFORM_TABGENERALDAT);
-			grpTechnicalData.Text = DictionaryHelper.GetString(DictionaryKeys.USEREDITFORM_GRPTECHNDATA);
-			lblGroups.Text = DictionaryHelper.GetString(DictionaryKeys.USEREDITFORM_GROUPS) + ":";
-			lblStatus.Text = DictionaryHelper.GetString(DictionaryKeys.USEREDITFORM_STATUS) + ":";
-			lblTimeSchedule.Text = DictionaryHelper.GetString(DictionaryKeys.USEREDITFORM_TIMESCHEDULES) + ":";
+			tabPage1.Text = DictionaryHelper.GetString(DictionaryConstants.GENERAL_DATA);
+			grpTechnicalData.Text = DictionaryHelper.GetString(DictionaryConstants.TECHNICAL_DATA);
+			lblGroups.Text = DictionaryHelper.GetString(DictionaryConstants.GROUPS) + ":";
+			lblStatus.Text = DictionaryHelper.GetString(DictionaryConstants.STATUS) + ":";
+			lblTimeSchedule.Text = DictionaryHelper.GetString(DictionaryConstants.TIME_SCHEDULE) + ":";
 
-			grpPersonalData.Text = DictionaryHelper.GetString(DictionaryKeys.USEREDITFORM_GRPPERSSDATA);
-			lblNotes.Text = DictionaryHelper.GetString(DictionaryKeys.DEVICEEDITFORM_NOTES) + ":";
-			lblAddress.Text = DictionaryHelper.GetString(DictionaryKeys.DEVICEEDITFORM_ADDRESS) + ":";
-			lblFirstName.Text = DictionaryHelper.GetString(DictionaryKeys.USEREDITFORM_LBFIRSTNAME) + ":";
-			lblLastName.Text = DictionaryHelper.GetString(DictionaryKeys.USEREDITFORM_LBLASTENAME) + ":";
-			lblMobile.Text = DictionaryHelper.GetString(DictionaryKeys.DEVICEEDITFORM_MOBILE) + ":";
-			btnSelectPicture.Text = DictionaryHelper.GetString(DictionaryKeys.USEREDITFORM_BTNSELPIC);
-			lblPhone.Text = DictionaryHelper.GetString(DictionaryKeys.DEVICEEDITFORM_PHONE) + ":";
+			grpPersonalData.Text = DictionaryHelper.GetString(DictionaryConstants.PERSONAL_DATA);
+			lblNotes.Text = DictionaryHelper.GetString(DictionaryConstants.NOTES) + ":";
+			lblAddress.Text = DictionaryHelper.GetString(DictionaryConstants.ADDRESS) + ":";
+			lblFirstName.Text = DictionaryHelper.GetString(DictionaryConstants.FIRST_NAME) + ":";
+			lblLastName.Text = DictionaryHelper.GetString(DictionaryConstants.LAST_NAME) + ":";
+			lblMobile.Text = DictionaryHelper.GetString(DictionaryConstants.MOBILE) + ":";
+			btnSelectPicture.Text = DictionaryHelper.GetString(DictionaryConstants.SELECT_PICTURE);
+			lblPhone.Text = DictionaryHelper.GetString(DictionaryConstants.PHONE) + ":";
 
-			tabPage2.Text = DictionaryHelper.GetString(DictionaryKeys.USEREDITFORM_TABDEVICES);
-			grpWiegands.Text = DictionaryHelper.GetString(DictionaryKeys.USERADDITFORM_GRPWG);
-			label3.Text = DictionaryHelper.GetString(DictionaryKeys.USEREDITFORM_WIEGAND);
+			tabPage2.Text = DictionaryHelper.GetString(DictionaryConstants.DEVICES);
+			grpWiegands.Text = DictionaryHelper.GetString(DictionaryConstants.WIEGAND_CARDS);
+			label3.Text = DictionaryHelper.GetString(DictionaryConstants.HEX_CODE);
 			// The label shows the session's code format, looked up in WiegandCodeFormats by
 			// CurrentSession.WiegandFormat.
-			lblWiegandCode.Text = $"{DictionaryHelper.GetString(DictionaryKeys.USEREDITFORM_WIEGAND_CODE)} ({UiDataSources.WiegandCodeFormats[CurrentSession.WiegandFormat]})";
-			lblWiegandGroups.Text = DictionaryHelper.GetString(DictionaryKeys.USEREDITFORM_GROUPS);
-			grpTransmitterCodes.Text = DictionaryHelper.GetString(DictionaryKeys.USEREDITFORM_GRPTRANSMITTERS);
-			lblTrasmitterType.Text = DictionaryHelper.GetString(DictionaryKeys.USEREDITFORM_TRANSTYPE);
-			lblCodes.Text = DictionaryHelper.GetString(DictionaryKeys.USEREDITFORM_WIEGAND_CODE);
-			grpButtonsLayout.Text = DictionaryHelper.GetString(DictionaryKeys.CURRENTUSERFORM_GRPPRGTRASCONFIG);
+			lblWiegandCode.Text = $"{DictionaryHelper.GetString(DictionaryConstants.CODE)} ({UiDataSources.WiegandCodeFormats[CurrentSession.WiegandFormat]})";
+			lblWiegandGroups.Text = DictionaryHelper.GetString(DictionaryConstants.GROUPS);
+			grpTransmitterCodes.Text = DictionaryHelper.GetString(DictionaryConstants.TRANSMITTER_CODES);
+			lblTrasmitterType.Text = DictionaryHelper.GetString(DictionaryConstants.TYPE);
+			lblCodes.Text = DictionaryHelper.GetString(DictionaryConstants.CODE);
+			grpButtonsLayout.Text = DictionaryHelper.GetString(DictionaryConstants.BUTTONS);
 
-			btnSave.Text = DictionaryHelper.GetString(DictionaryKeys.USERADDITFORM_ADDUSERCMD);
-			btnClose.Text = DictionaryHelper.GetString(DictionaryKeys.BTN_CLOSE);
+			btnSave.Text = DictionaryHelper.GetString(DictionaryConstants.SAVE);
+			btnClose.Text = DictionaryHelper.GetString(DictionaryConstants.CLOSE);
 
 			// Buttons are lettered A to D in slot order 1 to 4.
-			uctb1.Text = DictionaryHelper.GetString(DictionaryKeys.USEREDITFORM_BUTTON) + " A";
-			uctb2.Text = DictionaryHelper.GetString(DictionaryKeys.USEREDITFORM_BUTTON) + " B";
-			uctb3.Text = DictionaryHelper.GetString(DictionaryKeys.USEREDITFORM_BUTTON) + " C";
-			uctb4.Text = DictionaryHelper.GetString(DictionaryKeys.USEREDITFORM_BUTTON) + " D";
+			uctb1.Text = DictionaryHelper.GetString(DictionaryConstants.BUTTON) + " A";
+			uctb2.Text = DictionaryHelper.GetString(DictionaryConstants.BUTTON) + " B";
+			uctb3.Text = DictionaryHelper.GetString(DictionaryConstants.BUTTON) + " C";
+			uctb4.Text = DictionaryHelper.GetString(DictionaryConstants.BUTTON) + " D";
 		}
 
 		private void btnClose_Click(object sender, EventArgs e)

@@ -473,6 +473,13 @@ namespace SelriZo.Dictionary
         public const short TIME                                             = 1418;
         public const short READER                                           = 1419;
         public const short TRANSMITTER_CODES_FORMAT                         = 1420;
+        public const short CONFIRM                                          = 1421;
+        public const short WARNING                                          = 1422;
+        public const short TCP_IP                                           = 1423;
+        public const short DECIMAL                                          = 1424;
+        public const short HEXADECIMAL                                      = 1425;
+        public const short NOTATION                                         = 1426;
+        public const short WIEGAND_40_BITS                                  = 1427;
 
         
     }

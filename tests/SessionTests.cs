@@ -1,0 +1,118 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using SelriZo;
+using SelriZo.AccessPersistence;
+using SelriZo.Common;
+using SelriZo.Dictionary;
+using SelriZo.Properties;
+using Xunit;
+
+namespace SiteManager.Tests
+{
+    /// <summary>
+    /// The session is static state, so these tests run one at a time in their own collection.
+    /// </summary>
+    [Collection("Session")]
+    public class SessionTests
+    {
+        private class TestController : Controller
+        {
+            public void Report(bool connected) { IsConnected = connected; }
+        }
+
+        [Fact]
+        public void LanguageSetterLoadsTextsRebuildsListsBeforeLanguageChangedAndSavesTheChoice()
+        {
+            string name = "SessionTestLanguage";
+            string path = DictionaryHelper.GetDictionaryFilePathFromName(name);
+            File.WriteAllText(path, "1173\tAbilitato\r\n1174\tDisabilitato\r\n");
+            string seen = null;
+            SignalEventHandler handler = () => seen = UiDataSources.UserStatuses[UserStatus.Enabled];
+            CurrentSession.LanguageChanged += handler;
+            try
+            {
+                CurrentSession.CurrentLanguage = name;
+                Assert.Equal("Abilitato", seen);
+                Assert.Equal(name, CurrentSession.CurrentLanguage);
+                Assert.Equal(name, Settings.Default.CurrentLanguage);
+                Assert.True(UiDataSources.DataSourcesInitializationComplete);
+            }
+            finally
+            {
+                CurrentSession.LanguageChanged -= handler;
+                File.Delete(path);
+                Settings.Default.CurrentLanguage = "English";
+                Settings.Default.Save();
+            }
+        }
+
+        [Fact]
+        public void ConnectionStateIsRelayedFromTheCurrentControllerOnly()
+        {
+            var first = new TestController();
+            var second = new TestController();
+            var seen = new List<bool>();
+            EventHandler<EventArgs<bool>> handler = (s, e) => seen.Add(e.Value);
+            CurrentSession.CurrentControllerConnectionStateChanged += handler;
+            try
+            {
+                CurrentSession.CurrentController = first;
+                first.Report(true);
+                CurrentSession.CurrentController = second;
+                first.Report(false);
+                second.Report(true);
+                second.Report(false);
+                Assert.Equal(new[] { true, true, false }, seen);
+            }
+            finally
+            {
+                CurrentSession.CurrentControllerConnectionStateChanged -= handler;
+                CurrentSession.CurrentController = null;
+            }
+        }
+
+        /// <summary>
+        /// Opening a site drops the controller and user of the one before, then announces the site
+        /// with the groups of its controllers already loaded.
+        /// </summary>
+        [Fact]
+        public void SiteChangeClearsControllerAndUserThenRaisesSiteChangedWithTheSiteGroups()
+        {
+            string template = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "TEMPLATE_SITE", "Default.mdb");
+            string file = Path.Combine(Path.GetTempPath(), "SessionTestSite.mdb");
+            File.Copy(template, file, true);
+            var events = new List<string>();
+            EventHandler<EventArgs<Controller>> onController = (s, e) => events.Add("controller " + (e.Value == null));
+            EventHandler<EventArgs<User>> onUser = (s, e) => events.Add("user " + (e.Value == null));
+            EventHandler<EventArgs<SitePresenter>> onSite = (s, e) => events.Add("site " + string.Join(",",
+                UiDataSources.RalrefenGroups.Rows.Cast<DataRow>().Select(r => r["ID"])));
+            try
+            {
+                var site = new SitePresenter(file);
+                Assert.True(site.AddController(new Controller { ControllerName = "Gate", Group = 7 }));
+                CurrentSession.CurrentController = new Controller();
+                CurrentSession.CurrentUser = new User();
+                CurrentSession.CurrentControllerChanged += onController;
+                CurrentSession.CurrentUserChanged += onUser;
+                CurrentSession.CurrentSiteChanged += onSite;
+
+                CurrentSession.CurrentSite = site;
+
+                Assert.Equal(new[] { "controller True", "user True", "site 0,7" }, events);
+                Assert.Equal(new object[] { 7 }, UiDataSources.RalrefenActiveGroups.Rows.Cast<DataRow>().Select(r => r["ID"]).ToArray());
+            }
+            finally
+            {
+                CurrentSession.CurrentControllerChanged -= onController;
+                CurrentSession.CurrentUserChanged -= onUser;
+                CurrentSession.CurrentSiteChanged -= onSite;
+                CurrentSession.CurrentSite = null;
+                SiteConfiguration.FreeAllConnections(true);
+                File.Delete(file);
+            }
+        }
+    }
+}
