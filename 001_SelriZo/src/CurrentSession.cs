@@ -94,6 +94,8 @@ namespace SelriZo
                     _uiContext = SynchronizationContext.Current;
                     _currentController.ConnectionStateChanged += CurrentController_ConnectionStateChanged;
                 }
+                // The site counts a device as connected while its current controller is.
+                if (_currentSite != null) _currentSite.HasDeviceConnected = _currentController != null && _currentController.IsConnected;
                 if (CurrentControllerChanged != null) CurrentControllerChanged(null, new EventArgs<Controller>(value));
             }
         }
