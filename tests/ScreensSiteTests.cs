@@ -26,21 +26,36 @@ namespace SiteManager.Tests
         private readonly string _folder = Path.Combine(Path.GetTempPath(), "sm-site-" + Guid.NewGuid().ToString("N"));
         private readonly Controller _controller = new TcpIpController { ControllerName = "Gate", Group = 12, Address = 1 };
 
+        /// <summary>
+        /// The program finds its sites and template from its own files; under the test host they
+        /// are the test folder and the built template.
+        /// </summary>
+        private static void SetFolders(string sites)
+        {
+            typeof(UIUtils).GetField("_sitesFolder", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, sites);
+            typeof(UIUtils).GetField("_templateSitePath", BindingFlags.Static | BindingFlags.NonPublic)
+                .SetValue(null, Path.Combine(Output, "TEMPLATE_SITE", "Default.mdb"));
+        }
+
         public ScreensSiteTests()
         {
             Directory.CreateDirectory(_folder);
+            SetFolders(_folder);
             UiDataSources.Load();
             string site = Path.Combine(_folder, "Site.mdb");
             File.Copy(Path.Combine(Output, "TEMPLATE_SITE", "Default.mdb"), site);
             CurrentSession.CurrentGrantLevel = GrantLevel.Configurator;
             CurrentSession.CurrentSite = new SitePresenter(site);
             Assert.True(CurrentSession.CurrentSite.AddController(_controller));
+            // As a new controller does, so that its group can be chosen.
+            CurrentSession.OnControllerUpdatedOrDeleted(_controller);
         }
 
         public void Dispose()
         {
             CurrentSession.CurrentSite = null;
             SiteConfiguration.FreeAllConnections(true);
+            SetFolders(Output);
             Directory.Delete(_folder, true);
         }
 
@@ -103,6 +118,7 @@ namespace SiteManager.Tests
             var user = new User { FirstName = name, LastName = "Test" };
             user.RalrefenGroups[1] = group;
             user.Wiegands[1].Code = wiegand;
+            user.Wiegands[1].RalrefenGroups[1] = group;
             Assert.True(CurrentSession.CurrentSite.AddUpdateUser(user));
             return user;
         }
@@ -110,13 +126,6 @@ namespace SiteManager.Tests
         [Fact]
         public void NewSiteIsMadeFromTheTemplateWithItsNameAndPasswordAfterAnExistingNameIsRefused()
         {
-            // The program keeps its sites and template beside its own files; here they are the
-            // test folder and the built template.
-            FieldInfo sites = typeof(UIUtils).GetField("_sitesFolder", BindingFlags.Static | BindingFlags.NonPublic);
-            FieldInfo template = typeof(UIUtils).GetField("_templateSitePath", BindingFlags.Static | BindingFlags.NonPublic);
-            object oldSites = sites.GetValue(null), oldTemplate = template.GetValue(null);
-            sites.SetValue(null, _folder);
-            template.SetValue(null, Path.Combine(Output, "TEMPLATE_SITE", "Default.mdb"));
             var list = SitesListForm.Instance;
             list.Show();
             list.RefreshGrid();
@@ -129,15 +138,7 @@ namespace SiteManager.Tests
                 Ctl<TextBox>(f, "txtPassword2").Text = "secret";
                 return Click(f, "btnOk");
             };
-            try
-            {
-                Run(() => Click(list, "btnNew"), fill("Site"), () => Click(Box(), "OK"), fill("North Gate"));
-            }
-            finally
-            {
-                sites.SetValue(null, oldSites);
-                template.SetValue(null, oldTemplate);
-            }
+            Run(() => Click(list, "btnNew"), fill("Site"), () => Click(Box(), "OK"), fill("North Gate"));
 
             Assert.True(File.Exists(Path.Combine(_folder, "North Gate.mdb")));
             Assert.Equal("North Gate", CurrentSession.CurrentSite.Site.SiteName);
@@ -157,6 +158,7 @@ namespace SiteManager.Tests
                     if (f == null) return false;
                     Ctl<TextBox>(f, "txtFirstName").Text = "Ada";
                     Ctl<TextBox>(f, "txtLastName").Text = "Lovelace";
+                    Ctl<ComboBox>(f, "cboGroup1").SelectedValue = 12;
                     return Click(f, "btnSave");
                 },
                 () => Click(Box(), "OK"));
@@ -205,10 +207,10 @@ namespace SiteManager.Tests
             try
             {
                 User user = AddUser("Ada", 12, "00786532");
-                CurrentSession.CurrentUser = CurrentSession.CurrentSite.GetUser(user.Id);
                 var page = UserDetailForm.Instance;
                 page.Show();
                 Ctl<TabControl>(page, "tabControl1").SelectedIndex = 1;
+                CurrentSession.CurrentUser = CurrentSession.CurrentSite.GetUser(user.Id);
                 var card1 = Ctl<UcWiegandCard>(page, "ucWiegandCard1");
                 var card2 = Ctl<UcWiegandCard>(page, "ucWiegandCard2");
                 Assert.Equal("012-00100", Ctl<MaskedTextBox>(card1, "txtNotationCode").Text);
@@ -260,7 +262,7 @@ namespace SiteManager.Tests
             using (var about = new AboutForm())
             {
                 about.Show();
-                Assert.Equal(Application.ProductName, Ctl<Label>(about, "lblProduct").Text);
+                Assert.Equal("Site Manager", Ctl<Label>(about, "lblProduct").Text);
             }
         }
     }
