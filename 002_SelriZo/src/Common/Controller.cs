@@ -8,7 +8,7 @@ namespace SelriZo.Common
     /// row, the time schedule and relays 1..4) and what was last read from the device. Device
     /// commands report through the DeviceCommand events, which may be raised on a worker thread.
     /// </summary>
-    public class Controller
+    public partial class Controller : BraveRio.BraveRio
     {
         public const int RELAYS_NUMBER = 4;
 
@@ -123,11 +123,6 @@ namespace SelriZo.Common
                 }
             }
         }
-
-        /// <summary>
-        /// Time left before the device drops an idle connection.
-        /// </summary>
-        public TimeSpan ConnectionTimeToLive { get; protected set; }
 
         public string Version { get; protected set; } = string.Empty;
 

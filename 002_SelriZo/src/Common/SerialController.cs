@@ -1,3 +1,5 @@
+using System.IO;
+
 namespace SelriZo.Common
 {
     /// <summary>
@@ -8,6 +10,11 @@ namespace SelriZo.Common
         public SerialController()
         {
             CommunicationType = CommunicationType.Serial;
+        }
+
+        protected override Stream OpenLink()
+        {
+            return OpenSerialPort(ComPort, BaudRate);
         }
     }
 }

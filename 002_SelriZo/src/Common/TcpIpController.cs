@@ -1,3 +1,6 @@
+using System.IO;
+using System.Net.Sockets;
+
 namespace SelriZo.Common
 {
     /// <summary>
@@ -8,6 +11,11 @@ namespace SelriZo.Common
         public TcpIpController()
         {
             CommunicationType = CommunicationType.Tcpip;
+        }
+
+        protected override Stream OpenLink()
+        {
+            return new TcpClient(IpAddress, TcpPort).GetStream();
         }
     }
 }
