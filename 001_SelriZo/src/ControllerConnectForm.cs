@@ -1024,7 +1024,7 @@ namespace SelriZo
 			args.Result = i;
 		}
 
-		private static bool MergeSingleRalrefenEvent(RalrefenEvent ralrefenEvent)
+		internal static bool MergeSingleRalrefenEvent(RalrefenEvent ralrefenEvent)
 		{
 			////Set UserReference
 			if (!String.IsNullOrEmpty(ralrefenEvent.SourceDeviceCode))

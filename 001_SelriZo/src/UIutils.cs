@@ -437,8 +437,9 @@ namespace SelriZo
 
 		public static Boolean IsValidIpAddress(String inputString)
 		{
-
-			return true;
+			// A dotted IPv4 address such as 192.168.1.20.
+			System.Net.IPAddress address;
+			return System.Net.IPAddress.TryParse(inputString, out address) && inputString.Split('.').Length == 4;
 		}
 		#endregion
 
