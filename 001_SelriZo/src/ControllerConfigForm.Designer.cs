@@ -94,15 +94,15 @@ namespace SelriZo
             this.lblName.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             this.lblName.Location = new System.Drawing.Point(10, 22);
             this.lblName.Name = "lblName";
-            this.lblName.Size = new System.Drawing.Size(110, 21);
+            this.lblName.Size = new System.Drawing.Size(105, 21);
             this.lblName.Text = "@Name:";
             // 
             // txtName
             // 
             this.txtName.MaxLength = 50;
-            this.txtName.Location = new System.Drawing.Point(125, 22);
+            this.txtName.Location = new System.Drawing.Point(118, 22);
             this.txtName.Name = "txtName";
-            this.txtName.Size = new System.Drawing.Size(165, 20);
+            this.txtName.Size = new System.Drawing.Size(155, 20);
             this.txtName.TabIndex = 0;
             // 
             // lblDescription
@@ -110,14 +110,14 @@ namespace SelriZo
             this.lblDescription.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             this.lblDescription.Location = new System.Drawing.Point(10, 48);
             this.lblDescription.Name = "lblDescription";
-            this.lblDescription.Size = new System.Drawing.Size(110, 21);
+            this.lblDescription.Size = new System.Drawing.Size(105, 21);
             this.lblDescription.Text = "@Description:";
             // 
             // txtDescription
             // 
-            this.txtDescription.Location = new System.Drawing.Point(125, 48);
+            this.txtDescription.Location = new System.Drawing.Point(118, 48);
             this.txtDescription.Name = "txtDescription";
-            this.txtDescription.Size = new System.Drawing.Size(165, 20);
+            this.txtDescription.Size = new System.Drawing.Size(155, 20);
             this.txtDescription.TabIndex = 1;
             // 
             // lblLocation
@@ -125,14 +125,14 @@ namespace SelriZo
             this.lblLocation.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             this.lblLocation.Location = new System.Drawing.Point(10, 74);
             this.lblLocation.Name = "lblLocation";
-            this.lblLocation.Size = new System.Drawing.Size(110, 21);
+            this.lblLocation.Size = new System.Drawing.Size(105, 21);
             this.lblLocation.Text = "@Location:";
             // 
             // txtLocation
             // 
-            this.txtLocation.Location = new System.Drawing.Point(125, 74);
+            this.txtLocation.Location = new System.Drawing.Point(118, 74);
             this.txtLocation.Name = "txtLocation";
-            this.txtLocation.Size = new System.Drawing.Size(165, 20);
+            this.txtLocation.Size = new System.Drawing.Size(155, 20);
             this.txtLocation.TabIndex = 2;
             // 
             // lblAddress
@@ -140,14 +140,14 @@ namespace SelriZo
             this.lblAddress.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             this.lblAddress.Location = new System.Drawing.Point(10, 100);
             this.lblAddress.Name = "lblAddress";
-            this.lblAddress.Size = new System.Drawing.Size(110, 21);
+            this.lblAddress.Size = new System.Drawing.Size(105, 21);
             this.lblAddress.Text = "@Address:";
             // 
             // txtAddress
             // 
-            this.txtAddress.Location = new System.Drawing.Point(125, 100);
+            this.txtAddress.Location = new System.Drawing.Point(118, 100);
             this.txtAddress.Name = "txtAddress";
-            this.txtAddress.Size = new System.Drawing.Size(165, 20);
+            this.txtAddress.Size = new System.Drawing.Size(155, 20);
             this.txtAddress.TabIndex = 3;
             // 
             // lblGroup
@@ -155,14 +155,14 @@ namespace SelriZo
             this.lblGroup.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             this.lblGroup.Location = new System.Drawing.Point(10, 126);
             this.lblGroup.Name = "lblGroup";
-            this.lblGroup.Size = new System.Drawing.Size(110, 21);
+            this.lblGroup.Size = new System.Drawing.Size(105, 21);
             this.lblGroup.Text = "@Group:";
             // 
             // txtGroup
             // 
-            this.txtGroup.Location = new System.Drawing.Point(125, 126);
+            this.txtGroup.Location = new System.Drawing.Point(118, 126);
             this.txtGroup.Name = "txtGroup";
-            this.txtGroup.Size = new System.Drawing.Size(165, 20);
+            this.txtGroup.Size = new System.Drawing.Size(155, 20);
             this.txtGroup.TabIndex = 4;
             // 
             // lblPassword
@@ -170,15 +170,15 @@ namespace SelriZo
             this.lblPassword.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             this.lblPassword.Location = new System.Drawing.Point(10, 152);
             this.lblPassword.Name = "lblPassword";
-            this.lblPassword.Size = new System.Drawing.Size(110, 21);
+            this.lblPassword.Size = new System.Drawing.Size(105, 21);
             this.lblPassword.Text = "@Password:";
             // 
             // txtPassword
             // 
             this.txtPassword.MaxLength = 10;
-            this.txtPassword.Location = new System.Drawing.Point(125, 152);
+            this.txtPassword.Location = new System.Drawing.Point(118, 152);
             this.txtPassword.Name = "txtPassword";
-            this.txtPassword.Size = new System.Drawing.Size(165, 20);
+            this.txtPassword.Size = new System.Drawing.Size(155, 20);
             this.txtPassword.TabIndex = 5;
             // 
             // lblPassCode
@@ -186,15 +186,15 @@ namespace SelriZo
             this.lblPassCode.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             this.lblPassCode.Location = new System.Drawing.Point(10, 178);
             this.lblPassCode.Name = "lblPassCode";
-            this.lblPassCode.Size = new System.Drawing.Size(110, 21);
+            this.lblPassCode.Size = new System.Drawing.Size(105, 21);
             this.lblPassCode.Text = "@Pass code:";
             // 
             // txtPassCode
             // 
             this.txtPassCode.MaxLength = 5;
-            this.txtPassCode.Location = new System.Drawing.Point(125, 178);
+            this.txtPassCode.Location = new System.Drawing.Point(118, 178);
             this.txtPassCode.Name = "txtPassCode";
-            this.txtPassCode.Size = new System.Drawing.Size(165, 20);
+            this.txtPassCode.Size = new System.Drawing.Size(155, 20);
             this.txtPassCode.TabIndex = 6;
             // 
             // grpMainData
@@ -215,7 +215,7 @@ namespace SelriZo
             this.grpMainData.Controls.Add(this.txtPassCode);
             this.grpMainData.Location = new System.Drawing.Point(12, 12);
             this.grpMainData.Name = "grpMainData";
-            this.grpMainData.Size = new System.Drawing.Size(300, 212);
+            this.grpMainData.Size = new System.Drawing.Size(283, 212);
             this.grpMainData.TabIndex = 0;
             this.grpMainData.TabStop = false;
             this.grpMainData.Text = "@Main data";
@@ -225,7 +225,7 @@ namespace SelriZo
             this.lblControllerType.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             this.lblControllerType.Location = new System.Drawing.Point(10, 22);
             this.lblControllerType.Name = "lblControllerType";
-            this.lblControllerType.Size = new System.Drawing.Size(110, 21);
+            this.lblControllerType.Size = new System.Drawing.Size(105, 21);
             this.lblControllerType.Text = "@Controller type:";
             // 
             // cboControllerType
@@ -233,9 +233,9 @@ namespace SelriZo
             this.cboControllerType.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cboControllerType.FormattingEnabled = true;
             this.cboControllerType.SelectedIndexChanged += new System.EventHandler(this.cboType_SelectedIndexChanged);
-            this.cboControllerType.Location = new System.Drawing.Point(125, 22);
+            this.cboControllerType.Location = new System.Drawing.Point(118, 22);
             this.cboControllerType.Name = "cboControllerType";
-            this.cboControllerType.Size = new System.Drawing.Size(175, 21);
+            this.cboControllerType.Size = new System.Drawing.Size(170, 21);
             this.cboControllerType.TabIndex = 0;
             // 
             // lblMaster
@@ -243,16 +243,16 @@ namespace SelriZo
             this.lblMaster.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             this.lblMaster.Location = new System.Drawing.Point(10, 48);
             this.lblMaster.Name = "lblMaster";
-            this.lblMaster.Size = new System.Drawing.Size(110, 21);
+            this.lblMaster.Size = new System.Drawing.Size(105, 21);
             this.lblMaster.Text = "@Master controller:";
             // 
             // cboMaster
             // 
             this.cboMaster.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cboMaster.FormattingEnabled = true;
-            this.cboMaster.Location = new System.Drawing.Point(125, 48);
+            this.cboMaster.Location = new System.Drawing.Point(118, 48);
             this.cboMaster.Name = "cboMaster";
-            this.cboMaster.Size = new System.Drawing.Size(175, 21);
+            this.cboMaster.Size = new System.Drawing.Size(170, 21);
             this.cboMaster.TabIndex = 1;
             // 
             // lblCommunicationType
@@ -260,7 +260,7 @@ namespace SelriZo
             this.lblCommunicationType.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             this.lblCommunicationType.Location = new System.Drawing.Point(10, 74);
             this.lblCommunicationType.Name = "lblCommunicationType";
-            this.lblCommunicationType.Size = new System.Drawing.Size(110, 21);
+            this.lblCommunicationType.Size = new System.Drawing.Size(105, 21);
             this.lblCommunicationType.Text = "@Communication type:";
             // 
             // cboCommunicationType
@@ -268,9 +268,9 @@ namespace SelriZo
             this.cboCommunicationType.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cboCommunicationType.FormattingEnabled = true;
             this.cboCommunicationType.SelectedIndexChanged += new System.EventHandler(this.cboType_SelectedIndexChanged);
-            this.cboCommunicationType.Location = new System.Drawing.Point(125, 74);
+            this.cboCommunicationType.Location = new System.Drawing.Point(118, 74);
             this.cboCommunicationType.Name = "cboCommunicationType";
-            this.cboCommunicationType.Size = new System.Drawing.Size(175, 21);
+            this.cboCommunicationType.Size = new System.Drawing.Size(170, 21);
             this.cboCommunicationType.TabIndex = 2;
             // 
             // lblPort
@@ -278,15 +278,15 @@ namespace SelriZo
             this.lblPort.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             this.lblPort.Location = new System.Drawing.Point(10, 100);
             this.lblPort.Name = "lblPort";
-            this.lblPort.Size = new System.Drawing.Size(110, 21);
+            this.lblPort.Size = new System.Drawing.Size(105, 21);
             this.lblPort.Text = "@Port:";
             // 
             // cboPort
             // 
             this.cboPort.FormattingEnabled = true;
-            this.cboPort.Location = new System.Drawing.Point(125, 100);
+            this.cboPort.Location = new System.Drawing.Point(118, 100);
             this.cboPort.Name = "cboPort";
-            this.cboPort.Size = new System.Drawing.Size(175, 21);
+            this.cboPort.Size = new System.Drawing.Size(170, 21);
             this.cboPort.TabIndex = 3;
             // 
             // lblBaudRate
@@ -294,16 +294,16 @@ namespace SelriZo
             this.lblBaudRate.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             this.lblBaudRate.Location = new System.Drawing.Point(10, 126);
             this.lblBaudRate.Name = "lblBaudRate";
-            this.lblBaudRate.Size = new System.Drawing.Size(110, 21);
+            this.lblBaudRate.Size = new System.Drawing.Size(105, 21);
             this.lblBaudRate.Text = "@Baud rate:";
             // 
             // cboBaudRate
             // 
             this.cboBaudRate.FormattingEnabled = true;
             this.cboBaudRate.Items.AddRange(new object[] { "1200", "2400", "4800", "9600", "19200", "38400", "57600", "115200" });
-            this.cboBaudRate.Location = new System.Drawing.Point(125, 126);
+            this.cboBaudRate.Location = new System.Drawing.Point(118, 126);
             this.cboBaudRate.Name = "cboBaudRate";
-            this.cboBaudRate.Size = new System.Drawing.Size(175, 21);
+            this.cboBaudRate.Size = new System.Drawing.Size(170, 21);
             this.cboBaudRate.TabIndex = 4;
             // 
             // lblIpAddress
@@ -311,14 +311,14 @@ namespace SelriZo
             this.lblIpAddress.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             this.lblIpAddress.Location = new System.Drawing.Point(10, 152);
             this.lblIpAddress.Name = "lblIpAddress";
-            this.lblIpAddress.Size = new System.Drawing.Size(110, 21);
+            this.lblIpAddress.Size = new System.Drawing.Size(105, 21);
             this.lblIpAddress.Text = "@IP address:";
             // 
             // txtIpAddress
             // 
-            this.txtIpAddress.Location = new System.Drawing.Point(125, 152);
+            this.txtIpAddress.Location = new System.Drawing.Point(118, 152);
             this.txtIpAddress.Name = "txtIpAddress";
-            this.txtIpAddress.Size = new System.Drawing.Size(175, 20);
+            this.txtIpAddress.Size = new System.Drawing.Size(170, 20);
             this.txtIpAddress.TabIndex = 5;
             // 
             // lblTcpPort
@@ -326,14 +326,14 @@ namespace SelriZo
             this.lblTcpPort.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             this.lblTcpPort.Location = new System.Drawing.Point(10, 178);
             this.lblTcpPort.Name = "lblTcpPort";
-            this.lblTcpPort.Size = new System.Drawing.Size(110, 21);
+            this.lblTcpPort.Size = new System.Drawing.Size(105, 21);
             this.lblTcpPort.Text = "@TCP port:";
             // 
             // txtTcpPort
             // 
-            this.txtTcpPort.Location = new System.Drawing.Point(125, 178);
+            this.txtTcpPort.Location = new System.Drawing.Point(118, 178);
             this.txtTcpPort.Name = "txtTcpPort";
-            this.txtTcpPort.Size = new System.Drawing.Size(175, 20);
+            this.txtTcpPort.Size = new System.Drawing.Size(170, 20);
             this.txtTcpPort.TabIndex = 6;
             // 
             // lblModemName
@@ -341,15 +341,15 @@ namespace SelriZo
             this.lblModemName.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             this.lblModemName.Location = new System.Drawing.Point(10, 204);
             this.lblModemName.Name = "lblModemName";
-            this.lblModemName.Size = new System.Drawing.Size(110, 21);
+            this.lblModemName.Size = new System.Drawing.Size(105, 21);
             this.lblModemName.Text = "@Modem name:";
             // 
             // cboModemName
             // 
             this.cboModemName.FormattingEnabled = true;
-            this.cboModemName.Location = new System.Drawing.Point(125, 204);
+            this.cboModemName.Location = new System.Drawing.Point(118, 204);
             this.cboModemName.Name = "cboModemName";
-            this.cboModemName.Size = new System.Drawing.Size(175, 21);
+            this.cboModemName.Size = new System.Drawing.Size(170, 21);
             this.cboModemName.TabIndex = 7;
             // 
             // lblPhoneNumber
@@ -357,14 +357,14 @@ namespace SelriZo
             this.lblPhoneNumber.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             this.lblPhoneNumber.Location = new System.Drawing.Point(10, 230);
             this.lblPhoneNumber.Name = "lblPhoneNumber";
-            this.lblPhoneNumber.Size = new System.Drawing.Size(110, 21);
+            this.lblPhoneNumber.Size = new System.Drawing.Size(105, 21);
             this.lblPhoneNumber.Text = "@Phone number:";
             // 
             // txtPhoneNumber
             // 
-            this.txtPhoneNumber.Location = new System.Drawing.Point(125, 230);
+            this.txtPhoneNumber.Location = new System.Drawing.Point(118, 230);
             this.txtPhoneNumber.Name = "txtPhoneNumber";
-            this.txtPhoneNumber.Size = new System.Drawing.Size(175, 20);
+            this.txtPhoneNumber.Size = new System.Drawing.Size(170, 20);
             this.txtPhoneNumber.TabIndex = 8;
             // 
             // lblUsbMode
@@ -372,16 +372,16 @@ namespace SelriZo
             this.lblUsbMode.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             this.lblUsbMode.Location = new System.Drawing.Point(10, 256);
             this.lblUsbMode.Name = "lblUsbMode";
-            this.lblUsbMode.Size = new System.Drawing.Size(110, 21);
+            this.lblUsbMode.Size = new System.Drawing.Size(105, 21);
             this.lblUsbMode.Text = "@USB mode:";
             // 
             // cboUsbMode
             // 
             this.cboUsbMode.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cboUsbMode.FormattingEnabled = true;
-            this.cboUsbMode.Location = new System.Drawing.Point(125, 256);
+            this.cboUsbMode.Location = new System.Drawing.Point(118, 256);
             this.cboUsbMode.Name = "cboUsbMode";
-            this.cboUsbMode.Size = new System.Drawing.Size(175, 21);
+            this.cboUsbMode.Size = new System.Drawing.Size(170, 21);
             this.cboUsbMode.TabIndex = 9;
             // 
             // grpConnection
@@ -406,9 +406,9 @@ namespace SelriZo
             this.grpConnection.Controls.Add(this.txtPhoneNumber);
             this.grpConnection.Controls.Add(this.lblUsbMode);
             this.grpConnection.Controls.Add(this.cboUsbMode);
-            this.grpConnection.Location = new System.Drawing.Point(320, 12);
+            this.grpConnection.Location = new System.Drawing.Point(301, 12);
             this.grpConnection.Name = "grpConnection";
-            this.grpConnection.Size = new System.Drawing.Size(306, 290);
+            this.grpConnection.Size = new System.Drawing.Size(298, 290);
             this.grpConnection.TabIndex = 1;
             this.grpConnection.TabStop = false;
             this.grpConnection.Text = "@Connection data";
@@ -418,16 +418,16 @@ namespace SelriZo
             this.lblApb.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             this.lblApb.Location = new System.Drawing.Point(10, 22);
             this.lblApb.Name = "lblApb";
-            this.lblApb.Size = new System.Drawing.Size(110, 21);
+            this.lblApb.Size = new System.Drawing.Size(105, 21);
             this.lblApb.Text = "@Anti-passback:";
             // 
             // cboApb
             // 
             this.cboApb.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cboApb.FormattingEnabled = true;
-            this.cboApb.Location = new System.Drawing.Point(125, 22);
+            this.cboApb.Location = new System.Drawing.Point(118, 22);
             this.cboApb.Name = "cboApb";
-            this.cboApb.Size = new System.Drawing.Size(165, 21);
+            this.cboApb.Size = new System.Drawing.Size(155, 21);
             this.cboApb.TabIndex = 0;
             // 
             // chkBuzzer
@@ -446,37 +446,37 @@ namespace SelriZo
             this.grpOperatingData.Controls.Add(this.chkBuzzer);
             this.grpOperatingData.Location = new System.Drawing.Point(12, 230);
             this.grpOperatingData.Name = "grpOperatingData";
-            this.grpOperatingData.Size = new System.Drawing.Size(300, 72);
+            this.grpOperatingData.Size = new System.Drawing.Size(283, 72);
             this.grpOperatingData.TabIndex = 2;
             this.grpOperatingData.TabStop = false;
             this.grpOperatingData.Text = "@Operating data";
             // 
             // lblRelayDescription
             // 
-            this.lblRelayDescription.Location = new System.Drawing.Point(90, 16);
+            this.lblRelayDescription.Location = new System.Drawing.Point(85, 16);
             this.lblRelayDescription.Name = "lblRelayDescription";
-            this.lblRelayDescription.Size = new System.Drawing.Size(150, 18);
+            this.lblRelayDescription.Size = new System.Drawing.Size(140, 18);
             this.lblRelayDescription.Text = "@Description";
             // 
             // lblRelayMode
             // 
-            this.lblRelayMode.Location = new System.Drawing.Point(250, 16);
+            this.lblRelayMode.Location = new System.Drawing.Point(231, 16);
             this.lblRelayMode.Name = "lblRelayMode";
-            this.lblRelayMode.Size = new System.Drawing.Size(120, 18);
+            this.lblRelayMode.Size = new System.Drawing.Size(110, 18);
             this.lblRelayMode.Text = "@Operation";
             // 
             // lblRelayTime
             // 
-            this.lblRelayTime.Location = new System.Drawing.Point(380, 16);
+            this.lblRelayTime.Location = new System.Drawing.Point(347, 16);
             this.lblRelayTime.Name = "lblRelayTime";
-            this.lblRelayTime.Size = new System.Drawing.Size(70, 18);
+            this.lblRelayTime.Size = new System.Drawing.Size(60, 18);
             this.lblRelayTime.Text = "@Time";
             // 
             // lblRelayReader
             // 
-            this.lblRelayReader.Location = new System.Drawing.Point(460, 16);
+            this.lblRelayReader.Location = new System.Drawing.Point(413, 16);
             this.lblRelayReader.Name = "lblRelayReader";
-            this.lblRelayReader.Size = new System.Drawing.Size(120, 18);
+            this.lblRelayReader.Size = new System.Drawing.Size(110, 18);
             this.lblRelayReader.Text = "@Reader";
             // 
             // lblRelay1
@@ -484,39 +484,39 @@ namespace SelriZo
             this.lblRelay1.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             this.lblRelay1.Location = new System.Drawing.Point(10, 36);
             this.lblRelay1.Name = "lblRelay1";
-            this.lblRelay1.Size = new System.Drawing.Size(75, 21);
+            this.lblRelay1.Size = new System.Drawing.Size(70, 21);
             this.lblRelay1.Text = "@Relay 1";
             // 
             // txtRelayDescription1
             // 
-            this.txtRelayDescription1.Location = new System.Drawing.Point(90, 36);
+            this.txtRelayDescription1.Location = new System.Drawing.Point(85, 36);
             this.txtRelayDescription1.Name = "txtRelayDescription1";
-            this.txtRelayDescription1.Size = new System.Drawing.Size(150, 20);
+            this.txtRelayDescription1.Size = new System.Drawing.Size(140, 20);
             this.txtRelayDescription1.TabIndex = 0;
             // 
             // cboRelayMode1
             // 
             this.cboRelayMode1.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cboRelayMode1.FormattingEnabled = true;
-            this.cboRelayMode1.Location = new System.Drawing.Point(250, 36);
+            this.cboRelayMode1.Location = new System.Drawing.Point(231, 36);
             this.cboRelayMode1.Name = "cboRelayMode1";
-            this.cboRelayMode1.Size = new System.Drawing.Size(120, 21);
+            this.cboRelayMode1.Size = new System.Drawing.Size(110, 21);
             this.cboRelayMode1.TabIndex = 1;
             // 
             // txtRelayTime1
             // 
-            this.txtRelayTime1.Location = new System.Drawing.Point(380, 36);
+            this.txtRelayTime1.Location = new System.Drawing.Point(347, 36);
             this.txtRelayTime1.Name = "txtRelayTime1";
-            this.txtRelayTime1.Size = new System.Drawing.Size(70, 20);
+            this.txtRelayTime1.Size = new System.Drawing.Size(60, 20);
             this.txtRelayTime1.TabIndex = 2;
             // 
             // cboRelayReader1
             // 
             this.cboRelayReader1.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cboRelayReader1.FormattingEnabled = true;
-            this.cboRelayReader1.Location = new System.Drawing.Point(460, 36);
+            this.cboRelayReader1.Location = new System.Drawing.Point(413, 36);
             this.cboRelayReader1.Name = "cboRelayReader1";
-            this.cboRelayReader1.Size = new System.Drawing.Size(120, 21);
+            this.cboRelayReader1.Size = new System.Drawing.Size(110, 21);
             this.cboRelayReader1.TabIndex = 3;
             // 
             // lblRelay2
@@ -524,39 +524,39 @@ namespace SelriZo
             this.lblRelay2.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             this.lblRelay2.Location = new System.Drawing.Point(10, 62);
             this.lblRelay2.Name = "lblRelay2";
-            this.lblRelay2.Size = new System.Drawing.Size(75, 21);
+            this.lblRelay2.Size = new System.Drawing.Size(70, 21);
             this.lblRelay2.Text = "@Relay 2";
             // 
             // txtRelayDescription2
             // 
-            this.txtRelayDescription2.Location = new System.Drawing.Point(90, 62);
+            this.txtRelayDescription2.Location = new System.Drawing.Point(85, 62);
             this.txtRelayDescription2.Name = "txtRelayDescription2";
-            this.txtRelayDescription2.Size = new System.Drawing.Size(150, 20);
+            this.txtRelayDescription2.Size = new System.Drawing.Size(140, 20);
             this.txtRelayDescription2.TabIndex = 4;
             // 
             // cboRelayMode2
             // 
             this.cboRelayMode2.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cboRelayMode2.FormattingEnabled = true;
-            this.cboRelayMode2.Location = new System.Drawing.Point(250, 62);
+            this.cboRelayMode2.Location = new System.Drawing.Point(231, 62);
             this.cboRelayMode2.Name = "cboRelayMode2";
-            this.cboRelayMode2.Size = new System.Drawing.Size(120, 21);
+            this.cboRelayMode2.Size = new System.Drawing.Size(110, 21);
             this.cboRelayMode2.TabIndex = 5;
             // 
             // txtRelayTime2
             // 
-            this.txtRelayTime2.Location = new System.Drawing.Point(380, 62);
+            this.txtRelayTime2.Location = new System.Drawing.Point(347, 62);
             this.txtRelayTime2.Name = "txtRelayTime2";
-            this.txtRelayTime2.Size = new System.Drawing.Size(70, 20);
+            this.txtRelayTime2.Size = new System.Drawing.Size(60, 20);
             this.txtRelayTime2.TabIndex = 6;
             // 
             // cboRelayReader2
             // 
             this.cboRelayReader2.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cboRelayReader2.FormattingEnabled = true;
-            this.cboRelayReader2.Location = new System.Drawing.Point(460, 62);
+            this.cboRelayReader2.Location = new System.Drawing.Point(413, 62);
             this.cboRelayReader2.Name = "cboRelayReader2";
-            this.cboRelayReader2.Size = new System.Drawing.Size(120, 21);
+            this.cboRelayReader2.Size = new System.Drawing.Size(110, 21);
             this.cboRelayReader2.TabIndex = 7;
             // 
             // lblRelay3
@@ -564,39 +564,39 @@ namespace SelriZo
             this.lblRelay3.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             this.lblRelay3.Location = new System.Drawing.Point(10, 88);
             this.lblRelay3.Name = "lblRelay3";
-            this.lblRelay3.Size = new System.Drawing.Size(75, 21);
+            this.lblRelay3.Size = new System.Drawing.Size(70, 21);
             this.lblRelay3.Text = "@Relay 3";
             // 
             // txtRelayDescription3
             // 
-            this.txtRelayDescription3.Location = new System.Drawing.Point(90, 88);
+            this.txtRelayDescription3.Location = new System.Drawing.Point(85, 88);
             this.txtRelayDescription3.Name = "txtRelayDescription3";
-            this.txtRelayDescription3.Size = new System.Drawing.Size(150, 20);
+            this.txtRelayDescription3.Size = new System.Drawing.Size(140, 20);
             this.txtRelayDescription3.TabIndex = 8;
             // 
             // cboRelayMode3
             // 
             this.cboRelayMode3.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cboRelayMode3.FormattingEnabled = true;
-            this.cboRelayMode3.Location = new System.Drawing.Point(250, 88);
+            this.cboRelayMode3.Location = new System.Drawing.Point(231, 88);
             this.cboRelayMode3.Name = "cboRelayMode3";
-            this.cboRelayMode3.Size = new System.Drawing.Size(120, 21);
+            this.cboRelayMode3.Size = new System.Drawing.Size(110, 21);
             this.cboRelayMode3.TabIndex = 9;
             // 
             // txtRelayTime3
             // 
-            this.txtRelayTime3.Location = new System.Drawing.Point(380, 88);
+            this.txtRelayTime3.Location = new System.Drawing.Point(347, 88);
             this.txtRelayTime3.Name = "txtRelayTime3";
-            this.txtRelayTime3.Size = new System.Drawing.Size(70, 20);
+            this.txtRelayTime3.Size = new System.Drawing.Size(60, 20);
             this.txtRelayTime3.TabIndex = 10;
             // 
             // cboRelayReader3
             // 
             this.cboRelayReader3.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cboRelayReader3.FormattingEnabled = true;
-            this.cboRelayReader3.Location = new System.Drawing.Point(460, 88);
+            this.cboRelayReader3.Location = new System.Drawing.Point(413, 88);
             this.cboRelayReader3.Name = "cboRelayReader3";
-            this.cboRelayReader3.Size = new System.Drawing.Size(120, 21);
+            this.cboRelayReader3.Size = new System.Drawing.Size(110, 21);
             this.cboRelayReader3.TabIndex = 11;
             // 
             // lblRelay4
@@ -604,39 +604,39 @@ namespace SelriZo
             this.lblRelay4.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             this.lblRelay4.Location = new System.Drawing.Point(10, 114);
             this.lblRelay4.Name = "lblRelay4";
-            this.lblRelay4.Size = new System.Drawing.Size(75, 21);
+            this.lblRelay4.Size = new System.Drawing.Size(70, 21);
             this.lblRelay4.Text = "@Relay 4";
             // 
             // txtRelayDescription4
             // 
-            this.txtRelayDescription4.Location = new System.Drawing.Point(90, 114);
+            this.txtRelayDescription4.Location = new System.Drawing.Point(85, 114);
             this.txtRelayDescription4.Name = "txtRelayDescription4";
-            this.txtRelayDescription4.Size = new System.Drawing.Size(150, 20);
+            this.txtRelayDescription4.Size = new System.Drawing.Size(140, 20);
             this.txtRelayDescription4.TabIndex = 12;
             // 
             // cboRelayMode4
             // 
             this.cboRelayMode4.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cboRelayMode4.FormattingEnabled = true;
-            this.cboRelayMode4.Location = new System.Drawing.Point(250, 114);
+            this.cboRelayMode4.Location = new System.Drawing.Point(231, 114);
             this.cboRelayMode4.Name = "cboRelayMode4";
-            this.cboRelayMode4.Size = new System.Drawing.Size(120, 21);
+            this.cboRelayMode4.Size = new System.Drawing.Size(110, 21);
             this.cboRelayMode4.TabIndex = 13;
             // 
             // txtRelayTime4
             // 
-            this.txtRelayTime4.Location = new System.Drawing.Point(380, 114);
+            this.txtRelayTime4.Location = new System.Drawing.Point(347, 114);
             this.txtRelayTime4.Name = "txtRelayTime4";
-            this.txtRelayTime4.Size = new System.Drawing.Size(70, 20);
+            this.txtRelayTime4.Size = new System.Drawing.Size(60, 20);
             this.txtRelayTime4.TabIndex = 14;
             // 
             // cboRelayReader4
             // 
             this.cboRelayReader4.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cboRelayReader4.FormattingEnabled = true;
-            this.cboRelayReader4.Location = new System.Drawing.Point(460, 114);
+            this.cboRelayReader4.Location = new System.Drawing.Point(413, 114);
             this.cboRelayReader4.Name = "cboRelayReader4";
-            this.cboRelayReader4.Size = new System.Drawing.Size(120, 21);
+            this.cboRelayReader4.Size = new System.Drawing.Size(110, 21);
             this.cboRelayReader4.TabIndex = 15;
             // 
             // grpRelays
@@ -667,7 +667,7 @@ namespace SelriZo
             this.grpRelays.Controls.Add(this.cboRelayReader4);
             this.grpRelays.Location = new System.Drawing.Point(12, 308);
             this.grpRelays.Name = "grpRelays";
-            this.grpRelays.Size = new System.Drawing.Size(614, 144);
+            this.grpRelays.Size = new System.Drawing.Size(587, 144);
             this.grpRelays.TabIndex = 3;
             this.grpRelays.TabStop = false;
             this.grpRelays.Text = "@Relays";

@@ -34,10 +34,10 @@ namespace SelriZo {
       }
 
       public MergeRalrefenEventsForm(Dictionary<int, RalrefenEvent> events) : this() {
-         Events = events;
+         RalrefenEvents = events;
       }
 
-      public Dictionary<int, RalrefenEvent> Events {
+      public Dictionary<int, RalrefenEvent> RalrefenEvents {
          get { return _events; }
          set { _events = value; FillEventsTable(); }
       }
@@ -63,12 +63,12 @@ namespace SelriZo {
       /// </summary>
       private void FillEventsTable() {
          eventsTable.Rows.Clear();
-         for (int key = 1; key <= Events.Count; key++) {
-            RalrefenEvent ralrefenEvent = Events[key];
+         for (int key = 1; key <= RalrefenEvents.Count; key++) {
+            RalrefenEvent ralrefenEvent = RalrefenEvents[key];
             eventsTable.Rows.Add(key, ralrefenEvent.EventDate, (int)ralrefenEvent.EventType, ralrefenEvent.SourceDeviceCode);
          }
          // The merge starts from the first event's date, so an empty read has nothing to merge.
-         btnMerge.Enabled = Events.Count > 0;
+         btnMerge.Enabled = RalrefenEvents.Count > 0;
       }
 
       private void SetupGridData() {
@@ -116,8 +116,8 @@ namespace SelriZo {
          SiteConfiguration.StartBatchDbOp();
          // As in the real-time merge, the controller's stored events from the first event's date
          // on are deleted first, so the events read are not stored twice.
-         SiteConfiguration.DeleteControllerEventsFromDate(Events[1].EventDate, CurrentSession.CurrentController.Id);
-         CurrentSession.CurrentSite.DeleteControllerEventsFromDate(Events[1].EventDate, CurrentSession.CurrentController);
+         SiteConfiguration.DeleteControllerEventsFromDate(RalrefenEvents[1].EventDate, CurrentSession.CurrentController.Id);
+         CurrentSession.CurrentSite.DeleteControllerEventsFromDate(RalrefenEvents[1].EventDate, CurrentSession.CurrentController);
          int processed;
          for (processed = 0; processed < totalEvents; processed++) {
             if (worker.CancellationPending) {
@@ -126,7 +126,7 @@ namespace SelriZo {
                return;
             }
             int key = (int)eventsTable.Rows[processed]["Id"];
-            bool wasMerged = ControllerConnectForm.MergeSingleRalrefenEvent(Events[key]);
+            bool wasMerged = ControllerConnectForm.MergeSingleRalrefenEvent(RalrefenEvents[key]);
             worker.ReportProgress(wasMerged ? (processed + 1) : -(processed + 1));
          }
          SiteConfiguration.EndBatchDbOp();

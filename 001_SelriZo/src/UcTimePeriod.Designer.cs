@@ -65,61 +65,61 @@ namespace SelriZo
             // 
             this.chkDay1.Location = new System.Drawing.Point(15, 22);
             this.chkDay1.Name = "chkDay1";
-            this.chkDay1.Size = new System.Drawing.Size(75, 22);
+            this.chkDay1.Size = new System.Drawing.Size(70, 22);
             this.chkDay1.TabIndex = 0;
             this.chkDay1.Text = "@Day 1";
             this.chkDay1.UseVisualStyleBackColor = true;
             // 
             // chkDay2
             // 
-            this.chkDay2.Location = new System.Drawing.Point(99, 22);
+            this.chkDay2.Location = new System.Drawing.Point(95, 22);
             this.chkDay2.Name = "chkDay2";
-            this.chkDay2.Size = new System.Drawing.Size(75, 22);
+            this.chkDay2.Size = new System.Drawing.Size(70, 22);
             this.chkDay2.TabIndex = 1;
             this.chkDay2.Text = "@Day 2";
             this.chkDay2.UseVisualStyleBackColor = true;
             // 
             // chkDay3
             // 
-            this.chkDay3.Location = new System.Drawing.Point(183, 22);
+            this.chkDay3.Location = new System.Drawing.Point(175, 22);
             this.chkDay3.Name = "chkDay3";
-            this.chkDay3.Size = new System.Drawing.Size(75, 22);
+            this.chkDay3.Size = new System.Drawing.Size(70, 22);
             this.chkDay3.TabIndex = 2;
             this.chkDay3.Text = "@Day 3";
             this.chkDay3.UseVisualStyleBackColor = true;
             // 
             // chkDay4
             // 
-            this.chkDay4.Location = new System.Drawing.Point(267, 22);
+            this.chkDay4.Location = new System.Drawing.Point(255, 22);
             this.chkDay4.Name = "chkDay4";
-            this.chkDay4.Size = new System.Drawing.Size(75, 22);
+            this.chkDay4.Size = new System.Drawing.Size(70, 22);
             this.chkDay4.TabIndex = 3;
             this.chkDay4.Text = "@Day 4";
             this.chkDay4.UseVisualStyleBackColor = true;
             // 
             // chkDay5
             // 
-            this.chkDay5.Location = new System.Drawing.Point(351, 22);
+            this.chkDay5.Location = new System.Drawing.Point(335, 22);
             this.chkDay5.Name = "chkDay5";
-            this.chkDay5.Size = new System.Drawing.Size(75, 22);
+            this.chkDay5.Size = new System.Drawing.Size(70, 22);
             this.chkDay5.TabIndex = 4;
             this.chkDay5.Text = "@Day 5";
             this.chkDay5.UseVisualStyleBackColor = true;
             // 
             // chkDay6
             // 
-            this.chkDay6.Location = new System.Drawing.Point(435, 22);
+            this.chkDay6.Location = new System.Drawing.Point(415, 22);
             this.chkDay6.Name = "chkDay6";
-            this.chkDay6.Size = new System.Drawing.Size(75, 22);
+            this.chkDay6.Size = new System.Drawing.Size(70, 22);
             this.chkDay6.TabIndex = 5;
             this.chkDay6.Text = "@Day 6";
             this.chkDay6.UseVisualStyleBackColor = true;
             // 
             // chkDay7
             // 
-            this.chkDay7.Location = new System.Drawing.Point(519, 22);
+            this.chkDay7.Location = new System.Drawing.Point(495, 22);
             this.chkDay7.Name = "chkDay7";
-            this.chkDay7.Size = new System.Drawing.Size(75, 22);
+            this.chkDay7.Size = new System.Drawing.Size(70, 22);
             this.chkDay7.TabIndex = 6;
             this.chkDay7.Text = "@Day 7";
             this.chkDay7.UseVisualStyleBackColor = true;
