@@ -78,11 +78,11 @@ namespace SelriZo {
       }
 
       private void SetupGridLayout() {
-         rgGrid.SetColumnAppearance("Id", true, string.Empty, 60, RichGridAlignment.Centre, RichGridAlignment.Centre, string.Empty);
-         rgGrid.SetColumnAppearance("EventDate", true, string.Empty, 140, RichGridAlignment.Centre, RichGridAlignment.LeftAlign, "G");
-         rgGrid.SetColumnAppearance("EventTypeId", true, string.Empty, 180, RichGridAlignment.Centre, RichGridAlignment.LeftAlign, string.Empty);
-         rgGrid.SetColumnAppearance("SourceDeviceCode", true, string.Empty, 120, RichGridAlignment.Centre, RichGridAlignment.Centre, string.Empty);
-         rgGrid.SetColumnAppearance("Process", true, string.Empty, 100, RichGridAlignment.Centre, RichGridAlignment.LeftAlign, string.Empty);
+         rgGrid.SetColumnAppearance("Id", true, string.Empty, 60, RichGridAlignment.Center, RichGridAlignment.Center, string.Empty);
+         rgGrid.SetColumnAppearance("EventDate", true, string.Empty, 140, RichGridAlignment.Center, RichGridAlignment.Left, "G");
+         rgGrid.SetColumnAppearance("EventTypeId", true, string.Empty, 180, RichGridAlignment.Center, RichGridAlignment.Left, string.Empty);
+         rgGrid.SetColumnAppearance("SourceDeviceCode", true, string.Empty, 120, RichGridAlignment.Center, RichGridAlignment.Center, string.Empty);
+         rgGrid.SetColumnAppearance("Process", true, string.Empty, 100, RichGridAlignment.Center, RichGridAlignment.Left, string.Empty);
          rgGrid.SetColumnValueList("EventTypeId", UIUtils.EventTypeDictToList(UiDataSources.EventTypes));
          UIUtils.SetupColumnsHeaderCaption(rgGrid);
       }

@@ -56,6 +56,8 @@ namespace SelriZo
             // AddController writes the controller with its schedule and relays and sets its Id.
             if (CurrentSession.CurrentSite.AddController(_controller))
             {
+                // The site's group lists take in the new controller's group.
+                CurrentSession.OnControllerUpdatedOrDeleted(_controller);
                 DialogResult = DialogResult.OK;
                 Close();
             }
