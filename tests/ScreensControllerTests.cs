@@ -223,6 +223,9 @@ namespace SiteManager.Tests
                 { 1, new RalrefenEvent(new DateTime(2024, 3, 5, 8, 40, 0)) { EventType = RalrefenEventType.Wiegand, SourceDeviceCode = "00786532" } },
                 { 2, new RalrefenEvent(new DateTime(2024, 3, 5, 9, 15, 0)) { EventType = RalrefenEventType.Transmitter, SourceDeviceCode = "012-00100" } }
             };
+            // As on the program's UI thread, the merge worker reports back to this thread.
+            var context = System.Threading.SynchronizationContext.Current;
+            System.Threading.SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             for (int run = 1; run <= 2; run++)
             {
                 using (var merge = new MergeRalrefenEventsForm(events))
@@ -232,6 +235,7 @@ namespace SiteManager.Tests
                     Pump(() => _boxes.Count == run);
                 }
             }
+            System.Threading.SynchronizationContext.SetSynchronizationContext(context);
             Assert.All(_boxes, b => Assert.Equal(Text(DictionaryConstants.MERGE_RALREFEN_EVENTS_TO_DB), b));
             Assert.Equal(2, DBConnection.ExecScalarIntCommand("SELECT COUNT(*) FROM Events WHERE SourceDeviceId = " + controller.Id));
         }
