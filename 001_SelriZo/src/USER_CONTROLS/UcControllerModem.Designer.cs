@@ -31,8 +31,6 @@ namespace SelriZo.USER_CONTROLS
             this.ucItem6 = new SelriZo.USER_CONTROLS.UcModemDialogItem();
             this.ucItem7 = new SelriZo.USER_CONTROLS.UcModemDialogItem();
             this.ucItem8 = new SelriZo.USER_CONTROLS.UcModemDialogItem();
-            this.ucItem9 = new SelriZo.USER_CONTROLS.UcModemDialogItem();
-            this.ucItem10 = new SelriZo.USER_CONTROLS.UcModemDialogItem();
             this.grpDialog.SuspendLayout();
             this.SuspendLayout();
             // 
@@ -80,11 +78,9 @@ namespace SelriZo.USER_CONTROLS
             this.grpDialog.Controls.Add(this.ucItem6);
             this.grpDialog.Controls.Add(this.ucItem7);
             this.grpDialog.Controls.Add(this.ucItem8);
-            this.grpDialog.Controls.Add(this.ucItem9);
-            this.grpDialog.Controls.Add(this.ucItem10);
             this.grpDialog.Location = new System.Drawing.Point(3, 64);
             this.grpDialog.Name = "grpDialog";
-            this.grpDialog.Size = new System.Drawing.Size(595, 304);
+            this.grpDialog.Size = new System.Drawing.Size(595, 252);
             this.grpDialog.TabIndex = 2;
             this.grpDialog.TabStop = false;
             this.grpDialog.Text = "@Modem script";
@@ -166,20 +162,6 @@ namespace SelriZo.USER_CONTROLS
             this.ucItem8.Size = new System.Drawing.Size(588, 24);
             this.ucItem8.TabIndex = 7;
             // 
-            // ucItem9
-            // 
-            this.ucItem9.Location = new System.Drawing.Point(3, 246);
-            this.ucItem9.Name = "ucItem9";
-            this.ucItem9.Size = new System.Drawing.Size(588, 24);
-            this.ucItem9.TabIndex = 8;
-            // 
-            // ucItem10
-            // 
-            this.ucItem10.Location = new System.Drawing.Point(3, 272);
-            this.ucItem10.Name = "ucItem10";
-            this.ucItem10.Size = new System.Drawing.Size(588, 24);
-            this.ucItem10.TabIndex = 9;
-            // 
             // UcControllerModem
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
@@ -213,7 +195,5 @@ namespace SelriZo.USER_CONTROLS
         private SelriZo.USER_CONTROLS.UcModemDialogItem ucItem6;
         private SelriZo.USER_CONTROLS.UcModemDialogItem ucItem7;
         private SelriZo.USER_CONTROLS.UcModemDialogItem ucItem8;
-        private SelriZo.USER_CONTROLS.UcModemDialogItem ucItem9;
-        private SelriZo.USER_CONTROLS.UcModemDialogItem ucItem10;
     }
 }

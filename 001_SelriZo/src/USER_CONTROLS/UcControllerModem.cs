@@ -19,7 +19,7 @@ namespace SelriZo.USER_CONTROLS
         {
             InitializeComponent();
             dialogRows = new UcModemDialogItem[] { ucItem1, ucItem2, ucItem3, ucItem4, ucItem5,
-                ucItem6, ucItem7, ucItem8, ucItem9, ucItem10 };
+                ucItem6, ucItem7, ucItem8 };
             cboPort.Items.AddRange(SerialPort.GetPortNames());
         }
 
