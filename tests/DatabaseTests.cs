@@ -8,6 +8,10 @@ using SelriZo.AccessPersistence;
 using SelriZo.Common;
 using Xunit;
 
+// The forms, the session and DBConnection's connection are shared static state, and a modal box
+// disables every open form: the tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace SiteManager.Tests
 {
     /// <summary>

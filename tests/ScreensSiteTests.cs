@@ -33,6 +33,7 @@ namespace SiteManager.Tests
         private static void SetFolders(string sites)
         {
             typeof(UIUtils).GetField("_sitesFolder", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, sites);
+            typeof(UIUtils).GetField("_sitesCopiesFolder", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
             typeof(UIUtils).GetField("_templateSitePath", BindingFlags.Static | BindingFlags.NonPublic)
                 .SetValue(null, Path.Combine(Output, "TEMPLATE_SITE", "Default.mdb"));
         }
@@ -121,6 +122,48 @@ namespace SiteManager.Tests
             user.Wiegands[1].RalrefenGroups[1] = group;
             Assert.True(CurrentSession.CurrentSite.AddUpdateUser(user));
             return user;
+        }
+
+        [Fact]
+        public void MainWindowOpensOnTheSitesListInTheChosenLanguageAndShowsTheSiteGroupsOnceASiteOpens()
+        {
+            // The run-time files the build puts beside the program, put beside the test host.
+            string[] files = { Path.Combine("DICTIONARIES", "English.dict"), Path.Combine("APPDATA", "Sm.mdb") };
+            string[] placed = files.Select(f => Path.Combine(Application.StartupPath, f)).Where(f => !File.Exists(f)).ToArray();
+            foreach (string file in files)
+            {
+                string target = Path.Combine(Application.StartupPath, file);
+                Directory.CreateDirectory(Path.GetDirectoryName(target));
+                if (!File.Exists(target)) File.Copy(Path.Combine(Output, file), target);
+            }
+            SitePresenter site = CurrentSession.CurrentSite;
+            CurrentSession.CurrentSite = null;
+            try
+            {
+                Program.LoadSystemData();
+                var form = new ContainerForm();
+                form.Show();
+                var bar = Ctl<ExplorerBar>(form, "ebLeft");
+                Assert.Equal(new[] { "SITE_LIST" }, bar.Groups.Values.Where(g => g.Visible).Select(g => g.Key));
+                Assert.Equal(File.ReadAllLines(Path.Combine(Output, files[0])).First(l => l.StartsWith("1021\t")).Substring(5),
+                    bar.Groups["SITE_LIST"].Text);
+                Assert.True(SitesListForm.Instance.Visible && SitesListForm.Instance.Parent != null);
+
+                CurrentSession.CurrentSite = site;
+                Assert.True(bar.Groups["CURRENT_SITE"].Visible);
+                Assert.False(bar.Groups["CURRENT_CONTROLLER"].Visible);
+
+                // Quitting asks first, then closes the site. The pages are shared by the tests, so
+                // they are taken out of the window before it goes.
+                Ctl<Panel>(form, "pnlBody").Controls.Clear();
+                Run(() => { form.BeginInvoke((MethodInvoker)form.Close); return true; }, () => Click(Box(), "OK"));
+                Assert.True(form.IsDisposed);
+                Assert.Null(CurrentSession.CurrentSite);
+            }
+            finally
+            {
+                foreach (string file in placed) File.Delete(file);
+            }
         }
 
         [Fact]

@@ -23,6 +23,13 @@ namespace SiteManager.Tests
             public void Report(bool connected) { IsConnected = connected; }
         }
 
+        private static string CopyTemplate(string name = "SessionTestSite")
+        {
+            string file = Path.Combine(Path.GetTempPath(), name + ".mdb");
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "TEMPLATE_SITE", "Default.mdb"), file, true);
+            return file;
+        }
+
         [Fact]
         public void LanguageSetterLoadsTextsRebuildsListsBeforeLanguageChangedAndSavesTheChoice()
         {
@@ -57,8 +64,11 @@ namespace SiteManager.Tests
             var seen = new List<bool>();
             EventHandler<EventArgs<bool>> handler = (s, e) => seen.Add(e.Value);
             CurrentSession.CurrentControllerConnectionStateChanged += handler;
+            // Controllers are chosen within an open site, whose pages follow them.
+            string file = CopyTemplate();
             try
             {
+                CurrentSession.CurrentSite = new SitePresenter(file);
                 CurrentSession.CurrentController = first;
                 first.Report(true);
                 CurrentSession.CurrentController = second;
@@ -70,7 +80,9 @@ namespace SiteManager.Tests
             finally
             {
                 CurrentSession.CurrentControllerConnectionStateChanged -= handler;
-                CurrentSession.CurrentController = null;
+                CurrentSession.CurrentSite = null;
+                SiteConfiguration.FreeAllConnections(true);
+                File.Delete(file);
             }
         }
 
@@ -81,9 +93,8 @@ namespace SiteManager.Tests
         [Fact]
         public void SiteChangeClearsControllerAndUserThenRaisesSiteChangedWithTheSiteGroups()
         {
-            string template = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "TEMPLATE_SITE", "Default.mdb");
-            string file = Path.Combine(Path.GetTempPath(), "SessionTestSite.mdb");
-            File.Copy(template, file, true);
+            string before = CopyTemplate("SessionTestSiteBefore");
+            string file = CopyTemplate();
             var events = new List<string>();
             EventHandler<EventArgs<Controller>> onController = (s, e) => events.Add("controller " + (e.Value == null));
             EventHandler<EventArgs<User>> onUser = (s, e) => events.Add("user " + (e.Value == null));
@@ -91,10 +102,17 @@ namespace SiteManager.Tests
                 UiDataSources.RalrefenGroups.Rows.Cast<DataRow>().Select(r => r["ID"])));
             try
             {
+                // The site before, with a controller of group 3 chosen and a user of that group open.
+                var first = new SitePresenter(before);
+                Assert.True(first.AddController(new Controller { ControllerName = "Door", Group = 3 }));
+                CurrentSession.CurrentSite = first;
+                var user = new User();
+                user.RalrefenGroups[1] = 3;
+                CurrentSession.CurrentController = new Controller();
+                CurrentSession.CurrentUser = user;
+                // As the sites list opens a site: the new one is read just before it becomes current.
                 var site = new SitePresenter(file);
                 Assert.True(site.AddController(new Controller { ControllerName = "Gate", Group = 7 }));
-                CurrentSession.CurrentController = new Controller();
-                CurrentSession.CurrentUser = new User();
                 CurrentSession.CurrentControllerChanged += onController;
                 CurrentSession.CurrentUserChanged += onUser;
                 CurrentSession.CurrentSiteChanged += onSite;
@@ -112,6 +130,7 @@ namespace SiteManager.Tests
                 CurrentSession.CurrentSite = null;
                 SiteConfiguration.FreeAllConnections(true);
                 File.Delete(file);
+                File.Delete(before);
             }
         }
     }

@@ -56,6 +56,9 @@ namespace SelriZo
             // AddController writes the controller with its schedule and relays and sets its Id.
             if (CurrentSession.CurrentSite.AddController(_controller))
             {
+                // This object cannot reach the device: the controller is read back, of the class its
+                // channel needs, when it is chosen.
+                CurrentSession.CurrentSite.Site.RemoveController(_controller.Id);
                 // The site's group lists take in the new controller's group.
                 CurrentSession.OnControllerUpdatedOrDeleted(_controller);
                 DialogResult = DialogResult.OK;
