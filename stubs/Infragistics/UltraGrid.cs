@@ -87,6 +87,8 @@ namespace Infragistics.Win.UltraWinGrid
                 dataSource = value;
                 View.DataSource = Bindable(value);
                 SyncColumns();
+                // No row is active until one is activated.
+                View.CurrentCell = null;
             }
         }
 
@@ -200,7 +202,7 @@ namespace Infragistics.Win.UltraWinGrid
             int index = View.CurrentCell == null ? -1 : View.CurrentCell.RowIndex;
             if (index == activeRowIndex) return;
             activeRowIndex = index;
-            if (AfterRowActivate != null) AfterRowActivate(this, EventArgs.Empty);
+            if (index >= 0 && AfterRowActivate != null) AfterRowActivate(this, EventArgs.Empty);
         }
 
         internal static DataGridViewContentAlignment Align(HAlign align)
