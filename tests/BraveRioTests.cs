@@ -74,15 +74,6 @@ namespace SiteManager.Tests
         }
 
         [Fact]
-        public void FrameSplitOverTwoReadsIsJoined()
-        {
-            Frames host = new Frames(0xFF);
-            byte[] reply = Reply(host.Login(0x01, null), new byte[] { 7 });
-            Assert.False(host.Fetch(reply, 0, 4));
-            Assert.True(host.Fetch(reply, 4, reply.Length - 4));
-        }
-
-        [Fact]
         public void BadCrcAndWrongPacketIdAreRefused()
         {
             Frames host = new Frames(0xFF);

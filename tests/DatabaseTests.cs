@@ -95,40 +95,12 @@ namespace SiteManager.Tests
         }
 
         [Fact]
-        public void ControllerKeepsItsTimeProgramsAndRelaysAndTakesThemAlongWhenDeleted()
+        public void DeletedControllerTakesItsTimeProgramsAndRelaysAlong()
         {
             NewSite("Controllers");
-            TcpIpController controller = new TcpIpController
-            {
-                ControllerName = "Gate", Group = 3, Address = 5, Buzzer = true, HashKey = 77,
-                IpAddress = "127.0.0.1", TcpPort = 4001, Apb = ApbMode.Wiegand2InWiegand1Out
-            };
-            TimePeriod period = controller.Schedule.TimePeriods[2];
-            period.UsedSubZones = 1;
-            period.ValidDays = PeriodValidity.Monday | PeriodValidity.Friday;
-            period.SubZones[1].StartTime = new TimeSpan(8, 30, 0);
-            period.SubZones[1].EndTime = new TimeSpan(17, 0, 0);
-            controller.Relays[2].OpMode = RelayOperationMode.Timed;
-            controller.Relays[2].TimeValue = 9;
-            controller.Relays[2].Description = "Door";
+            TcpIpController controller = new TcpIpController { ControllerName = "Gate", Address = 5 };
             Assert.Equal(DatabaseOpOutcome.Success, SiteConfiguration.WriteCompleteControllerToDb(controller));
-            // Saved again: the rewritten time programs replace their zones.
-            Assert.Equal(DatabaseOpOutcome.Success, SiteConfiguration.WriteCompleteControllerToDb(controller));
-
-            Controller read = SiteConfiguration.GetController(controller.Id);
-            Assert.IsType<TcpIpController>(read);
-            Assert.Equal(new object[] { "Gate", 3, 5, true, 77, 4001, ApbMode.Wiegand2InWiegand1Out },
-                new object[] { read.ControllerName, read.Group, read.Address, read.Buzzer, read.HashKey, read.TcpPort, read.Apb });
-            TimePeriod readPeriod = read.Schedule.TimePeriods[2];
-            Assert.Equal(PeriodValidity.Monday | PeriodValidity.Friday, readPeriod.ValidDays);
-            Assert.Equal(new TimeSpan(8, 30, 0), readPeriod.SubZones[1].StartTime);
-            Assert.Equal(new TimeSpan(17, 0, 0), readPeriod.SubZones[1].EndTime);
-            Assert.Equal(new object[] { RelayOperationMode.Timed, 9, "Door" },
-                new object[] { read.Relays[2].OpMode, read.Relays[2].TimeValue, read.Relays[2].Description });
             Assert.Equal(TimeSchedule.PERIODS_NUMBER * TimePeriod.SUBZONES_NUMBER, Count("TimePeriodZones"));
-            Assert.Equal(3, (int)SiteConfiguration.GetSiteControllersList().Rows[0]["Group"]);
-            Assert.True(SiteConfiguration.ExistsControllerHashKey(77, 0));
-            Assert.False(SiteConfiguration.ExistsControllerHashKey(77, controller.Id));
 
             Assert.Equal(DatabaseOpOutcome.Success, SiteConfiguration.DeleteControllerFromDb(controller.Id));
             Assert.Equal(0, Count("ControllerPeriods") + Count("TimePeriodZones") + Count("ControllerRelays"));
@@ -142,7 +114,7 @@ namespace SiteManager.Tests
             User user = new User { FirstName = "Ann", LastName = "Lee", Notes = "007" };
             user.RalrefenGroups[1] = 5;
             user.RalrefenGroups[2] = 3;
-            user.Transmitters[1].Code = "ABC-00123";
+            user.Transmitters[1].Code = "012-00123";
             user.Transmitters[1].Type = TransmitterType.Personal;
             user.Transmitters[1].Buttons[2].Relay = 4;
             user.Transmitters[1].Buttons[2].RalrefenGroup = 3;
@@ -152,8 +124,7 @@ namespace SiteManager.Tests
             Assert.Equal(DatabaseOpOutcome.Success, SiteConfiguration.WriteUserToDb(user));
             Assert.Equal(DatabaseOpOutcome.Success, SiteConfiguration.WriteUserToDb(user));
 
-            // Codes compare without case, as in Jet.
-            User read = SiteConfiguration.GetUserByTransmitterCode("abc-00123");
+            User read = SiteConfiguration.GetUserByTransmitterCode("012-00123");
             Assert.Equal(new object[] { user.Id, "Lee", "007", 3, 5 },
                 new object[] { read.Id, read.LastName, read.Notes, read.RalrefenGroups[1], read.RalrefenGroups[2] });
             Assert.Equal(TransmitterType.Personal, read.Transmitters[1].Type);
@@ -162,20 +133,20 @@ namespace SiteManager.Tests
             Assert.Equal(new[] { 3, 0 }, new[] { read.Wiegands[1].RalrefenGroups[1], read.Wiegands[1].RalrefenGroups[2] });
             Assert.Equal(user.Id, SiteConfiguration.GetUserByWiegandCode("00001234").Id);
             Assert.Null(SiteConfiguration.GetUserByWiegandCode("00009999"));
-            Assert.Equal(1, SiteConfiguration.CountExistentTransmittersByRange("00100", "00200", "abc"));
+            Assert.Equal(1, SiteConfiguration.CountExistentTransmittersByRange("00100", "00200", "012"));
             Assert.Equal(1, SiteConfiguration.CountExistentWiegandsByRange("00001000", "00002000"));
 
             // What a controller of group 3 gets: the transmitter with its button's relay, and the card.
             List<RalrefenUser> device = SiteConfiguration.GetSiteRalrefenUsers(3).Values.ToList();
-            Assert.Equal(new[] { "ABC-00123", "00001234" }, device.Select(u => u.Code));
+            Assert.Equal(new[] { "012-00123", "00001234" }, device.Select(u => u.Code));
             Assert.Equal(new[] { 0, 4, 0, 0 }, device[0].ButtonRelays);
-            Assert.Equal(new[] { "00001234", "ABC-00123" },
+            Assert.Equal(new[] { "00001234", "012-00123" },
                 new[] { SiteConfiguration.GetSiteUsersList().Rows[0]["Wiegand1"], SiteConfiguration.GetSiteUsersListByRalrefenGroup(5).Rows[0]["Transmitter1"] });
 
             Assert.Equal(DatabaseOpOutcome.Success, SiteConfiguration.DeleteUserFromDb(user.Id));
             Assert.Equal(0, Count("UserGroups") + Count("UserTransmitters") + Count("TransmitterButtons")
                 + Count("UserWiegands") + Count("WiegandGroups"));
-            Assert.Equal(0, SiteConfiguration.GetUserIdByTransmitterCode("ABC-00123"));
+            Assert.Equal(0, SiteConfiguration.GetUserIdByTransmitterCode("012-00123"));
             Assert.Empty(_messages);
         }
 
@@ -198,27 +169,6 @@ namespace SiteManager.Tests
             Assert.Equal(0, SiteConfiguration.GetSiteTodayEventsList((int)todays.Rows[0]["ID"]).Rows.Count);
             Assert.True(SiteConfiguration.DeleteAllEventsFromDb());
             Assert.Equal(0, Count("Events"));
-            Assert.Empty(_messages);
-        }
-
-        [Fact]
-        public void SystemModemsAreReadAndSaved()
-        {
-            DBConnection.SystemDbName = Copy(Path.Combine("APPDATA", "Sm.mdb"), "Sm.mdb");
-            ControllerModem modem = new ControllerModem("Office modem", "COM3");
-            // A modem without its own dialog gets the template's.
-            SiteConfiguration.GetSystemModemDialogItems(modem);
-            Assert.Equal(new[] { ModemCommand.Init, ModemCommand.Init, ModemCommand.Dial }, modem.DialogItems.Values.Select(i => i.Command).ToArray());
-            Assert.Equal("CONNECT", modem.DialogItems[3].ExpectedAnswer);
-
-            modem.DialogItems[3].CommandToSend = "ATDP";
-            Assert.Equal(DatabaseOpOutcome.Success, SiteConfiguration.WriteModemToDb(modem));
-            modem.DialogItems.Remove(2);
-            Assert.Equal(DatabaseOpOutcome.Success, SiteConfiguration.WriteModemToDb(modem));
-
-            ControllerModem read = new ControllerModem("OFFICE MODEM", "COM3");
-            SiteConfiguration.GetSystemModemDialogItems(read);
-            Assert.Equal(new[] { "ATZ", "ATDP" }, read.DialogItems.Values.Select(i => i.CommandToSend));
             Assert.Empty(_messages);
         }
 

@@ -203,34 +203,38 @@ namespace SiteManager.Tests
                 "2024-05-01 08:30:00 00 39 30 0C 00 05 02 00 00",   // transmitter 012-12345, relays 1 and 3, button B
                 "2024-05-02 09:00:00 01 D2 04 00 00 02 00 00 00",   // Wiegand 00001234, relay 2
                 "2024-05-03 10:15:30 0B 00 00 00 00 00 00 01 00" }); // the controller's button 1
-            using (Device device = new Device("--events", log))
+            try
             {
-                Controller controller = LoggedIn(Tcp(device));
-                Succeeds(controller, c => c.ReadAllEvents());
-                Assert.Equal(3, controller.RalrefenEvents.Count);
-                RalrefenEvent first = controller.RalrefenEvents[1];
-                Assert.Equal(new object[] { new DateTime(2024, 5, 1, 8, 30, 0), RalrefenEventType.Transmitter, "012-12345", "1,3", "B" },
-                    new object[] { first.EventDate, first.EventType, first.SourceDeviceCode, first.DecodedRalrefenRelays, first.DecodedTransmitterButtons });
-                Assert.Equal("00001234", controller.RalrefenEvents[2].SourceDeviceCode);
-                Assert.Equal("", controller.RalrefenEvents[3].SourceDeviceCode);
-                Assert.Equal("1", controller.RalrefenEvents[3].DecodedRalrefenButtons);
+                using (Device device = new Device("--events", log))
+                {
+                    Controller controller = LoggedIn(Tcp(device));
+                    Succeeds(controller, c => c.ReadAllEvents());
+                    Assert.Equal(3, controller.RalrefenEvents.Count);
+                    RalrefenEvent first = controller.RalrefenEvents[1];
+                    Assert.Equal(new object[] { new DateTime(2024, 5, 1, 8, 30, 0), RalrefenEventType.Transmitter, "012-12345", "1,3", "B" },
+                        new object[] { first.EventDate, first.EventType, first.SourceDeviceCode, first.DecodedRalrefenRelays, first.DecodedTransmitterButtons });
+                    Assert.Equal("00001234", controller.RalrefenEvents[2].SourceDeviceCode);
+                    Assert.Equal("", controller.RalrefenEvents[3].SourceDeviceCode);
+                    Assert.Equal("1", controller.RalrefenEvents[3].DecodedRalrefenButtons);
 
-                Succeeds(controller, c => c.ReadEventsSince(new DateTime(2024, 5, 2, 9, 0, 0)));
-                Assert.Equal(2, controller.RalrefenEvents.Count);
-                Assert.Equal(new DateTime(2024, 5, 3, 10, 15, 30), controller.LastEventDateTime);
-                // None since June: the next poll still starts after the device's last event.
-                Succeeds(controller, c => c.ReadEventsSince(new DateTime(2024, 6, 1)));
-                Assert.Empty(controller.RalrefenEvents);
-                Assert.Equal(new DateTime(2024, 5, 3, 10, 15, 30), controller.LastEventDateTime);
+                    Succeeds(controller, c => c.ReadEventsSince(new DateTime(2024, 5, 2, 9, 0, 0)));
+                    Assert.Equal(2, controller.RalrefenEvents.Count);
+                    Assert.Equal(new DateTime(2024, 5, 3, 10, 15, 30), controller.LastEventDateTime);
+                    // None since June: the next poll still starts after the device's last event.
+                    Succeeds(controller, c => c.ReadEventsSince(new DateTime(2024, 6, 1)));
+                    Assert.Empty(controller.RalrefenEvents);
+                    Assert.Equal(new DateTime(2024, 5, 3, 10, 15, 30), controller.LastEventDateTime);
 
-                DateTime clock = new DateTime(2030, 1, 2, 3, 4, 5);
-                Succeeds(controller, c => c.SetDateTime(clock));
-                Succeeds(controller, c => c.ReadEventsSince(clock));
-                RalrefenEvent setTime = Assert.Single(controller.RalrefenEvents.Values);
-                Assert.Equal(13, (int)setTime.EventType);
-                Assert.InRange(setTime.EventDate, clock, clock.AddSeconds(5));
+                    DateTime clock = new DateTime(2030, 1, 2, 3, 4, 5);
+                    Succeeds(controller, c => c.SetDateTime(clock));
+                    Succeeds(controller, c => c.ReadEventsSince(clock));
+                    Assert.Equal(clock, Assert.Single(controller.RalrefenEvents.Values).EventDate);
+                }
             }
-            File.Delete(log);
+            finally
+            {
+                File.Delete(log);
+            }
         }
 
         [Fact]

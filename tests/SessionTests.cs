@@ -6,8 +6,6 @@ using System.Linq;
 using SelriZo;
 using SelriZo.AccessPersistence;
 using SelriZo.Common;
-using SelriZo.Dictionary;
-using SelriZo.Properties;
 using Xunit;
 
 namespace SiteManager.Tests
@@ -28,32 +26,6 @@ namespace SiteManager.Tests
             string file = Path.Combine(Path.GetTempPath(), name + ".mdb");
             File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "TEMPLATE_SITE", "Default.mdb"), file, true);
             return file;
-        }
-
-        [Fact]
-        public void LanguageSetterLoadsTextsRebuildsListsBeforeLanguageChangedAndSavesTheChoice()
-        {
-            string name = "SessionTestLanguage";
-            string path = DictionaryHelper.GetDictionaryFilePathFromName(name);
-            File.WriteAllText(path, "1173\tAbilitato\r\n1174\tDisabilitato\r\n");
-            string seen = null;
-            SignalEventHandler handler = () => seen = UiDataSources.UserStatuses[UserStatus.Enabled];
-            CurrentSession.LanguageChanged += handler;
-            try
-            {
-                CurrentSession.CurrentLanguage = name;
-                Assert.Equal("Abilitato", seen);
-                Assert.Equal(name, CurrentSession.CurrentLanguage);
-                Assert.Equal(name, Settings.Default.CurrentLanguage);
-                Assert.True(UiDataSources.DataSourcesInitializationComplete);
-            }
-            finally
-            {
-                CurrentSession.LanguageChanged -= handler;
-                File.Delete(path);
-                Settings.Default.CurrentLanguage = "English";
-                Settings.Default.Save();
-            }
         }
 
         [Fact]

@@ -150,7 +150,7 @@ SELECT Events.ID, Events.EventDate, Events.EventTypeId, Events.SourceTypeId, Eve
        Users.FirstName || ' ' || Users.LastName AS LongName, Users.LastName AS UserName,
        Controllers.Location, Events.SourceDeviceAddress, Events.SourceDeviceGroup AS SiteGroup,
        Controllers.DeviceName AS Source, Controllers.Address AS SourceAddress, Controllers.DeviceName,
-       Events.Details, Events.SourceDeviceId, Events.EventIdStamp, Events.UserId, Users.PictureFilename
+       Events.Details, Events.UserId, Users.PictureFilename
 FROM (Events LEFT JOIN Users ON Users.ID = Events.UserId)
      LEFT JOIN Controllers ON Controllers.ID = Events.SourceDeviceId;
 

@@ -31,7 +31,7 @@ namespace ControllerDevice {
         public Station Master;
         public bool Modem;
         public readonly Dictionary<byte, Station> Line;
-        readonly string password;
+        string password;
         readonly string version;
         readonly int capacity;
         readonly byte[] mem1 = new byte[0xFFFF];
@@ -42,7 +42,6 @@ namespace ControllerDevice {
         int ntx;
         int mem1Used;
         EN_ErrorCode error;
-        TimeSpan clock;
 
         public Station(byte address, string password, string version, int capacity, Dictionary<byte, Station> line)
             : base(address) {
@@ -261,7 +260,6 @@ namespace ControllerDevice {
                 Word(from, EN_MEMORY_AREA_0_ADDRESSES.NUMBER_OF_TRANSMITTERS, ntx);
                 Word(from, EN_MEMORY_AREA_0_ADDRESSES.NUMBER_OF_TRANSMITTERS_FREE_SPACE, capacity - ntx);
                 Word(from, EN_MEMORY_AREA_0_ADDRESSES.MEM1_SIZE, mem1Used);
-                Word(from, EN_MEMORY_AREA_0_ADDRESSES.NUM_EVENTS_AVAILABLE, events.Count);
                 if(events.Count > 0) {
                     Array.Copy(events[events.Count - 1], 0, from, (int)EN_MEMORY_AREA_0_ADDRESSES.LAST_LOG_AVAILABLE, 7);
                 }
@@ -309,6 +307,8 @@ namespace ControllerDevice {
                         return EN_ErrorCode.BAD_FORMAT;
                     }
                     config = mem1.Take(Parameter(0)).ToArray();
+                    // The configuration image starts with the login password.
+                    password = Encoding.ASCII.GetString(config, 0, PASSWORD_LENGTH).TrimEnd('\0');
                     return EN_ErrorCode.OK;
                 case EN_CMD_Code.COPY_TRANSMITTERS_DB_TO_MEM1:
                     return ToMem1(users);
@@ -336,8 +336,7 @@ namespace ControllerDevice {
                     if(date == null) {
                         return EN_ErrorCode.BAD_FORMAT;
                     }
-                    clock = date.Value - DateTime.Now;
-                    events.Add(Record(DateTime.Now + clock, new[] { EVENT_SET_TIME }));
+                    events.Add(Record(date.Value, new[] { EVENT_SET_TIME }));
                     return EN_ErrorCode.OK;
             }
             return EN_ErrorCode.UNKNOW_COMMAND;

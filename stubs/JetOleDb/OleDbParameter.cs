@@ -46,13 +46,6 @@ namespace System.Data.OleDb
                     return value;
             }
         }
-
-        internal OleDbParameter Clone()
-        {
-            OleDbParameter copy = new OleDbParameter(ParameterName, OleDbType);
-            copy.Value = Value;
-            return copy;
-        }
     }
 
     public sealed class OleDbParameterCollection

@@ -138,9 +138,9 @@ namespace SelriZo.Common
         /// <summary>
         /// Range of the real-time polling period, in seconds.
         /// </summary>
-        public int MinimumRealtimeFrequencyRate { get; protected set; } = 10;
+        public int MinimumRealtimeFrequencyRate { get; } = 10;
 
-        public int MaximumRealtimeFrequencyRate { get; protected set; } = 270;
+        public int MaximumRealtimeFrequencyRate { get; } = 270;
 
         public string TextToWriteToLcd { get; set; } = string.Empty;
 

@@ -640,8 +640,7 @@ namespace SelriZo.Common
 
         /// <summary>
         /// Configuration image: Password (10), PassCode (5), Address, Group, ControllerType, Apb,
-        /// Buzzer, UsbMode, Rs232ComMode, DelayBeforReply (2), FacilityCode (5), ControllerName
-        /// (16); relays 1..4: OpMode, ReaderType, TimeValue (2); time programs 1..9: UsedSubZones,
+        /// Buzzer, UsbMode, Rs232ComMode, DelayBeforReply (2), FacilityCode (5); relays 1..4: OpMode, ReaderType, TimeValue (2); time programs 1..9: UsedSubZones,
         /// ValidDays, then each sub-zone's start and end in minutes from midnight (2 + 2). Texts
         /// are ASCII padded with NULs, words little-endian.
         /// </summary>
@@ -654,7 +653,6 @@ namespace SelriZo.Common
             writer.Write(new[] { (byte)Address, (byte)Group, (byte)ControllerType, (byte)Apb, (byte)(Buzzer ? 1 : 0), (byte)UsbMode, (byte)Rs232ComMode });
             writer.Write((ushort)DelayBeforReply);
             writer.Write(Text(FacilityCode, 5));
-            writer.Write(Text(ControllerName, 16));
             foreach (ControllerRelay relay in Relays.Values)
             {
                 writer.Write(new[] { (byte)relay.OpMode, (byte)relay.ReaderType });
@@ -685,7 +683,6 @@ namespace SelriZo.Common
             Rs232ComMode = reader.ReadByte();
             DelayBeforReply = reader.ReadUInt16();
             FacilityCode = Text(reader, 5);
-            ControllerName = Text(reader, 16);
             foreach (ControllerRelay relay in Relays.Values)
             {
                 relay.OpMode = (RelayOperationMode)reader.ReadByte();
@@ -754,25 +751,14 @@ namespace SelriZo.Common
         /// </summary>
         private static uint CodeValue(string code, bool transmitter)
         {
-            if (string.IsNullOrEmpty(code))
-            {
-                return 0;
-            }
-            if (!transmitter)
-            {
-                return uint.Parse(code);
-            }
-            string[] parts = code.Split('-');
-            return (uint)(byte.Parse(parts[0]) << 16 | ushort.Parse(parts[1]));
+            int value;
+            Wiegand.TryParse(code, transmitter ? WiegandCodeFormat.Notation : WiegandCodeFormat.Decimal, out value);
+            return (uint)value;
         }
 
         private static string CodeText(uint value, bool transmitter)
         {
-            if (value == 0)
-            {
-                return string.Empty;
-            }
-            return transmitter ? string.Format("{0:000}-{1:00000}", value >> 16, value & 0xFFFF) : value.ToString("00000000");
+            return value == 0 ? string.Empty : Wiegand.Write((int)value, transmitter ? WiegandCodeFormat.Notation : WiegandCodeFormat.Decimal);
         }
 
         private DateTime DateOf(byte[] date)

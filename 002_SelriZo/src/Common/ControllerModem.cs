@@ -14,7 +14,7 @@ namespace SelriZo.Common
 
         public ControllerModem(string name, string comPort) : this()
         {
-            Name = name ?? string.Empty;
+            Name = name;
             ComPort = comPort;
         }
 

@@ -12,6 +12,6 @@ namespace SelriZo.Common
             Value = value;
         }
 
-        public T Value { get; set; }
+        public T Value { get; private set; }
     }
 }
