@@ -212,10 +212,9 @@ namespace SiteManager.Tests
             {
                 selection.Show();
                 Ctl<RadioButton>(selection, "rbFromDate").Checked = true;
-                Ctl<DateTimePicker>(selection, "dtpStartDate").Value = new DateTime(2024, 3, 5);
-                Ctl<TrackBar>(selection, "slStartTime").Value = 510;
+                Ctl<DateTimePicker>(selection, "dtpStartDate").Value = new DateTime(2024, 3, 5, 8, 30, 0);
                 Assert.False(selection.AllEvents);
-                Assert.Equal(new DateTime(2024, 3, 5, 8, 30, 0), selection.StartDate);
+                Assert.Equal(new DateTime(2024, 3, 5), selection.StartDate);
             }
             var controller = AddCurrentController();
             var events = new Dictionary<int, RalrefenEvent>

@@ -1,8 +1,12 @@
 using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using SelriZo;
 using SelriZo.AccessPersistence;
@@ -16,8 +20,9 @@ using Timer = System.Windows.Forms.Timer;
 namespace SiteManager.Tests
 {
     /// <summary>
-    /// The site and user screens on a copy of the built site template holding one controller of
-    /// group 12, opened as the program opens a site. Modal dialogs are driven step by step.
+    /// The site, user and controller connection screens on a copy of the built site template
+    /// holding one controller of group 12, opened as the program opens a site. Modal dialogs are
+    /// driven step by step.
     /// </summary>
     [Collection("Database")]
     public class ScreensSiteTests : IDisposable
@@ -92,10 +97,12 @@ namespace SiteManager.Tests
         /// <summary>
         /// Runs each step on a timer until it returns true, then the next, and waits for the
         /// dialogs to close; modal loops keep the timer ticking. Past the time limit the open
-        /// dialogs are closed.
+        /// dialogs are closed. As on the program's UI thread, workers report back to this thread.
         /// </summary>
         private static void Run(params Func<bool>[] steps)
         {
+            var context = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             int next = 0;
             DateTime end = DateTime.Now.AddSeconds(30);
             var timer = new Timer { Interval = 50 };
@@ -111,6 +118,7 @@ namespace SiteManager.Tests
                 Thread.Sleep(10);
             }
             timer.Dispose();
+            SynchronizationContext.SetSynchronizationContext(context);
             Assert.Equal(steps.Length, next);
         }
 
@@ -125,7 +133,7 @@ namespace SiteManager.Tests
         }
 
         [Fact]
-        public void MainWindowOpensOnTheSitesListInTheChosenLanguageAndShowsTheSiteGroupsOnceASiteOpens()
+        public void MainWindowOpensOnTheSitesListInTheChosenLanguageAndShowsTheSiteGroupsOnceASiteIsLoggedInto()
         {
             // The run-time files the build puts beside the program, put beside the test host.
             string[] files = { Path.Combine("DICTIONARIES", "English.dict"), Path.Combine("APPDATA", "Sm.mdb") };
@@ -136,7 +144,9 @@ namespace SiteManager.Tests
                 Directory.CreateDirectory(Path.GetDirectoryName(target));
                 if (!File.Exists(target)) File.Copy(Path.Combine(Output, file), target);
             }
-            SitePresenter site = CurrentSession.CurrentSite;
+            CurrentSession.CurrentSite.Site.ConfiguratorPwd = "secret";
+            CurrentSession.CurrentSite.Site.User2Pwd = "user2";
+            SiteConfiguration.WriteSiteInfoToDb(CurrentSession.CurrentSite.Site);
             CurrentSession.CurrentSite = null;
             try
             {
@@ -149,7 +159,19 @@ namespace SiteManager.Tests
                     bar.Groups["SITE_LIST"].Text);
                 Assert.True(SitesListForm.Instance.Visible && SitesListForm.Instance.Parent != null);
 
-                CurrentSession.CurrentSite = site;
+                // Opened from the list: the configurator's password is refused to a user.
+                Ctl<RichGrid>(SitesListForm.Instance, "rgGrid").SelectRowByColumnValue("Filename", "Site");
+                Func<string, Func<bool>> login = password => () =>
+                {
+                    var f = Open<LoginForm>();
+                    if (f == null || Box() != null) return false;
+                    Ctl<ComboBox>(f, "cboLoginType").SelectedValue = AccessType.User;
+                    Ctl<TextBox>(f, "txtPassword").Text = password;
+                    return Click(f, "btnOk");
+                };
+                Run(() => Click(SitesListForm.Instance, "btnOpen"), login("secret"), () => Click(Box(), "OK"), login("user2"));
+                Assert.Equal(GrantLevel.User2, CurrentSession.CurrentGrantLevel);
+                Assert.Equal("Site", CurrentSession.CurrentSite.Site.SiteName);
                 Assert.True(bar.Groups["CURRENT_SITE"].Visible);
                 Assert.False(bar.Groups["CURRENT_CONTROLLER"].Visible);
 
@@ -237,6 +259,161 @@ namespace SiteManager.Tests
             Assert.True(CurrentSession.CurrentSite.AddController(other));
             CurrentSession.CurrentController = other;
             Assert.True(grid.SelectRowByColumnValue("FirstName", "Out"));
+            // Saved with a new group, as the configuration does, the same controller lists its users.
+            other.Group = 12;
+            CurrentSession.OnControllerUpdatedOrDeleted(other);
+            Assert.True(grid.SelectRowByColumnValue("FirstName", "In"));
+        }
+
+        [Fact]
+        public void SiteDetailsAreSavedCopiedAndRestoredAndTheSiteDeleted()
+        {
+            var page = SiteInfoForm.Instance;
+            page.Show();
+            Ctl<TextBox>(page, "txtPassword1").Text = Ctl<TextBox>(page, "txtPassword2").Text = "secret";
+            var description = Ctl<TextBox>(page, "txtDescription");
+            description.Text = "North door";
+            Run(() => Click(page, "btnUpdate"), () => Click(Box(), "OK"));
+            Ctl<Button>(page, "btnSaveCopy").PerformClick();
+            description.Text = "Changed";
+            Run(() => Click(page, "btnUpdate"), () => Click(Box(), "OK"));
+
+            Assert.True(Ctl<RichGrid>(page, "rgGrid").SelectRowByColumnValue("Filename", "Site.sav.1"));
+            Run(() => Click(page, "btnRestoreCopy"), () => Click(Box(), "OK"), () => Click(Box(), "OK"));
+            Assert.Equal("North door", CurrentSession.CurrentSite.Site.Description);
+            Assert.Equal("North door", description.Text);
+
+            Run(() => Click(page, "btnDelete"), () => Click(Box(), "OK"));
+            Assert.Null(CurrentSession.CurrentSite);
+            Assert.False(File.Exists(Path.Combine(_folder, "Site.mdb")));
+        }
+
+        [Fact]
+        public void BatchAddsAUserForEachTransmitterCodeOfARangeAndAnAbortStopsIt()
+        {
+            var form = UserUtilsForm.Instance;
+            form.Show();
+            Ctl<ComboBox>(form, "cboGroup1").SelectedValue = 12;
+            Ctl<MaskedTextBox>(form, "txtTransmittersStartCodePrefix").Text = "012";
+            Ctl<MaskedTextBox>(form, "txtTransmittersStartCodeSuffix").Text = "00100";
+            Ctl<MaskedTextBox>(form, "txtTransmittersEndCodeSuffix").Text = "00104";
+            Func<bool> ok = () => Click(Box(), "OK");
+            Run(() => Click(form, "btnAddTransmitters"), ok, ok);
+            Func<int> added = () => DBConnection.ExecScalarIntCommand("SELECT COUNT(*) FROM UserTransmitters WHERE UserID IN (SELECT UserID FROM UserGroups WHERE RalrefenGroup = 12)");
+            Assert.Equal(5, added());
+            Assert.Equal(1, DBConnection.ExecScalarIntCommand("SELECT COUNT(*) FROM UserTransmitters WHERE TransmitterCode = '012-00104'"));
+
+            Ctl<MaskedTextBox>(form, "txtTransmittersStartCodeSuffix").Text = "01000";
+            Ctl<MaskedTextBox>(form, "txtTransmittersEndCodeSuffix").Text = "03999";
+            Run(() => Click(form, "btnAddTransmitters"), ok, () => Click(form, "btnAbort"), ok);
+            Assert.InRange(added(), 5, 3004);
+        }
+
+        [Fact]
+        public void SiteEventsListTodaysEventsAndARefreshAddsNewOnes()
+        {
+            EventLogger.LogHostEvent(RalrefenEventType.HostUserLogOut, DateTime.Now);
+            EventLogger.LogHostEvent(RalrefenEventType.HostUserLogOut, DateTime.Now.AddDays(-1));
+            // Opened again, as the program opens a site, so that the list is read now.
+            CurrentSession.CurrentSite = new SitePresenter(Path.Combine(_folder, "Site.mdb"));
+            var page = SiteEventsViewerForm.Instance;
+            page.Show();
+            var grid = Ctl<RichGrid>(page, "rgGrid");
+            Assert.True(grid.SelectRowByColumnValue("ID", "1"));
+            Assert.False(grid.SelectRowByColumnValue("ID", "2"));
+
+            EventLogger.LogHostEvent(RalrefenEventType.Quit, DateTime.Now);
+            Assert.False(grid.SelectRowByColumnValue("ID", "3"));
+            Ctl<Button>(page, "btnRefreshList").PerformClick();
+            Assert.True(grid.SelectRowByColumnValue("ID", "3"));
+        }
+
+        [Fact]
+        public void EventsReportFiltersByDateRangeAndSource()
+        {
+            EventLogger.LogHostEvent(RalrefenEventType.Quit, DateTime.Now);
+            EventLogger.LogEvent(new RalrefenEvent(DateTime.Now.AddDays(-3))
+                { EventType = RalrefenEventType.Wiegand, SourceType = RalrefenEventSource.Controller, SourceDeviceCode = "00786532", SourceDeviceId = _controller.Id });
+            var viewer = SiteEventsViewerForm.Instance;
+            viewer.Show();
+            var sources = new List<string>();
+            Run(() => Click(viewer, "btnReport"), () =>
+            {
+                var f = Open<SiteEventsReportForm>();
+                if (f == null) return false;
+                foreach (var filter in new[] { Tuple.Create(DateRangeSelection.Today, RalrefenEventTypeSelection.All),
+                    Tuple.Create(DateRangeSelection.LastWeek, RalrefenEventTypeSelection.All),
+                    Tuple.Create(DateRangeSelection.LastWeek, RalrefenEventTypeSelection.AccessControl) })
+                {
+                    Ctl<ComboBox>(f, "cboDateRangeType").SelectedValue = filter.Item1;
+                    Ctl<ComboBox>(f, "cboEventsType").SelectedValue = filter.Item2;
+                    Ctl<Button>(f, "btnReport").PerformClick();
+                    sources.Add(string.Join(",", ((DataTable)Ctl<RichGrid>(f, "rgGrid").DataSource).Rows.Cast<DataRow>().Select(r => r["SourceTypeId"])));
+                }
+                f.Close();
+                return true;
+            });
+            Assert.Equal(new[] { "0", "0,1", "1" }, sources);
+        }
+
+        /// <summary>
+        /// Against the controller stand-in, as a user drives the connection page: log in, test the
+        /// display, set the clock, write the configuration and read it back into the site, write the
+        /// group's users and merge them back once deleted from the site, start and stop real-time
+        /// events, log out.
+        /// </summary>
+        [Fact]
+        public void ControllerIsLoggedIntoTestedReadIntoTheSiteAndPolledInRealTime()
+        {
+            var page = ControllerConnectForm.Instance;
+            var outcomes = new List<int>();
+            Task<string> output;
+            var device = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(Output, "ControllerDevice.exe") + "\" --port 0 --password 0123456789 --version \"SZ 1.2\"")
+                { UseShellExecute = false, RedirectStandardOutput = true });
+            try
+            {
+                _controller.IpAddress = "127.0.0.1";
+                _controller.TcpPort = int.Parse(device.StandardOutput.ReadLine().Split(':')[1]);
+                output = device.StandardOutput.ReadToEndAsync();
+                _controller.Password = "0123456789";
+                _controller.PassCode = "12345";
+                AddUser("Ada", 12, "00786532");
+                page.Show();
+                var rows = ((DataTable)((BindingSource)Ctl<RichGrid>(page, "rgGrid").DataSource).DataSource).Rows;
+                Func<DeviceCommand, Func<bool>> completed = command => () =>
+                {
+                    if (rows.Count == 0 || (int)command != Convert.ToInt32(rows[0]["Command"])
+                        || (int)DeviceCommandStatus.Completed != Convert.ToInt32(rows[0]["Status"])) return false;
+                    outcomes.Add(Convert.ToInt32(rows[0]["Outcome"]));
+                    return true;
+                };
+                Func<string, Func<bool>> click = button => () => Click(page, button);
+                // Chosen on the forms' thread, as in the program, where its connection changes are posted.
+                Run(() => { CurrentSession.CurrentController = _controller; return Click(page, "btnLogin"); },
+                    completed(DeviceCommand.GetNumberOfFreeTransmitters),
+                    click("btnTestRalrefenLcd"), completed(DeviceCommand.Test),
+                    click("btnSetRalrefenTime"), completed(DeviceCommand.SetDateTime),
+                    click("btnDownloadConfig"), completed(DeviceCommand.WriteConfiguration),
+                    () => { _controller.PassCode = "54321"; SiteConfiguration.WriteControllerConfigToDb(_controller); return true; },
+                    click("btnUploadConfig"), completed(DeviceCommand.ReadConfiguration),
+                    click("btnDownloadUsers"), completed(DeviceCommand.WriteUsers),
+                    () => CurrentSession.CurrentSite.DeleteAllUsers(),
+                    click("btnUploadUsers"), () => Click(Open<MergeRalrefenUsersForm>(), "btnMerge"),
+                    () => Click(Box(), "OK"), () => Click(Open<MergeRalrefenUsersForm>(), "btnClose"),
+                    click("btnStartStopRealTime"), () => Click(Open<RealTimeRefreshRateForm>(), "btnOk"),
+                    () => CurrentSession.RealTimeEvents && _controller.CanClose(),
+                    click("btnStartStopRealTime"), () => !CurrentSession.RealTimeEvents && _controller.CanClose(),
+                    click("btnLogin"), () => !_controller.IsConnected);
+            }
+            finally
+            {
+                device.Kill();
+            }
+            Assert.Equal(Enumerable.Repeat((int)DeviceCommandOutcome.Success, 6), outcomes);
+            Assert.Contains("SZ 1.2", Ctl<Label>(page, "lblConnectionData").Text);
+            Assert.Contains("LCD [Hello!", output.Result);
+            Assert.Equal("12345", SiteConfiguration.GetController(_controller.Id).PassCode);
+            Assert.NotNull(SiteConfiguration.GetUserByWiegandCode("00786532"));
         }
 
         /// <summary>

@@ -20,7 +20,6 @@ namespace SelriZo
             this.btnCancel = new System.Windows.Forms.Button();
             this.lblLanguage = new System.Windows.Forms.Label();
             this.cboLanguage = new System.Windows.Forms.ComboBox();
-            this.llblDictionariesFolder = new System.Windows.Forms.LinkLabel();
             this.panel1.SuspendLayout();
             this.SuspendLayout();
             // 
@@ -73,17 +72,6 @@ namespace SelriZo
             this.cboLanguage.Size = new System.Drawing.Size(111, 21);
             this.cboLanguage.TabIndex = 0;
             // 
-            // llblDictionariesFolder
-            // 
-            this.llblDictionariesFolder.Location = new System.Drawing.Point(12, 60);
-            this.llblDictionariesFolder.Name = "llblDictionariesFolder";
-            this.llblDictionariesFolder.Size = new System.Drawing.Size(217, 23);
-            this.llblDictionariesFolder.TabIndex = 1;
-            this.llblDictionariesFolder.TabStop = true;
-            this.llblDictionariesFolder.Text = "@Dictionaries folder";
-            this.llblDictionariesFolder.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
-            this.llblDictionariesFolder.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.llblDictionariesFolder_LinkClicked);
-            // 
             // ChangeLanguageForm
             // 
             this.AcceptButton = this.btnOk;
@@ -94,7 +82,6 @@ namespace SelriZo
             this.ClientSize = new System.Drawing.Size(342, 99);
             this.Controls.Add(this.lblLanguage);
             this.Controls.Add(this.cboLanguage);
-            this.Controls.Add(this.llblDictionariesFolder);
             this.Controls.Add(this.panel1);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedToolWindow;
             this.Name = "ChangeLanguageForm";
@@ -110,6 +97,5 @@ namespace SelriZo
         internal System.Windows.Forms.Button btnCancel;
         private System.Windows.Forms.Label lblLanguage;
         internal System.Windows.Forms.ComboBox cboLanguage;
-        private System.Windows.Forms.LinkLabel llblDictionariesFolder;
     }
 }

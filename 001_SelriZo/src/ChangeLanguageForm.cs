@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.Windows.Forms;
 using SelriZo.Dictionary;
 
@@ -20,7 +19,6 @@ namespace SelriZo
         {
             Text = DictionaryHelper.GetString(DictionaryConstants.CHANGE_LANGUAGE);
             lblLanguage.Text = DictionaryHelper.GetString(DictionaryConstants.SELECT_LANGUAGE) + ":";
-            llblDictionariesFolder.Text = DictionaryHelper.GetString(DictionaryConstants.DICTIONARIES_FOLDER);
             btnOk.Text = DictionaryHelper.GetString(DictionaryConstants.OK);
             btnCancel.Text = DictionaryHelper.GetString(DictionaryConstants.CANCEL);
             cboLanguage.DataSource = DictionaryHelper.GetAvailableDictionaries();
@@ -36,15 +34,6 @@ namespace SelriZo
                 CurrentSession.CurrentLanguage = language;
             }
             DialogResult = DialogResult.OK;
-        }
-
-        private void llblDictionariesFolder_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
-        {
-            // Starting a folder path through the shell opens it in the file explorer.
-            Process.Start(new ProcessStartInfo()
-            {
-                FileName = DictionaryHelper.DictionariesFolder
-            });
         }
     }
 }

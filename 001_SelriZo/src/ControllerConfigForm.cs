@@ -217,28 +217,16 @@ namespace SelriZo
             BindCombo(cboControllerType, UiDataSources.ControllerTypes);
             BindCombo(cboCommunicationType, UiDataSources.CommunicationTypes);
             BindCombo(cboUsbMode, UiDataSources.UsbModes);
-            BindCombo(cboApb, TextsByValue<ApbMode>(DictionaryConstants.APB_DISABLED,
-                DictionaryConstants.APB_WIEGAND1_IN_WIEGAND2_OUT, DictionaryConstants.APB_WIEGAND2_IN_WIEGAND1_OUT));
+            BindCombo(cboApb, UiDataSources.Texts<ApbMode>(ApbMode.Disabled, DictionaryConstants.APB_DISABLED,
+                ApbMode.Wiegand1InWiegand2Out, DictionaryConstants.APB_WIEGAND1_IN_WIEGAND2_OUT,
+                ApbMode.Wiegand2InWiegand1Out, DictionaryConstants.APB_WIEGAND2_IN_WIEGAND1_OUT));
             for (int r = 0; r < relayModes.Length; r++)
             {
-                BindCombo(relayModes[r], TextsByValue<RelayOperationMode>(DictionaryConstants.PULSE,
-                    DictionaryConstants.STEP, DictionaryConstants.TIMED));
-                BindCombo(relayReaders[r], TextsByValue<RelayReaderType>(DictionaryConstants.RF,
-                    DictionaryConstants.WIEGAND_1, DictionaryConstants.WIEGAND_2));
+                BindCombo(relayModes[r], UiDataSources.Texts<RelayOperationMode>(RelayOperationMode.Pulse, DictionaryConstants.PULSE,
+                    RelayOperationMode.Step, DictionaryConstants.STEP, RelayOperationMode.Timed, DictionaryConstants.TIMED));
+                BindCombo(relayReaders[r], UiDataSources.Texts<RelayReaderType>(RelayReaderType.Rf, DictionaryConstants.RF,
+                    RelayReaderType.Wiegand1, DictionaryConstants.WIEGAND_1, RelayReaderType.Wiegand2, DictionaryConstants.WIEGAND_2));
             }
-        }
-
-        /// <summary>
-        /// Texts for an enum's values in order from 0, e.g. the three anti-passback modes.
-        /// </summary>
-        private static IDictionary<T, string> TextsByValue<T>(params short[] textIds)
-        {
-            IDictionary<T, string> texts = new Dictionary<T, string>();
-            for (int i = 0; i < textIds.Length; i++)
-            {
-                texts.Add((T)Enum.ToObject(typeof(T), i), DictionaryHelper.GetString(textIds[i]));
-            }
-            return texts;
         }
 
         private static void BindCombo<T>(ComboBox combo, IDictionary<T, string> source)

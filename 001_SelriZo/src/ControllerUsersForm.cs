@@ -6,7 +6,7 @@ namespace SelriZo
 {
     /// <summary>
     /// Singleton list of the site's users in the current controller's group. It lists and opens
-    /// users as UsersListForm does, follows the current controller, and edits nothing.
+    /// users as UsersListForm does, follows the current controller and its updates, and edits nothing.
     /// </summary>
     public partial class ControllerUsersForm : UsersListForm
     {
@@ -49,6 +49,7 @@ namespace SelriZo
         private void ControllerUsersForm_Load(object sender, EventArgs e)
         {
             CurrentSession.CurrentControllerChanged += new EventHandler<EventArgs<Controller>>(CurrentSession_CurrentControllerChanged);
+            CurrentSession.ControllerUpdatedOrDeleted += new EventHandler<EventArgs<Controller>>(CurrentSession_CurrentControllerChanged);
         }
 
         void CurrentSession_CurrentControllerChanged(object sender, EventArgs<Controller> e)

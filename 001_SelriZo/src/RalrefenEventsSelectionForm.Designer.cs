@@ -20,10 +20,7 @@ namespace SelriZo
             this.rbAllEvents = new System.Windows.Forms.RadioButton();
             this.rbFromDate = new System.Windows.Forms.RadioButton();
             this.dtpStartDate = new System.Windows.Forms.DateTimePicker();
-            this.lblStartTime = new System.Windows.Forms.Label();
-            this.slStartTime = new System.Windows.Forms.TrackBar();
             this.panel1.SuspendLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.slStartTime)).BeginInit();
             this.SuspendLayout();
             // 
             // panel1
@@ -33,7 +30,7 @@ namespace SelriZo
             this.panel1.Dock = System.Windows.Forms.DockStyle.Right;
             this.panel1.Location = new System.Drawing.Point(216, 0);
             this.panel1.Name = "panel1";
-            this.panel1.Size = new System.Drawing.Size(70, 112);
+            this.panel1.Size = new System.Drawing.Size(70, 84);
             this.panel1.TabIndex = 79;
             // 
             // btnOk
@@ -75,36 +72,12 @@ namespace SelriZo
             this.dtpStartDate.Size = new System.Drawing.Size(110, 20);
             this.dtpStartDate.TabIndex = 3;
             // 
-            // lblStartTime
-            // 
-            this.lblStartTime.Location = new System.Drawing.Point(145, 55);
-            this.lblStartTime.Name = "lblStartTime";
-            this.lblStartTime.Size = new System.Drawing.Size(50, 20);
-            this.lblStartTime.TabIndex = 4;
-            this.lblStartTime.Text = "00:00";
-            this.lblStartTime.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
-            // 
-            // slStartTime
-            // 
-            this.slStartTime.AutoSize = false;
-            this.slStartTime.LargeChange = 60;
-            this.slStartTime.Location = new System.Drawing.Point(20, 82);
-            this.slStartTime.Maximum = 1439;
-            this.slStartTime.Name = "slStartTime";
-            this.slStartTime.Size = new System.Drawing.Size(188, 22);
-            this.slStartTime.SmallChange = 15;
-            this.slStartTime.TabIndex = 5;
-            this.slStartTime.TickFrequency = 60;
-            this.slStartTime.ValueChanged += new System.EventHandler(this.slStartTime_ValueChanged);
-            // 
             // RalrefenEventsSelectionForm
             // 
             this.AcceptButton = this.btnOk;
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.ClientSize = new System.Drawing.Size(286, 112);
-            this.Controls.Add(this.slStartTime);
-            this.Controls.Add(this.lblStartTime);
+            this.ClientSize = new System.Drawing.Size(286, 84);
             this.Controls.Add(this.dtpStartDate);
             this.Controls.Add(this.rbFromDate);
             this.Controls.Add(this.rbAllEvents);
@@ -115,7 +88,6 @@ namespace SelriZo
             this.Text = "@Upload events";
             this.Load += new System.EventHandler(this.RalrefenEventsSelectionForm_Load);
             this.panel1.ResumeLayout(false);
-            ((System.ComponentModel.ISupportInitialize)(this.slStartTime)).EndInit();
             this.ResumeLayout(false);
         }
 
@@ -124,7 +96,5 @@ namespace SelriZo
         private System.Windows.Forms.RadioButton rbAllEvents;
         private System.Windows.Forms.RadioButton rbFromDate;
         private System.Windows.Forms.DateTimePicker dtpStartDate;
-        private System.Windows.Forms.Label lblStartTime;
-        private System.Windows.Forms.TrackBar slStartTime;
     }
 }

@@ -5,7 +5,7 @@ using SelriZo.Dictionary;
 namespace SelriZo
 {
     /// <summary>
-    /// Asks which controller events to read: all of them, or those from a date and time on.
+    /// Asks which controller events to read: all of them, or those from a date on.
     /// The caller reads AllEvents and StartDate after OK.
     /// </summary>
     public partial class RalrefenEventsSelectionForm : Form
@@ -20,12 +20,9 @@ namespace SelriZo
             get { return rbAllEvents.Checked; }
         }
 
-        /// <summary>
-        /// The chosen day plus the slider's minutes from midnight, e.g. 510 gives 08:30.
-        /// </summary>
         public DateTime StartDate
         {
-            get { return dtpStartDate.Value.Date.AddMinutes(slStartTime.Value); }
+            get { return dtpStartDate.Value.Date; }
         }
 
         private void btnOk_Click(object sender, EventArgs e)
@@ -46,7 +43,6 @@ namespace SelriZo
         {
             LocalizeThis();
             dtpStartDate.Value = DateTime.Today;
-            ShowStartTime();
             SetEnabledState();
         }
 
@@ -57,17 +53,7 @@ namespace SelriZo
 
         private void SetEnabledState()
         {
-            dtpStartDate.Enabled = slStartTime.Enabled = rbFromDate.Checked;
-        }
-
-        private void slStartTime_ValueChanged(object sender, EventArgs e)
-        {
-            ShowStartTime();
-        }
-
-        private void ShowStartTime()
-        {
-            lblStartTime.Text = TimeSpan.FromMinutes(slStartTime.Value).ToString(@"hh\:mm");
+            dtpStartDate.Enabled = rbFromDate.Checked;
         }
     }
 }

@@ -535,11 +535,11 @@ namespace SelriZo
                 if (res.Equals(DialogResult.Cancel))
                     return;
                 // Order matters: the site and then the database connection are closed before the
-                // file is replaced, and the restore is abandoned if either refuses to close.
+                // file is replaced, and the restore is abandoned if the site refuses to close. The
+                // site's Close has freed the connection, so CloseConnection finds nothing to close.
                 if (!CurrentSession.CurrentSite.Close())
                     return;
-                if (!DBConnection.CloseConnection())
-                    return;
+                DBConnection.CloseConnection();
                 UIUtils.RestoreSiteFile(filename, siteName);
                 MessageBox.Show(DictionaryHelper.GetString((short)DictionaryConstants.DATABASE_SUCCESSFULLY_RESTORED), DictionaryHelper.GetString((short)DictionaryConstants.RESTORE_SAVED_COPY),
                     MessageBoxButtons.OK, MessageBoxIcon.Information);

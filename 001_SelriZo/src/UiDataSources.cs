@@ -209,7 +209,7 @@ namespace SelriZo
         /// <summary>
         /// Pairs of key and text id, in the order the combos show them.
         /// </summary>
-        private static IDictionary<T, string> Texts<T>(params object[] keysAndIds)
+        internal static IDictionary<T, string> Texts<T>(params object[] keysAndIds)
         {
             Dictionary<T, string> texts = new Dictionary<T, string>();
             for (int i = 0; i < keysAndIds.Length; i += 2)
