@@ -122,6 +122,16 @@ namespace SiteManager.Tests
             Assert.Equal(steps.Length, next);
         }
 
+        /// <summary>Names the user of the open new-user dialog and saves it.</summary>
+        private static bool SaveNewUser()
+        {
+            var f = Open<UserEditForm>();
+            if (f == null) return false;
+            Ctl<TextBox>(f, "txtFirstName").Text = "Ada";
+            Ctl<TextBox>(f, "txtLastName").Text = "Lovelace";
+            return Click(f, "btnSave");
+        }
+
         private static User AddUser(string name, int group, string wiegand)
         {
             var user = new User { FirstName = name, LastName = "Test" };
@@ -217,15 +227,7 @@ namespace SiteManager.Tests
             var page = UsersListForm.Instance;
             page.Show();
             Run(() => Click(page, "btnNew"),
-                () =>
-                {
-                    var f = Open<UserEditForm>();
-                    if (f == null) return false;
-                    Ctl<TextBox>(f, "txtFirstName").Text = "Ada";
-                    Ctl<TextBox>(f, "txtLastName").Text = "Lovelace";
-                    Ctl<ComboBox>(f, "cboGroup1").SelectedValue = 12;
-                    return Click(f, "btnSave");
-                },
+                SaveNewUser,
                 () => Click(Box(), "OK"));
             Ctl<Button>(page, "btnOpen").PerformClick();
             Assert.Equal("Ada", CurrentSession.CurrentUser.FirstName);
@@ -239,6 +241,78 @@ namespace SiteManager.Tests
             Run(() => Click(page, "btnDeleteAll"), () => Click(Box(), "OK"));
             Assert.Equal(0, CurrentSession.CurrentSite.UsersList.Rows.Count);
             Assert.False(Ctl<RichGrid>(page, "rgGrid").HasActiveRow);
+        }
+
+        /// <summary>
+        /// A new user saved as it opens is in the current controller's group; a user whose group
+        /// no controller has any more is shown, and saved, in the first active group, also after
+        /// the groups are reloaded under the open page.
+        /// </summary>
+        [Fact]
+        public void NewUserStartsInTheCurrentControllersGroupAndAnUnlistedGroupTakesTheFirstActiveOne()
+        {
+            var other = new TcpIpController { ControllerName = "Back", Group = 3, Address = 2 };
+            Assert.True(CurrentSession.CurrentSite.AddController(other));
+            CurrentSession.OnControllerUpdatedOrDeleted(other);
+            CurrentSession.CurrentController = _controller;
+            var page = UsersListForm.Instance;
+            page.Show();
+            Run(() => Click(page, "btnNew"),
+                SaveNewUser,
+                () => Click(Box(), "OK"));
+            Assert.Equal(12, CurrentSession.CurrentSite.GetUser((int)CurrentSession.CurrentSite.UsersList.Rows[0]["ID"]).RalrefenGroups[1]);
+
+            User user = AddUser("Old", 7, "");
+            var detail = UserDetailForm.Instance;
+            detail.Show();
+            CurrentSession.CurrentUser = CurrentSession.CurrentSite.GetUser(user.Id);
+            Run(() => Click(detail, "btnSave"), () => Click(Box(), "OK"));
+            Assert.Equal(3, CurrentSession.CurrentSite.GetUser(user.Id).RalrefenGroups[1]);
+
+            // The groups reloaded under the open page, as a saved controller reloads them.
+            _controller.Group = 5;
+            SiteConfiguration.WriteControllerConfigToDb(_controller);
+            CurrentSession.OnControllerUpdatedOrDeleted(_controller);
+            Ctl<TextBox>(detail, "txtFirstName").Text = "New";
+            Run(() => Click(detail, "btnSave"), () => Click(Box(), "OK"));
+            Assert.Equal("New", CurrentSession.CurrentSite.GetUser(user.Id).FirstName);
+        }
+
+        /// <summary>
+        /// Without a controller the site has no group: New, the batch's Add and the detail's
+        /// Update say so and write nothing.
+        /// </summary>
+        [Fact]
+        public void WithoutAControllerGroupNoUserIsSaved()
+        {
+            User user = AddUser("Old", 12, "");
+            Assert.True(CurrentSession.CurrentSite.DeleteController(_controller.Id));
+            CurrentSession.OnControllerUpdatedOrDeleted(_controller);
+            var captions = new List<string>();
+            Func<bool> ok = () => { if (Box() == null) return false; captions.Add(Box().Text); return Click(Box(), "OK"); };
+
+            var page = UsersListForm.Instance;
+            page.Show();
+            Run(() => Click(page, "btnNew"),
+                SaveNewUser,
+                ok, () => Click(Open<UserEditForm>(), "btnClose"));
+
+            var batch = UserUtilsForm.Instance;
+            batch.Show();
+            Ctl<MaskedTextBox>(batch, "txtTransmittersStartCodePrefix").Text = "012";
+            Ctl<MaskedTextBox>(batch, "txtTransmittersStartCodeSuffix").Text = "00100";
+            Ctl<MaskedTextBox>(batch, "txtTransmittersEndCodeSuffix").Text = "00104";
+            Run(() => Click(batch, "btnAddTransmitters"), ok);
+
+            var detail = UserDetailForm.Instance;
+            detail.Show();
+            CurrentSession.CurrentUser = CurrentSession.CurrentSite.GetUser(user.Id);
+            Ctl<TextBox>(detail, "txtFirstName").Text = "New";
+            Run(() => Click(detail, "btnSave"), ok);
+
+            Assert.Equal(Enumerable.Repeat(DictionaryHelper.GetString(DictionaryConstants.CHECK_INPUT_DATA), 3), captions);
+            Assert.Equal(1, CurrentSession.CurrentSite.UsersList.Rows.Count);
+            Assert.Equal("Old", CurrentSession.CurrentSite.GetUser(user.Id).FirstName);
         }
 
         [Fact]

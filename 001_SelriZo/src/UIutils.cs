@@ -395,6 +395,10 @@ namespace SelriZo
 			combo.DataSource = data;
 			combo.DisplayMember = "Description";
 			combo.ValueMember = "ID";
+			// Under Mono a change of the table leaves the combo without a selection: it takes back the
+			// list's current position, as under .NET.
+			CurrencyManager manager = (CurrencyManager)combo.BindingContext[data];
+			manager.ListChanged += delegate { if (combo.SelectedIndex < 0 && manager.Position < combo.Items.Count) combo.SelectedIndex = manager.Position; };
 		}
 
 		public static void SetupComboSource<T>(ComboBox combo, IDictionary<T, String> data)

@@ -174,9 +174,11 @@ namespace SelriZo
                     if (group != 0 && !groups.ContainsKey(group)) groups.Add(group, group);
                 }
             }
-            _ralrefenGroups.Rows.Clear();
+            // The "none" row stays: a list emptied and refilled under them leaves the combos bound
+            // to it (Mono) with items that are not the list's.
+            while (_ralrefenGroups.Rows.Count > 1) _ralrefenGroups.Rows.RemoveAt(1);
             _ralrefenActiveGroups.Rows.Clear();
-            _ralrefenGroups.Rows.Add(0, DictionaryHelper.GetString(DictionaryConstants.NONE));
+            if (_ralrefenGroups.Rows.Count == 0) _ralrefenGroups.Rows.Add(0, DictionaryHelper.GetString(DictionaryConstants.NONE));
             foreach (int group in groups.Keys)
             {
                 _ralrefenGroups.Rows.Add(group, GroupText(group));

@@ -244,6 +244,8 @@ namespace SelriZo
             {
                 ComboBox cb = grpTechnicalData.Controls[String.Format("cboGroup{0}", index)] as ComboBox;
                 cb.SelectedValue = _currentUser.RalrefenGroups[index];
+                // A group that no controller has any more is not listed: pick the first (force it).
+                if (cb.SelectedIndex < 0 && cb.Items.Count > 0) cb.SelectedIndex = 0;
             }
 
             // Rebuilt after the group combos are set, so the button and card group lists hold the
@@ -614,7 +616,7 @@ namespace SelriZo
                 {
                     combo.SelectedItem = value;
                 }
-                else
+                else if (combo.Items.Count > 0)     // None left on a site without a controller.
                 {
                     combo.SelectedIndex = 0;   // Pick the first (force it)
                 }
@@ -665,7 +667,7 @@ namespace SelriZo
         }
 
         /// <summary>
-        /// Checks stop at the first problem, in this order: first name, last name, transmitter
+        /// Checks stop at the first problem, in this order: first name, last name, group, transmitter
         /// completeness, transmitter duplicates, card completeness, card duplicates. Only that
         /// message is shown, and focus moves to its control.
         /// </summary>
@@ -685,6 +687,12 @@ namespace SelriZo
             {
                 focusCtrl = txtLastName;
                 errorMessage = DictionaryHelper.GetString(1213);    // @You must specify a last name
+            }
+            else if (cboGroup1.SelectedValue == null)
+            {
+                // Only a controller of the site gives a group to choose.
+                focusCtrl = cboGroup1;
+                errorMessage = DictionaryHelper.GetString(1103);    // No controller selected.
             }
             else
             {

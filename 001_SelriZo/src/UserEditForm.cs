@@ -1198,6 +1198,12 @@ namespace SelriZo
 				ctrl = txtLastName;
 				Message = DictionaryHelper.GetString(DictionaryConstants.PLEASE_TYPE_USER_LAST_NAME);
 			}
+			else if (cboGroup1.SelectedValue == null)
+			{
+				// Only a controller of the site gives a group to choose.
+				ctrl = cboGroup1;
+				Message = DictionaryHelper.GetString(DictionaryConstants.NO_CONTROLLER_SELECTED);
+			}
 			else
 			{
 				// Checks run in this order and only the first failure is reported: transmitters

@@ -335,7 +335,11 @@ namespace SelriZo
 
         private bool CheckCommonData()
         {
-            return true;
+            // Every user of a batch takes the first group, which only a controller of the site gives.
+            if (cboGroup1.SelectedValue != null) return true;
+            MessageBox.Show(DictionaryHelper.GetString(1103), DictionaryHelper.GetString(1060), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+            cboGroup1.Focus();
+            return false;
         }
 
         /// <summary>

@@ -195,6 +195,11 @@ namespace SelriZo
         private void btnNew_Click(object sender, EventArgs e)
         {
             User user = new User();
+            // The first Groups box lists only the active groups: the user starts in the current
+            // controller's group, else in the first active one.
+            DataRowCollection groups = UiDataSources.RalrefenActiveGroups.Rows;
+            if (CurrentSession.CurrentController != null && CurrentSession.CurrentController.Group != 0) user.RalrefenGroups[1] = CurrentSession.CurrentController.Group;
+            else if (groups.Count > 0) user.RalrefenGroups[1] = (int)groups[0]["ID"];
             UserEditForm frm = new UserEditForm(user);
             if (frm.ShowDialog(this).Equals(DialogResult.OK))
             {
