@@ -205,6 +205,35 @@ namespace SiteManager.Tests
             }
         }
 
+        /// <summary>
+        /// An end time typed below the start time is raised to it, as the editor keeps its
+        /// value at or above its minimum.
+        /// </summary>
+        [Fact]
+        public void EndTimeTypedBelowTheStartTimeIsRaisedToIt()
+        {
+            AddCurrentController();
+            var form = ControllerScheduleForm.Instance;
+            form.Show();
+            try
+            {
+                var editor = Ctl<UcTimePeriod>(form, "ucPeriod");
+                Ctl<NumericUpDown>(editor, "nudSubZonesUsed").Value = 1;
+                Ctl<TimeSpanEditor>(editor, "tseStart1").TimeValue = new TimeSpan(8, 30, 0);
+                var end = Ctl<TimeSpanEditor>(editor, "tseEnd1");
+                end.TimeValue = new TimeSpan(12, 0, 0);
+                var picker = end.Controls[0].Controls.OfType<DateTimePicker>().Single();
+                picker.Focus();
+                Invoke(picker, "OnKeyDown", new KeyEventArgs(Keys.Right));
+                foreach (char c in "07") Press(picker, c);
+                Assert.Equal(new TimeSpan(8, 30, 0), end.TimeValue);
+            }
+            finally
+            {
+                form.Hide();
+            }
+        }
+
         [Fact]
         public void EventsChosenFromADateAreMergedOnceIntoTheSite()
         {
@@ -237,6 +266,37 @@ namespace SiteManager.Tests
             System.Threading.SynchronizationContext.SetSynchronizationContext(context);
             Assert.All(_boxes, b => Assert.Equal(Text(DictionaryConstants.MERGE_RALREFEN_EVENTS_TO_DB), b));
             Assert.Equal(2, DBConnection.ExecScalarIntCommand("SELECT COUNT(*) FROM Events WHERE SourceDeviceId = " + controller.Id));
+        }
+
+        /// <summary>
+        /// A rate typed over the whole box is taken as it is typed, and raised to the minimum once
+        /// complete.
+        /// </summary>
+        [Fact]
+        public void RefreshRateTypedOverTheBoxIsRaisedToTheMinimum()
+        {
+            // As the connection page opens it for real-time events.
+            using (var form = new RealTimeRefreshRateForm(30, 10, 270))
+            {
+                form.Show();
+                var box = Ctl<MaskedTextBox>(form, "txtRefreshRate");
+                box.Focus();
+                box.SelectAll();
+                foreach (char c in "005") Press(box, c);
+                Assert.Equal(10, form.RefreshRate);
+                Assert.Equal("010", box.Text);
+            }
+        }
+
+        /// <summary>A key typed into the control, as its key handlers receive it.</summary>
+        private static void Press(Control control, char c)
+        {
+            Invoke(control, "OnKeyPress", new KeyPressEventArgs(c));
+        }
+
+        private static void Invoke(Control control, string handler, EventArgs e)
+        {
+            typeof(Control).GetMethod(handler, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(control, new object[] { e });
         }
 
         [Fact]

@@ -81,6 +81,12 @@ namespace SiteManager.Tests
             return Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
         }
 
+        /// <summary>What the open message box says.</summary>
+        private static string Said()
+        {
+            return (string)Box().GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Box());
+        }
+
         /// <summary>
         /// Clicks a button by name or text once the form is there. The click is posted, so a modal
         /// box it opens does not hold up the step timer.
@@ -288,8 +294,8 @@ namespace SiteManager.Tests
             User user = AddUser("Old", 12, "");
             Assert.True(CurrentSession.CurrentSite.DeleteController(_controller.Id));
             CurrentSession.OnControllerUpdatedOrDeleted(_controller);
-            var captions = new List<string>();
-            Func<bool> ok = () => { if (Box() == null) return false; captions.Add(Box().Text); return Click(Box(), "OK"); };
+            var said = new List<string>();
+            Func<bool> ok = () => { if (Box() == null) return false; said.Add(Said()); return Click(Box(), "OK"); };
 
             var page = UsersListForm.Instance;
             page.Show();
@@ -310,7 +316,7 @@ namespace SiteManager.Tests
             Ctl<TextBox>(detail, "txtFirstName").Text = "New";
             Run(() => Click(detail, "btnSave"), ok);
 
-            Assert.Equal(Enumerable.Repeat(DictionaryHelper.GetString(DictionaryConstants.CHECK_INPUT_DATA), 3), captions);
+            Assert.Equal(Enumerable.Repeat(DictionaryHelper.GetString(DictionaryConstants.NO_CONTROLLER_SELECTED), 3), said);
             Assert.Equal(1, CurrentSession.CurrentSite.UsersList.Rows.Count);
             Assert.Equal("Old", CurrentSession.CurrentSite.GetUser(user.Id).FirstName);
         }
@@ -383,6 +389,25 @@ namespace SiteManager.Tests
             Assert.InRange(added(), 5, 3004);
         }
 
+        /// <summary>
+        /// A Wiegand batch with an empty start or end code asks for it and adds nothing.
+        /// </summary>
+        [Fact]
+        public void WiegandBatchWithAnEmptyCodeAsksForIt()
+        {
+            var form = UserUtilsForm.Instance;
+            form.Show();
+            var said = new List<string>();
+            Func<bool> ok = () => { if (Box() == null) return false; said.Add(Said()); return Click(Box(), "OK"); };
+            Ctl<UcWiegandCard>(form, "ucWiegandStartCode").Code = "";
+            Ctl<UcWiegandCard>(form, "ucWiegandEndCode").Code = "";
+            Run(() => Click(form, "btnAddWiegands"), ok);
+            Ctl<UcWiegandCard>(form, "ucWiegandStartCode").Code = "00000100";
+            Run(() => Click(form, "btnAddWiegands"), ok);
+            Assert.Equal(new[] { DictionaryHelper.GetString(1250), DictionaryHelper.GetString(1251) }, said);
+            Assert.Equal(0, CurrentSession.CurrentSite.UsersList.Rows.Count);
+        }
+
         [Fact]
         public void SiteEventsListTodaysEventsAndARefreshAddsNewOnes()
         {
@@ -431,6 +456,72 @@ namespace SiteManager.Tests
         }
 
         /// <summary>
+        /// Starts the controller stand-in and points the test's controller at it.
+        /// </summary>
+        private Process StartDevice()
+        {
+            var device = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(Output, "ControllerDevice.exe") + "\" --port 0 --password 0123456789 --version \"SZ 1.2\"")
+                { UseShellExecute = false, RedirectStandardOutput = true });
+            _controller.IpAddress = "127.0.0.1";
+            _controller.TcpPort = int.Parse(device.StandardOutput.ReadLine().Split(':')[1]);
+            _controller.Password = "0123456789";
+            _controller.PassCode = "12345";
+            return device;
+        }
+
+        /// <summary>
+        /// True once the connection page's newest row is the command completed; its outcome is
+        /// added to the list.
+        /// </summary>
+        private static Func<bool> Completed(ControllerConnectForm page, DeviceCommand command, List<int> outcomes)
+        {
+            var rows = ((DataTable)((BindingSource)Ctl<RichGrid>(page, "rgGrid").DataSource).DataSource).Rows;
+            return () =>
+            {
+                if (rows.Count == 0 || (int)command != Convert.ToInt32(rows[0]["Command"])
+                    || (int)DeviceCommandStatus.Completed != Convert.ToInt32(rows[0]["Status"])) return false;
+                outcomes.Add(Convert.ToInt32(rows[0]["Outcome"]));
+                return true;
+            };
+        }
+
+        /// <summary>
+        /// Saved as a Master on its configuration page, the controller is followed by the
+        /// connection page, which logs in, reads the version and counts and shows the
+        /// controller's own connection data.
+        /// </summary>
+        [Fact]
+        public void ControllerSavedAsAMasterIsLoggedIntoFromTheConnectionPage()
+        {
+            var connect = ControllerConnectForm.Instance;
+            var config = ControllerConfigForm.Instance;
+            var outcomes = new List<int>();
+            var device = StartDevice();
+            try
+            {
+                _controller.Location = "Lobby";
+                connect.Show();
+                config.Show();
+                Run(() =>
+                    {
+                        CurrentSession.CurrentController = _controller;
+                        Ctl<ComboBox>(config, "cboControllerType").SelectedValue = ControllerType.CloneController;
+                        return Click(config, "btnSave");
+                    },
+                    () => Click(Box(), "OK"), () => Click(connect, "btnLogin"),
+                    Completed(connect, DeviceCommand.GetNumberOfFreeTransmitters, outcomes),
+                    () => Click(connect, "btnLogin"), () => !CurrentSession.CurrentController.IsConnected);
+            }
+            finally
+            {
+                device.Kill();
+            }
+            Assert.Equal(ControllerType.CloneController, CurrentSession.CurrentController.ControllerType);
+            Assert.Equal(new[] { (int)DeviceCommandOutcome.Success }, outcomes);
+            Assert.Contains("127.0.0.1:" + _controller.TcpPort, Ctl<Label>(connect, "lblConnectionData").Text);
+        }
+
+        /// <summary>
         /// Against the controller stand-in, as a user drives the connection page: log in, test the
         /// display, set the clock, write the configuration and read it back into the site, write the
         /// group's users and merge them back once deleted from the site, start and stop real-time
@@ -442,25 +533,13 @@ namespace SiteManager.Tests
             var page = ControllerConnectForm.Instance;
             var outcomes = new List<int>();
             Task<string> output;
-            var device = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(Output, "ControllerDevice.exe") + "\" --port 0 --password 0123456789 --version \"SZ 1.2\"")
-                { UseShellExecute = false, RedirectStandardOutput = true });
+            var device = StartDevice();
             try
             {
-                _controller.IpAddress = "127.0.0.1";
-                _controller.TcpPort = int.Parse(device.StandardOutput.ReadLine().Split(':')[1]);
                 output = device.StandardOutput.ReadToEndAsync();
-                _controller.Password = "0123456789";
-                _controller.PassCode = "12345";
                 AddUser("Ada", 12, "00786532");
                 page.Show();
-                var rows = ((DataTable)((BindingSource)Ctl<RichGrid>(page, "rgGrid").DataSource).DataSource).Rows;
-                Func<DeviceCommand, Func<bool>> completed = command => () =>
-                {
-                    if (rows.Count == 0 || (int)command != Convert.ToInt32(rows[0]["Command"])
-                        || (int)DeviceCommandStatus.Completed != Convert.ToInt32(rows[0]["Status"])) return false;
-                    outcomes.Add(Convert.ToInt32(rows[0]["Outcome"]));
-                    return true;
-                };
+                Func<DeviceCommand, Func<bool>> completed = command => Completed(page, command, outcomes);
                 Func<string, Func<bool>> click = button => () => Click(page, button);
                 // Chosen on the forms' thread, as in the program, where its connection changes are posted.
                 Run(() => { CurrentSession.CurrentController = _controller; return Click(page, "btnLogin"); },

@@ -163,6 +163,9 @@ namespace SelriZo
                 {
                     CurrentSession.CurrentSite.Site.RemoveController(controller.Id);
                     CurrentSession.CurrentSite.GetController(controller.Id);
+                    // The old object already holds the new type and channel, so the pages that
+                    // compare the two let it go first.
+                    CurrentSession.CurrentController = null;
                     CurrentSession.CurrentController = CurrentSession.CurrentSite.Site.Controllers[controller.Id];
                 }
                 CurrentSession.OnControllerUpdatedOrDeleted(CurrentSession.CurrentController);

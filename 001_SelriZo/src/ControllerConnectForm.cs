@@ -560,7 +560,7 @@ namespace SelriZo
 			string connModeData = String.Empty;
 			// A slave is reached through its master, so the connection details shown are the
 			// master's.
-			Controller comController = (ThisController.ControllerType.Equals(ControllerType.Controller)) ? ThisController : ThisController.MasterController;
+			Controller comController = (ThisController.ControllerType.Equals(ControllerType.Slave)) ? ThisController.MasterController : ThisController;
 			CommunicationType conType = comController.CommunicationType;
 			switch(conType)
 			{

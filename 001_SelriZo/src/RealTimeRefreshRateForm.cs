@@ -123,7 +123,7 @@ namespace SelriZo
         {
             if (!string.IsNullOrEmpty(txtRefreshRate.Text.Trim(new[] { '_' })))
             {
-                RefreshRate = int.Parse(txtRefreshRate.Text);
+                RefreshRate = int.Parse(txtRefreshRate.Text.Trim(new[] { '_' }));
             }
             else
             {
@@ -144,7 +144,7 @@ namespace SelriZo
                 {
                     // Each keystroke is applied and clamped at once, so the slider follows the
                     // typing.
-                    RefreshRate = int.Parse(txtRefreshRate.Text);
+                    RefreshRate = int.Parse(txtRefreshRate.Text.Trim(new[] { '_' }));
                 }
             }
         }

@@ -446,12 +446,13 @@ namespace SelriZo
 
             if (result)
             {
-                if (!ucWiegandStartCode.CheckData())
+                // CheckData lets an empty card pass, as the user forms need for unused slots.
+                if (string.IsNullOrEmpty(ucWiegandStartCode.Code.Trim()) || !ucWiegandStartCode.CheckData())
                 {
                     errorCtrl = ucWiegandStartCode;
                     error = DictionaryHelper.GetString(1250);
                 }
-                else if (!ucWiegandEndCode.CheckData())
+                else if (string.IsNullOrEmpty(ucWiegandEndCode.Code.Trim()) || !ucWiegandEndCode.CheckData())
                 {
                     errorCtrl = ucWiegandEndCode;
                     error = DictionaryHelper.GetString(1251);

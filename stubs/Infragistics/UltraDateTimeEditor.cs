@@ -18,6 +18,8 @@ namespace Infragistics.Win.UltraWinEditors
     {
         private readonly DateTimePicker picker = new DateTimePicker();
         private IFormatProvider formatProvider = CultureInfo.CurrentCulture;
+        // Kept here, not in the picker, which throws on a typed value below it.
+        private DateTime minDate = DateTimePicker.MinimumDateTime;
 
         public UltraDateTimeEditor()
         {
@@ -25,7 +27,12 @@ namespace Infragistics.Win.UltraWinEditors
             picker.Format = DateTimePickerFormat.Custom;
             // Starts at the lowest date, so a range set later moves it to its lower end.
             picker.Value = DateTimePicker.MinimumDateTime;
-            picker.ValueChanged += (s, e) => { if (ValueChanged != null) ValueChanged(this, e); };
+            // A value below MinDate is raised to it, which reports the change.
+            picker.ValueChanged += (s, e) =>
+            {
+                if (picker.Value < minDate) picker.Value = minDate;
+                else if (ValueChanged != null) ValueChanged(this, e);
+            };
             picker.MouseDown += (s, e) => OnMouseDown(e);
             Controls.Add(picker);
             ShowMask();
@@ -34,7 +41,7 @@ namespace Infragistics.Win.UltraWinEditors
         public event EventHandler ValueChanged;
 
         public DateTime DateTime { get { return picker.Value; } set { picker.Value = value; } }
-        public DateTime MinDate { get { return picker.MinDate; } set { picker.MinDate = value; } }
+        public DateTime MinDate { get { return minDate; } set { minDate = value; if (picker.Value < value) picker.Value = value; } }
         public DateTime MaxDate { get { return picker.MaxDate; } set { picker.MaxDate = value; } }
         public bool UseAppStyling { get; set; }
         public ButtonDisplayStyle DropDownButtonDisplayStyle { get; set; }
