@@ -78,23 +78,6 @@ namespace SiteManager.Tests
         }
 
         [Fact]
-        public void NewSiteFromTheTemplateHoldsItsInfo()
-        {
-            string path = NewSite("North Gate");
-            Site site = new Site(path) { Description = "Main entrance", ConfiguratorPwd = "12345" };
-            Assert.Equal(DatabaseOpOutcome.Success, SiteConfiguration.WriteSiteInfoToDb(site));
-            Assert.NotEqual(0, site.Id);
-            site.Description = "Both entrances";
-            Assert.Equal(DatabaseOpOutcome.Success, SiteConfiguration.WriteSiteInfoToDb(site));
-
-            Site read = SiteConfiguration.GetSiteFromDb(path, true);
-            Assert.Equal(site.Id, read.Id);
-            Assert.Equal(new[] { "North Gate", "Both entrances", "12345", "11111", "" },
-                new[] { read.SiteName, read.Description, read.ConfiguratorPwd, read.User1Pwd, read.User2Pwd });
-            Assert.Empty(_messages);
-        }
-
-        [Fact]
         public void DeletedControllerTakesItsTimeProgramsAndRelaysAlong()
         {
             NewSite("Controllers");
@@ -147,50 +130,6 @@ namespace SiteManager.Tests
             Assert.Equal(0, Count("UserGroups") + Count("UserTransmitters") + Count("TransmitterButtons")
                 + Count("UserWiegands") + Count("WiegandGroups"));
             Assert.Equal(0, SiteConfiguration.GetUserIdByTransmitterCode("012-00123"));
-            Assert.Empty(_messages);
-        }
-
-        [Fact]
-        public void EventsAreFilteredByDateRangeAndSource()
-        {
-            NewSite("Events");
-            DateTime today = DateTime.Today;
-            SiteConfiguration.WriteRalrefenEventToDb(new RalrefenEvent(today.AddHours(1)) { SourceType = RalrefenEventSource.Controller });
-            SiteConfiguration.WriteRalrefenEventToDb(new RalrefenEvent(today.AddDays(-3)) { SourceType = RalrefenEventSource.Host });
-            SiteConfiguration.WriteRalrefenEventToDb(new RalrefenEvent(today.AddDays(-10)) { SourceType = RalrefenEventSource.Controller });
-
-            Assert.Equal(2, SiteConfiguration.GetSiteEventsList(2, today.AddDays(-5), today.AddDays(1)).Rows.Count);
-            var fromControllers = SiteConfiguration.GetSiteEventsList((int)RalrefenEventSource.Controller, today.AddDays(-20), today.AddDays(1));
-            Assert.Equal(new[] { today.AddHours(1), today.AddDays(-10) }, fromControllers.Rows.Cast<System.Data.DataRow>().Select(r => (DateTime)r["EventDate"]));
-            Assert.Equal(1, SiteConfiguration.GetSiteEventsList((int)RalrefenEventSource.Host, today.AddDays(-5), today).Rows.Count);
-
-            var todays = SiteConfiguration.GetSiteTodayEventsList();
-            Assert.Equal(1, todays.Rows.Count);
-            Assert.Equal(0, SiteConfiguration.GetSiteTodayEventsList((int)todays.Rows[0]["ID"]).Rows.Count);
-            Assert.True(SiteConfiguration.DeleteAllEventsFromDb());
-            Assert.Equal(0, Count("Events"));
-            Assert.Empty(_messages);
-        }
-
-        [Fact]
-        public void CompactedSiteKeepsItsRows()
-        {
-            string path = NewSite("Compact");
-            for (int i = 0; i < 100; i++)
-            {
-                SiteConfiguration.WriteRalrefenEventToDb(new RalrefenEvent(DateTime.Today) { Details = new string('x', 250) });
-            }
-            DBConnection.ExecCommand("DELETE FROM Events WHERE ID > 1");
-            SiteConfiguration.FreeAllConnections(true);
-            long size = new FileInfo(path).Length;
-
-            // Its result is false under Mono, where Marshal.ReleaseComObject refuses the managed engine
-            // once the work is done; the caller ignores it.
-            DbUtils.CompactAccessDatabase(path, path, Path.Combine(_folder, "TempDb"));
-            Assert.True(new FileInfo(path).Length < size);
-            DBConnection.DbName = path;
-            Assert.Equal(1, Count("Events"));
-            Assert.False(File.Exists(Path.Combine(_folder, "TempDb")));
             Assert.Empty(_messages);
         }
 

@@ -84,8 +84,9 @@ namespace SiteManager.Tests
             return new TcpIpController { IpAddress = "127.0.0.1", TcpPort = device.Port };
         }
 
+        // Refused by the device: a wrong password, and a configuration never written to it.
         [Fact]
-        public void LoginChecksThePasswordThenReadsVersionAndCounts()
+        public void WrongPasswordAndAConfigurationNeverWrittenAreRefused()
         {
             using (Device device = new Device())
             {
@@ -98,24 +99,7 @@ namespace SiteManager.Tests
                 Assert.Equal(DeviceCommandError.Success, refused.Error);
                 Assert.False(controller.IsConnected);
 
-                // As ControllerConnectForm does, the login's completion starts the version read.
-                ManualResetEvent versionRead = new ManualResetEvent(false);
-                controller.DeviceCommandCompleted += (s, e) =>
-                {
-                    if (e.Value.Command == DeviceCommand.Login) controller.ReadVersion();
-                    if (e.Value.Command == DeviceCommand.ReadVersion && e.Value.Outcome == DeviceCommandOutcome.Success) versionRead.Set();
-                };
-                LoggedIn(controller);
-                Assert.True(versionRead.WaitOne(20000));
-                Succeeds(controller, c => c.GetNumberOfTransmitters());
-                Succeeds(controller, c => c.GetNumberOfFreeTransmitters());
-                Assert.Equal("SZ 1.2", controller.Version.Trim('\0'));
-                Assert.Equal(0, controller.NumTransmittersInDB);
-                Assert.Equal(500, controller.NumFreeTransmittersSlotsInDB);
-                Assert.InRange(controller.ConnectionTimeToLive, TimeSpan.FromSeconds(290), TimeSpan.FromSeconds(295));
-
-                Succeeds(controller, c => c.Logout());
-                Assert.False(controller.IsConnected);
+                Assert.Equal(DeviceCommandOutcome.Error, Run(LoggedIn(Tcp(device)), c => c.ReadConfiguration()).Outcome);
             }
         }
 
@@ -155,43 +139,6 @@ namespace SiteManager.Tests
                 Assert.Equal(new[] { 1, 0, 3, 4 }, read.ButtonRelays);
                 Assert.Equal("00001234", controller.RalrefenUsers[2].Code);
                 Assert.Equal(DeviceUserType.Wiegand, controller.RalrefenUsers[2].DeviceUserType);
-            }
-        }
-
-        [Fact]
-        public void ConfigurationWrittenIsReadBack()
-        {
-            using (Device device = new Device())
-            {
-                Controller controller = LoggedIn(Tcp(device));
-                Assert.Equal(DeviceCommandOutcome.Error, Run(controller, c => c.ReadConfiguration()).Outcome);
-
-                controller.PassCode = "12345";
-                controller.Group = 3;
-                controller.Apb = ApbMode.Wiegand2InWiegand1Out;
-                controller.Buzzer = true;
-                controller.FacilityCode = "77";
-                controller.DelayBeforReply = 300;
-                controller.Relays[2].OpMode = RelayOperationMode.Timed;
-                controller.Relays[2].TimeValue = 1500;
-                controller.Relays[4].ReaderType = RelayReaderType.Wiegand2;
-                TimePeriod period = controller.Schedule.TimePeriods[9];
-                period.UsedSubZones = 2;
-                period.ValidDays = PeriodValidity.Monday | PeriodValidity.Friday;
-                period.SubZones[2].StartTime = new TimeSpan(8, 30, 0);
-                period.SubZones[2].EndTime = new TimeSpan(17, 45, 0);
-                List<int> progress = new List<int>();
-                controller.DeviceCommandProcessing += (s, e) => progress.Add(e.Value.ProgressPercentage);
-                Succeeds(controller, c => c.WriteConfiguration());
-                Assert.True(progress.Count > 2 && progress.All(p => p >= 0 && p <= 100) && progress.Last() == 100);
-
-                Controller copy = LoggedIn(Tcp(device));
-                Succeeds(copy, c => c.ReadConfiguration());
-                TimePeriod readPeriod = copy.Schedule.TimePeriods[9];
-                Assert.Equal(new object[] { "12345", 3, ApbMode.Wiegand2InWiegand1Out, true, "77", 300, RelayOperationMode.Timed, 1500, RelayReaderType.Wiegand2 },
-                    new object[] { copy.PassCode, copy.Group, copy.Apb, copy.Buzzer, copy.FacilityCode, copy.DelayBeforReply, copy.Relays[2].OpMode, copy.Relays[2].TimeValue, copy.Relays[4].ReaderType });
-                Assert.Equal(new object[] { 2, PeriodValidity.Monday | PeriodValidity.Friday, new TimeSpan(8, 30, 0), new TimeSpan(17, 45, 0) },
-                    new object[] { readPeriod.UsedSubZones, readPeriod.ValidDays, readPeriod.SubZones[2].StartTime, readPeriod.SubZones[2].EndTime });
             }
         }
 

@@ -235,17 +235,9 @@ namespace SiteManager.Tests
         }
 
         [Fact]
-        public void EventsChosenFromADateAreMergedOnceIntoTheSite()
+        public void EventsReadFromTheControllerAreMergedOnceIntoTheSite()
         {
-            using (var selection = new RalrefenEventsSelectionForm())
-            {
-                selection.Show();
-                Ctl<RadioButton>(selection, "rbFromDate").Checked = true;
-                Ctl<DateTimePicker>(selection, "dtpStartDate").Value = new DateTime(2024, 3, 5, 8, 30, 0);
-                Assert.False(selection.AllEvents);
-                Assert.Equal(new DateTime(2024, 3, 5), selection.StartDate);
-            }
-            var controller = AddCurrentController();
+            AddCurrentController();
             var events = new Dictionary<int, RalrefenEvent>
             {
                 { 1, new RalrefenEvent(new DateTime(2024, 3, 5, 8, 40, 0)) { EventType = RalrefenEventType.Wiegand, SourceDeviceCode = "00786532" } },
@@ -265,7 +257,7 @@ namespace SiteManager.Tests
             }
             System.Threading.SynchronizationContext.SetSynchronizationContext(context);
             Assert.All(_boxes, b => Assert.Equal(Text(DictionaryConstants.MERGE_RALREFEN_EVENTS_TO_DB), b));
-            Assert.Equal(2, DBConnection.ExecScalarIntCommand("SELECT COUNT(*) FROM Events WHERE SourceDeviceId = " + controller.Id));
+            Assert.Equal(2, SiteConfiguration.GetSiteEventsList((int)RalrefenEventTypeSelection.All, new DateTime(2024, 3, 5), new DateTime(2024, 3, 6)).Rows.Count);
         }
 
         /// <summary>

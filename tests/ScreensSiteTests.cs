@@ -345,6 +345,32 @@ namespace SiteManager.Tests
             Assert.True(grid.SelectRowByColumnValue("FirstName", "In"));
         }
 
+        /// <summary>
+        /// A closed site chosen in the sites list is compacted: its file shrinks and keeps its rows.
+        /// </summary>
+        [Fact]
+        public void SiteIsCompactedFromTheSitesList()
+        {
+            string path = Path.Combine(_folder, "Site.mdb");
+            for (int i = 0; i < 100; i++)
+            {
+                SiteConfiguration.WriteRalrefenEventToDb(new RalrefenEvent(DateTime.Today) { Details = new string('x', 250) });
+            }
+            DBConnection.ExecCommand("DELETE FROM Events WHERE ID > 1");
+            CurrentSession.CurrentSite = null;
+            SiteConfiguration.FreeAllConnections(true);
+            long size = new FileInfo(path).Length;
+
+            var list = SitesListForm.Instance;
+            list.Show();
+            list.RefreshGrid();
+            Ctl<RichGrid>(list, "rgGrid").SelectRowByColumnValue("Filename", "Site");
+            Run(() => Click(list, "btnCompact"), () => Click(Box(), "OK"));
+            Assert.True(new FileInfo(path).Length < size);
+            DBConnection.DbName = path;
+            Assert.Equal(1, DBConnection.ExecScalarIntCommand("SELECT COUNT(*) FROM Events"));
+        }
+
         [Fact]
         public void SiteDetailsAreSavedCopiedAndRestoredAndTheSiteDeleted()
         {
@@ -409,7 +435,7 @@ namespace SiteManager.Tests
         }
 
         [Fact]
-        public void SiteEventsListTodaysEventsAndARefreshAddsNewOnes()
+        public void SiteEventsListTodaysEventsARefreshAddsNewOnesAndDeleteEmptiesTheLog()
         {
             EventLogger.LogHostEvent(RalrefenEventType.HostUserLogOut, DateTime.Now);
             EventLogger.LogHostEvent(RalrefenEventType.HostUserLogOut, DateTime.Now.AddDays(-1));
@@ -425,6 +451,10 @@ namespace SiteManager.Tests
             Assert.False(grid.SelectRowByColumnValue("ID", "3"));
             Ctl<Button>(page, "btnRefreshList").PerformClick();
             Assert.True(grid.SelectRowByColumnValue("ID", "3"));
+
+            Run(() => Click(page, "btnDelete"), () => Click(Box(), "OK"), () => Click(Box(), "OK"));
+            Assert.False(grid.SelectRowByColumnValue("ID", "1"));
+            Assert.Equal(0, DBConnection.ExecScalarIntCommand("SELECT COUNT(*) FROM Events"));
         }
 
         [Fact]

@@ -15,7 +15,6 @@ namespace SelriZo
     {
         private TimePeriod _period;
         private CheckBox[] dayChecks;
-        private Label[] zoneLabels;
         private TimeSpanEditor[] startEditors;
         private TimeSpanEditor[] endEditors;
 
@@ -24,7 +23,6 @@ namespace SelriZo
             InitializeComponent();
             // Monday first; bit n-1 of ValidDays is the n-th box.
             dayChecks = new CheckBox[] { chkDay1, chkDay2, chkDay3, chkDay4, chkDay5, chkDay6, chkDay7 };
-            zoneLabels = new Label[] { lblZone1, lblZone2, lblZone3, lblZone4 };
             startEditors = new TimeSpanEditor[] { tseStart1, tseStart2, tseStart3, tseStart4 };
             endEditors = new TimeSpanEditor[] { tseEnd1, tseEnd2, tseEnd3, tseEnd4 };
         }
@@ -45,7 +43,6 @@ namespace SelriZo
                     _period.UsedSubZones = (int)nudSubZonesUsed.Value;
                     foreach (var zone in _period.SubZones)
                     {
-                        if (zone.Key > startEditors.Length) continue;
                         zone.Value.StartTime = startEditors[zone.Key - 1].TimeValue;
                         zone.Value.EndTime = endEditors[zone.Key - 1].TimeValue;
                     }
@@ -60,20 +57,14 @@ namespace SelriZo
                 {
                     dayChecks[d].Checked = ((int)_period.ValidDays & (1 << d)) != 0;
                 }
-                // A row shows only for a sub-zone the period has.
+                // A period has four sub-zones, one a row.
                 for (int z = 1; z <= startEditors.Length; z++)
                 {
-                    bool exists = _period.SubZones.ContainsKey(z);
-                    zoneLabels[z - 1].Visible = startEditors[z - 1].Visible = endEditors[z - 1].Visible = exists;
-                    if (exists)
-                    {
-                        // The start editor's change handler raises the end editor's minimum first.
-                        startEditors[z - 1].TimeValue = _period.SubZones[z].StartTime;
-                        endEditors[z - 1].TimeValue = _period.SubZones[z].EndTime;
-                    }
+                    // The start editor's change handler raises the end editor's minimum first.
+                    startEditors[z - 1].TimeValue = _period.SubZones[z].StartTime;
+                    endEditors[z - 1].TimeValue = _period.SubZones[z].EndTime;
                 }
-                nudSubZonesUsed.Maximum = Math.Min(_period.SubZones.Count, startEditors.Length);
-                nudSubZonesUsed.Value = Math.Max(0, Math.Min(_period.UsedSubZones, (int)nudSubZonesUsed.Maximum));
+                nudSubZonesUsed.Value = _period.UsedSubZones;
                 SetZonesEnabledState();
             }
         }
