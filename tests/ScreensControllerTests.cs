@@ -277,6 +277,13 @@ namespace SiteManager.Tests
                 foreach (char c in "005") Press(box, c);
                 Assert.Equal(10, form.RefreshRate);
                 Assert.Equal("010", box.Text);
+                // A middle position left empty is skipped, while typing and on leaving the box.
+                box.SelectAll();
+                foreach (char c in "1 8") Press(box, c);
+                Assert.Equal(18, form.RefreshRate);
+                var leaving = new System.ComponentModel.CancelEventArgs();
+                Invoke(box, "OnValidating", leaving);
+                Assert.False(leaving.Cancel);
             }
         }
 

@@ -292,8 +292,11 @@ namespace SiteManager.Tests
         public void WithoutAControllerGroupNoUserIsSaved()
         {
             User user = AddUser("Old", 12, "");
-            Assert.True(CurrentSession.CurrentSite.DeleteController(_controller.Id));
-            CurrentSession.OnControllerUpdatedOrDeleted(_controller);
+            var list = ControllersListForm.Instance;
+            list.Show();
+            Assert.True(Ctl<RichGrid>(list, "rgGrid").SelectRowByColumnValue("DeviceName", "Gate"));
+            Run(() => Click(list, "btnDelete"), () => Click(Box(), "OK"), () => Click(Box(), "OK"));
+            Assert.Empty(CurrentSession.CurrentSite.Site.Controllers);
             var said = new List<string>();
             Func<bool> ok = () => { if (Box() == null) return false; said.Add(Said()); return Click(Box(), "OK"); };
 

@@ -301,6 +301,7 @@ namespace SelriZo
                     if (!CurrentSession.CurrentSite.Site.Controllers.ContainsKey(CurrentSession.CurrentController.Id))
                         CurrentSession.CurrentController = null;
                 }
+                CurrentSession.OnControllerUpdatedOrDeleted(null);
                 MessageBox.Show(DictionaryHelper.GetString(
                     DictionaryConstants.CONTROLLER_SUCCESSFULLY_DELETED),
                     DictionaryHelper.GetString(DictionaryConstants.DELETE_CONTROLLER),

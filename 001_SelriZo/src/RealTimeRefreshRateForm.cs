@@ -82,6 +82,15 @@ namespace SelriZo
             }
         }
 
+        /// <summary>
+        /// The typed digits: the mask lets a middle position stay empty, so every prompt
+        /// character and space is removed.
+        /// </summary>
+        private string TypedRefreshRate
+        {
+            get { return txtRefreshRate.Text.Replace(txtRefreshRate.PromptChar.ToString(), string.Empty).Replace(" ", string.Empty); }
+        }
+
         private void btnOk_Click(object sender, EventArgs e)
         {
             DialogResult = DialogResult.OK;
@@ -121,9 +130,9 @@ namespace SelriZo
 
         private void txtRefreshRate_Validating(object sender, System.ComponentModel.CancelEventArgs e)
         {
-            if (!string.IsNullOrEmpty(txtRefreshRate.Text.Trim(new[] { '_' })))
+            if (!string.IsNullOrEmpty(TypedRefreshRate))
             {
-                RefreshRate = int.Parse(txtRefreshRate.Text.Trim(new[] { '_' }));
+                RefreshRate = int.Parse(TypedRefreshRate);
             }
             else
             {
@@ -140,11 +149,11 @@ namespace SelriZo
         {
             if (txtRefreshRate.Focused)
             {
-                if (!string.IsNullOrEmpty(txtRefreshRate.Text.Trim(new[] { '_' })))
+                if (!string.IsNullOrEmpty(TypedRefreshRate))
                 {
                     // Each keystroke is applied and clamped at once, so the slider follows the
                     // typing.
-                    RefreshRate = int.Parse(txtRefreshRate.Text.Trim(new[] { '_' }));
+                    RefreshRate = int.Parse(TypedRefreshRate);
                 }
             }
         }
