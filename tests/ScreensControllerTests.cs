@@ -198,6 +198,14 @@ namespace SiteManager.Tests
                 Assert.Equal(1, period.UsedSubZones);
                 Assert.Equal(new TimeSpan(8, 30, 0), period.SubZones[1].StartTime);
                 Assert.Equal(new TimeSpan(12, 0, 0), period.SubZones[1].EndTime);
+
+                // Read from the controller while program 2 is shown, the configuration is kept.
+                var second = Ctl<RadioButton>(form, "radioButton2");
+                second.Focus();
+                second.Checked = true;
+                controller.Schedule.TimePeriods[2].ValidDays = PeriodValidity.Friday;
+                CurrentSession.OnCurrentControllerConfigurationChanged();
+                Assert.Equal(PeriodValidity.Friday, controller.Schedule.TimePeriods[2].ValidDays);
             }
             finally
             {
@@ -246,9 +254,21 @@ namespace SiteManager.Tests
             // As on the program's UI thread, the merge worker reports back to this thread.
             var context = System.Threading.SynchronizationContext.Current;
             System.Threading.SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
-            for (int run = 1; run <= 2; run++)
+            var today = new Dictionary<int, RalrefenEvent>
             {
-                using (var merge = new MergeRalrefenEventsForm(events))
+                { 1, new RalrefenEvent(DateTime.Today.AddHours(6)) { EventType = RalrefenEventType.Wiegand, SourceDeviceCode = "00786532" } }
+            };
+            for (int run = 1; run <= 3; run++)
+            {
+                if (run == 3)
+                {
+                    // Read again from 6:00 today, only the controller's events are replaced: the
+                    // site's own stay listed, the one after 6:00 logged before the one before it.
+                    EventLogger.LogHostEvent(RalrefenEventType.Quit, DateTime.Today.AddHours(12));
+                    EventLogger.LogHostEvent(RalrefenEventType.Quit, DateTime.Today);
+                    Assert.Equal(2, CurrentSession.CurrentSite.TodayUpdatedEventsList.Rows.Count);
+                }
+                using (var merge = new MergeRalrefenEventsForm(run < 3 ? events : today))
                 {
                     merge.Show();
                     Ctl<Button>(merge, "btnMerge").PerformClick();
@@ -258,6 +278,7 @@ namespace SiteManager.Tests
             System.Threading.SynchronizationContext.SetSynchronizationContext(context);
             Assert.All(_boxes, b => Assert.Equal(Text(DictionaryConstants.MERGE_RALREFEN_EVENTS_TO_DB), b));
             Assert.Equal(2, SiteConfiguration.GetSiteEventsList((int)RalrefenEventTypeSelection.All, new DateTime(2024, 3, 5), new DateTime(2024, 3, 6)).Rows.Count);
+            Assert.Equal(3, CurrentSession.CurrentSite.TodayEventsList.Rows.Count);
         }
 
         /// <summary>

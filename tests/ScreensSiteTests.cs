@@ -219,12 +219,16 @@ namespace SiteManager.Tests
                 Ctl<TextBox>(f, "txtPassword2").Text = "secret";
                 return Click(f, "btnOk");
             };
+            CurrentSession.CurrentSite.HasUserLogged = true;
             Run(() => Click(list, "btnNew"), fill("Site"), () => Click(Box(), "OK"), fill("North Gate"));
 
             Assert.True(File.Exists(Path.Combine(_folder, "North Gate.mdb")));
             Assert.Equal("North Gate", CurrentSession.CurrentSite.Site.SiteName);
             // Read back from the new file.
             Assert.Equal("secret", CurrentSession.CurrentSite.Site.ConfiguratorPwd);
+            // The site open before was closed first: its user is logged out in it.
+            DBConnection.DbName = Path.Combine(_folder, "Site.mdb");
+            Assert.Equal(1, DBConnection.ExecScalarIntCommand("SELECT COUNT(*) FROM Events WHERE EventTypeId = " + (int)RalrefenEventType.HostUserLogOut));
         }
 
         [Fact]
@@ -383,11 +387,15 @@ namespace SiteManager.Tests
             var description = Ctl<TextBox>(page, "txtDescription");
             description.Text = "North door";
             Run(() => Click(page, "btnUpdate"), () => Click(Box(), "OK"));
+            // An earlier save is kept when the one before it was removed.
+            string earlier = Path.Combine(UIUtils.SitesCopiesFolder, "Site.sav.2");
+            File.WriteAllText(earlier, "earlier");
             Ctl<Button>(page, "btnSaveCopy").PerformClick();
+            Assert.Equal("earlier", File.ReadAllText(earlier));
             description.Text = "Changed";
             Run(() => Click(page, "btnUpdate"), () => Click(Box(), "OK"));
 
-            Assert.True(Ctl<RichGrid>(page, "rgGrid").SelectRowByColumnValue("Filename", "Site.sav.1"));
+            Assert.True(Ctl<RichGrid>(page, "rgGrid").SelectRowByColumnValue("Filename", "Site.sav.3"));
             Run(() => Click(page, "btnRestoreCopy"), () => Click(Box(), "OK"), () => Click(Box(), "OK"));
             Assert.Equal("North door", CurrentSession.CurrentSite.Site.Description);
             Assert.Equal("North door", description.Text);

@@ -810,16 +810,17 @@ namespace SelriZo {
         }
 
         /// <summary>
-        /// If SmLogo.jpg is missing, the designer image stays. Image.FromFile keeps the file open
-        /// for as long as the image exists.
+        /// If SmLogo.jpg is missing, the designer image stays. The file is read into the logo and
+        /// released at once.
         /// </summary>
         private void SetupLogo() {
             string fileName = Path.Combine(Application.StartupPath, "SmLogo.jpg");
             if (!File.Exists(fileName)) {
                 return;
             }
-            Image img = Image.FromFile(fileName);
-            picLogo.Image = UIUtils.DrawPictureInPicture(img, picLogo.Image, UIUtils.LogoRectangle, HorizontalAlignment.Left);
+            using (Image img = Image.FromFile(fileName)) {
+                picLogo.Image = UIUtils.DrawPictureInPicture(img, picLogo.Image, UIUtils.LogoRectangle, HorizontalAlignment.Left);
+            }
         }
 
         /// <summary>

@@ -59,7 +59,6 @@ namespace SelriZo
 		#endregion
 
 		#region Local Private Attributes
-		private int localizedGrid;
 		private bool canShowNewEventsMergeForm;
 		private int _unsuccessfulRealtimeEventCommandRuns;
 		private int controllerTxNumberCapacity;
@@ -129,13 +128,6 @@ namespace SelriZo
 				_thisController = value;
 
 				////Attaching, setup and second connection
-				if (isNewController)
-				{
-					// Runs also when the new value is null; SetFormAppearance then shows the
-					// disconnected state.
-					ResetFormData();
-				}
-
 				if (_thisController != null)
 				{
 					if (isNewController)
@@ -145,6 +137,13 @@ namespace SelriZo
 						SetupMasterController();
 						AttachEvents();
 					}
+				}
+
+				if (isNewController)
+				{
+					// Runs also when the new value is null; SetFormAppearance then shows the
+					// disconnected state.
+					ResetFormData();
 				}
 			}
 		}
@@ -318,8 +317,7 @@ namespace SelriZo
 				return;
 			}
 
-			// RunWorkerAsync throws InvalidOperationException if the worker is still busy with an
-			// earlier merge.
+			// The timer polls only while no earlier merge is running, so the worker is free here.
 			mergeNewEventsWorker.RunWorkerAsync();
 		}
 
@@ -424,18 +422,15 @@ namespace SelriZo
 			rgGrid.SetColumnValueList("Status", UIUtils.DeviceCommandStatusDictToList(UiDataSources.DeviceCommandStatuses));
 			rgGrid.SetColumnValueList("Outcome", UIUtils.DeviceCommandOutcomeDictToList(UiDataSources.DeviceCommandOutcomes));
 
-			// Format conditions are added only while localizedGrid is 0 or 1, that is at setup and
-			// on the first language change.
-			if (localizedGrid < 2)
-			{
-				//// Conditional row formatting
-				rgGrid.AddFormatCondition(ConditionType.Positive, UiDataSources.DeviceCommandOutcomes[DeviceCommandOutcome.Success]);
-				rgGrid.AddFormatCondition(ConditionType.Negative, UiDataSources.DeviceCommandOutcomes[DeviceCommandOutcome.Error]);
-				rgGrid.AddFormatCondition(ConditionType.Negative, UiDataSources.DeviceCommandOutcomes[DeviceCommandOutcome.Aborted]);
-			}
+			// Format conditions are built again at setup and on each language change, so they
+			// match the outcomes' texts in the current language.
+			rgGrid.ClearConditionalFormatData();
+			//// Conditional row formatting
+			rgGrid.AddFormatCondition(ConditionType.Positive, UiDataSources.DeviceCommandOutcomes[DeviceCommandOutcome.Success]);
+			rgGrid.AddFormatCondition(ConditionType.Negative, UiDataSources.DeviceCommandOutcomes[DeviceCommandOutcome.Error]);
+			rgGrid.AddFormatCondition(ConditionType.Negative, UiDataSources.DeviceCommandOutcomes[DeviceCommandOutcome.Aborted]);
 
 			UIUtils.SetupColumnsHeaderCaption(rgGrid);
-			localizedGrid++;
 		}
 
 		/// <summary>
@@ -800,6 +795,8 @@ namespace SelriZo
 						if (CurrentSession.RealTimeEvents)
 						{
 							UnsuccessfulRealtimeEventCommandRuns++;
+							// Polls again unless the count has now turned realtime events off.
+							realTimeEventsTimer.Enabled = CurrentSession.RealTimeEvents;
 						}
 					}
 					break;
@@ -852,7 +849,7 @@ namespace SelriZo
 		private void ProcessStartedCommand(DeviceCommand deviceCommand)
 		{
 			////Remove last row if exceeding maximum table size
-			if (_activityDataTable.Rows.Count == MAX_ACTIVITY_TABLE_ROWS_NUMBER)
+			if (_activityDataTable.Rows.Count >= MAX_ACTIVITY_TABLE_ROWS_NUMBER)
 			{
 				//// Prevent endless execution grid
 				_activityDataTable.Rows.RemoveAt(_activityDataTable.Rows.Count - 1);
@@ -1205,6 +1202,12 @@ namespace SelriZo
 		/// <param name="e"></param>
 		private void realTimeEventsTimer_Tick(object sender, System.EventArgs e)
 		{
+			// A poll waits for the merge of the last one, whose completion would start the worker again.
+			if (mergeNewEventsWorker.IsBusy)
+			{
+				return;
+			}
+
 			//// Prepare command
 			TryCommand(this.ThisController.ReadEventsSince(this.lastRalrefenEventDate.AddSeconds(1)), 
 				DeviceCommand.ReadEventsSince);

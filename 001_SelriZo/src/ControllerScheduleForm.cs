@@ -19,8 +19,8 @@ namespace SelriZo
         private int _currentPeriodProg;
         static ControllerScheduleForm _instance;
         /// <summary>
-        /// True while switching controllers, so the period setter does not copy the editor contents
-        /// into the newly selected schedule.
+        /// True while switching controllers or reloading the configuration, so the period setter
+        /// does not copy the editor contents into the newly loaded schedule.
         /// </summary>
         bool currentControllerChanging;
 
@@ -146,8 +146,10 @@ namespace SelriZo
         {
             if (e.Value != null)
             {
+                currentControllerChanging = true;
                 this.CurrentSchedule = CurrentSession.CurrentController.Schedule;
                 this.CurrentPeriodProg = 1;
+                currentControllerChanging = false;
             }
         }
 
@@ -194,13 +196,13 @@ namespace SelriZo
             {
                 MessageBox.Show(Dictionary.DictionaryHelper.GetString(Dictionary.DictionaryConstants.ERROR_SAVING_CONTROLLER_SCHEDULE),
                     Dictionary.DictionaryHelper.GetString(Dictionary.DictionaryConstants.SAVE_CONTROLLER_SCHEDULE),
-                    MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
             else
             {
                 MessageBox.Show(Dictionary.DictionaryHelper.GetString(Dictionary.DictionaryConstants.CONTROLLER_SCHEDULE_SUCCESSFULLY_SAVED),
                     Dictionary.DictionaryHelper.GetString(Dictionary.DictionaryConstants.SAVE_CONTROLLER_SCHEDULE),
-                    MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
         }
 

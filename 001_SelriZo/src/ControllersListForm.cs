@@ -37,7 +37,7 @@ namespace SelriZo
         {
             get
             {
-                if (_instance == null)
+                if (_instance == null || _instance.IsDisposed)
                 {
                     _instance = new ControllersListForm();
                 }

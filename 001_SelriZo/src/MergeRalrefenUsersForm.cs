@@ -327,7 +327,13 @@ namespace SelriZo {
       }
 
       private void worker_DoWork(object sender, DoWorkEventArgs args) {
-         MergeRalrefenUsers(args);
+         try {
+            MergeRalrefenUsers(args);
+         } catch {
+            // A lookup or write that throws ends the batch as well, then fails the worker.
+            SiteConfiguration.EndBatchDbOp();
+            throw;
+         }
       }
 
       /// <summary>
@@ -350,6 +356,7 @@ namespace SelriZo {
                args.Cancel = true;
                return;
             }
+            wasMerged = false;
             if (ralrefenUser.DeviceUserType.Equals(DeviceUserType.Transmitter)) {
                wasMerged = MergeTransmitterUser(ralrefenUser);
             } else if (ralrefenUser.DeviceUserType.Equals(DeviceUserType.Wiegand)) {

@@ -394,6 +394,7 @@ namespace SelriZo
             // These columns stay in the data source but are hidden.
             rgGrid.SetColumnAppearance("UserId", false, string.Empty, 100, RichGridAlignment.Center, RichGridAlignment.Center, string.Empty);
             rgGrid.SetColumnAppearance("PictureFilename", false, string.Empty, 100, RichGridAlignment.Center, RichGridAlignment.Center, string.Empty);
+            rgGrid.SetColumnAppearance("SourceDeviceId", false, string.Empty, 100, RichGridAlignment.Center, RichGridAlignment.Center, string.Empty);
 
             UIUtils.SetupColumnsHeaderCaption(rgGrid);
             // The sort key depends on the session setting: event ID for real-time events, event

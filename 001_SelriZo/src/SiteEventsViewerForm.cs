@@ -398,6 +398,7 @@ namespace SelriZo
 			// from the active row.
 			rgGrid.SetColumnAppearance("UserId", false, string.Empty, 100, RichGridAlignment.Center, RichGridAlignment.Center, string.Empty);
 			rgGrid.SetColumnAppearance("PictureFilename", false, string.Empty, 100, RichGridAlignment.Center, RichGridAlignment.Center, string.Empty);
+			rgGrid.SetColumnAppearance("SourceDeviceId", false, string.Empty, 100, RichGridAlignment.Center, RichGridAlignment.Center, string.Empty);
 			UIUtils.SetupColumnsHeaderCaption(rgGrid);
 			if (CurrentSession.RealTimeEvents)
 			{
@@ -459,7 +460,7 @@ namespace SelriZo
 			{
 				MessageBox.Show(SelriZo.Dictionary.DictionaryHelper.GetString(SelriZo.Dictionary.DictionaryConstants.EVENTS_DELETED), 
 					SelriZo.Dictionary.DictionaryHelper.GetString(SelriZo.Dictionary.DictionaryConstants.RALREFEN_SITE_MANAGER),
-					MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
+					MessageBoxButtons.OK, MessageBoxIcon.Information);
 				// The picture is cleared because the row it belonged to is gone.
 				picUser.Image = null;
 				RefreshGrid();

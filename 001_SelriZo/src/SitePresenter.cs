@@ -423,10 +423,11 @@ namespace SelriZo {
             // the list must hold boxed ints.
             SiteConfiguration.StartBatchDbOp();
             foreach (int idToDel in selectedIds) {
-                SiteConfiguration.DeleteUserFromDb(idToDel);
-                // The user is dropped from the in-memory site whatever the database delete
-                // returned.
-                Site.Users.Remove(idToDel);
+                // The user is dropped from the in-memory site only once the database delete
+                // succeeded.
+                if (SiteConfiguration.DeleteUserFromDb(idToDel).Equals(DatabaseOpOutcome.Success)) {
+                    Site.Users.Remove(idToDel);
+                }
             }
             SiteConfiguration.EndBatchDbOp();
             CurrentSession.OnUserUpdatedOrDeleted(true);
@@ -457,11 +458,11 @@ namespace SelriZo {
                 // The date uses the invariant MM/dd/yyyy form that DataTable filter expressions
                 // expect inside #...#. For example, 5 March 2024 at 14:00 gives #03/05/2024
                 // 14:00:00#.
-                string filter = string.Format("EventDate >= #{0}# ",
-                    dateTime.ToString("MM/dd/yyyy HH:mm:ss", CultureInfo.InvariantCulture));
+                string filter = string.Format("EventDate >= #{0}# AND SourceDeviceId = {1}",
+                    dateTime.ToString("MM/dd/yyyy HH:mm:ss", CultureInfo.InvariantCulture), controller.Id);
                 // Rows are removed from a copy, and the field then points to a new table. Anyone
-                // holding the old table keeps its rows. Only the cache changes here, not the
-                // database, and the controller argument is not used in the filter.
+                // holding the old table keeps its rows. Only the cache changes here: the callers
+                // delete the database's events themselves.
                 var currentTable = _todayEventsList.Copy();
                 var rows = currentTable.Select(filter);
                 foreach (DataRow row in rows) {

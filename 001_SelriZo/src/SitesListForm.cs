@@ -454,6 +454,9 @@ public class SitesListForm : Form
 			if (rgGrid.SelectRowByColumnValue("Filename", newSite.SiteName))
 			{
 				String path = UIUtils.SitePathFromName(newSite.SiteName);
+				// The open site is closed while the database name is still its own.
+				if (CurrentSession.CurrentSite != null)
+					CurrentSession.CurrentSite.Close();
 				// The database name is switched to the new file before its site info is written,
 				// so keep this order.
 				DBConnection.DbName = path;

@@ -319,13 +319,18 @@ namespace SelriZo
 		{
 			string savefileName = String.Format("{0}.sav.*", sitename);
 			string[] files = Directory.GetFiles(SitesCopiesFolder, savefileName);
-			// The next save number is the count of existing saves plus one. With Site.sav.1 and
-			// Site.sav.2 present, the new copy is Site.sav.3.
-			savefileName = String.Format("{0}.sav.{1}", sitename, files.Length + 1);
+			// The next save number is the count of existing saves plus one, or the first after it
+			// that no save has. With Site.sav.1 and Site.sav.2 present, the new copy is Site.sav.3;
+			// with Site.sav.2 alone, it is Site.sav.3 too.
+			int number = files.Length + 1;
+			while (File.Exists(Path.Combine(SitesCopiesFolder, String.Format("{0}.sav.{1}", sitename, number))))
+			{
+				number++;
+			}
+			savefileName = String.Format("{0}.sav.{1}", sitename, number);
 			savefileName = Path.Combine(SitesCopiesFolder, savefileName);
 			string siteFullFilePath = SitePathFromName(sitename);
 
-			// The overwrite flag is true, so an existing file with the computed name is replaced.
 			File.Copy(siteFullFilePath, savefileName, true);
 		}
 
@@ -333,7 +338,13 @@ namespace SelriZo
 		{
 			string savefileName = String.Format("{0}.sav.*", sitename);
 			string[] files = Directory.GetFiles(SitesCopiesFolder, savefileName);
-			savefileName = String.Format("{0}.sav.{1}", sitename, files.Length + 1);
+			// Numbered as in BackupSiteFile, so no earlier save is overwritten.
+			int number = files.Length + 1;
+			while (File.Exists(Path.Combine(SitesCopiesFolder, String.Format("{0}.sav.{1}", sitename, number))))
+			{
+				number++;
+			}
+			savefileName = String.Format("{0}.sav.{1}", sitename, number);
 			savefileName = Path.Combine(SitesCopiesFolder, savefileName);
 			string siteFullFilePath = SitePathFromName(sitename);
 
@@ -805,6 +816,7 @@ namespace SelriZo
 			gr.DrawImage(sourcePicture, destRect.X, destRect.Y);
 
 			gr.Dispose();
+			sourcePicture.Dispose();
 
 			return bmpTarget;
 		}

@@ -67,6 +67,7 @@ namespace SelriZo
             {
                 components.Dispose();
             }
+            CurrentSession.LanguageChanged -= CurrentSession_LanguageChanged;
             base.Dispose(disposing);
         }
 

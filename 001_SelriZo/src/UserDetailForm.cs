@@ -662,8 +662,9 @@ namespace SelriZo
 
             MessageBox.Show(message, DictionaryHelper.GetString(1002), MessageBoxButtons.OK, icon); // @Information
             
-            // Subscribe the event handler.
-            CurrentSession.CurrentUserChanged += new EventHandler<EventArgs<User>>(CurrentSession_CurrentUserChanged);
+            // Subscribe the event handler again, on the singleton only: the form taking a user never had it.
+            if (this == _instance)
+                CurrentSession.CurrentUserChanged += new EventHandler<EventArgs<User>>(CurrentSession_CurrentUserChanged);
         }
 
         /// <summary>

@@ -772,6 +772,8 @@ namespace SelriZo
 		public UserEditForm()
 		{
 			InitializeComponent();
+			SetupCombos();
+			SetupWiegandFormat();
 			CurrentUser = new User();
 		}
 
@@ -849,8 +851,8 @@ namespace SelriZo
 		/// </summary>
 		private void SetFormView()
 		{
-			if (_currentUser.Id != 0) View = FormView.AddNew;
-			else View = FormView.Edit;
+			if (_currentUser.Id != 0) View = FormView.Edit;
+			else View = FormView.AddNew;
 		}
 
 		private SortedList<int, string> AvailableGroups
@@ -1360,7 +1362,8 @@ namespace SelriZo
 			lblCodes.Text = DictionaryHelper.GetString(DictionaryConstants.CODE);
 			grpButtonsLayout.Text = DictionaryHelper.GetString(DictionaryConstants.BUTTONS);
 
-			btnSave.Text = DictionaryHelper.GetString(DictionaryConstants.SAVE);
+			// The save button's text follows the view.
+			SetFormViewAppearance();
 			btnClose.Text = DictionaryHelper.GetString(DictionaryConstants.CLOSE);
 
 			// Buttons are lettered A to D in slot order 1 to 4.

@@ -304,7 +304,7 @@ namespace SelriZo
         /// <summary>
         /// A new BindingSource is made on every call so the combo picks up the rebuilt list. The
         /// earlier pick is kept if an equal key/value pair is still listed; otherwise the first
-        /// entry is chosen.
+        /// entry, if any, is chosen.
         /// </summary>
         private void UpdateComboSource(ComboBox combo)
         {
@@ -323,7 +323,7 @@ namespace SelriZo
                 {
                     combo.SelectedItem = prevSel;
                 }
-                else
+                else if (combo.Items.Count > 0)
                 {
                     combo.SelectedIndex = 0;
                 }
@@ -535,6 +535,7 @@ namespace SelriZo
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message, DictionaryHelper.GetString(1256), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                StopActivityShow();
 
             }
         }
@@ -603,6 +604,7 @@ namespace SelriZo
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message, DictionaryHelper.GetString(1256), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                StopActivityShow();
             }
         }
 
@@ -712,7 +714,7 @@ namespace SelriZo
             // method.
             CurrentSession.CurrentSite.BatchItemAdded -= new System.EventHandler<EventArgs<int>>(CurrentSite_BatchItemAdded);
             Cursor = Cursors.Default;
-            pnlCommands.Enabled = true;
+            pnlCommands.Enabled = !CurrentSession.RealTimeEvents;
         }
 
         #endregion

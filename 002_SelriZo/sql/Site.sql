@@ -148,7 +148,7 @@ FROM Controllers;
 CREATE VIEW Vw_Events AS
 SELECT Events.ID, Events.EventDate, Events.EventTypeId, Events.SourceTypeId, Events.SourceDeviceCode,
        Users.FirstName || ' ' || Users.LastName AS LongName, Users.LastName AS UserName,
-       Controllers.Location, Events.SourceDeviceAddress, Events.SourceDeviceGroup AS SiteGroup,
+       Controllers.Location, Events.SourceDeviceId, Events.SourceDeviceAddress, Events.SourceDeviceGroup AS SiteGroup,
        Controllers.DeviceName AS Source, Controllers.Address AS SourceAddress, Controllers.DeviceName,
        Events.Details, Events.UserId, Users.PictureFilename
 FROM (Events LEFT JOIN Users ON Users.ID = Events.UserId)

@@ -61,8 +61,9 @@ namespace SelriZo.USER_CONTROLS
         private void UcModemDialogItem_Load(object sender, EventArgs e)
         {
             SetupCombos();
-            // Fields start disabled and only become editable once the in-use box is ticked.
-            SetEnabledState(false);
+            // An item or in-use flag given before the combo was bound is shown now.
+            cboCommandType.SelectedValue = _item.Command;
+            SetEnabledState(chkInUse.Checked);
         }
 
         private void SetupCombos()

@@ -173,7 +173,6 @@ namespace SelriZo.USER_CONTROLS
             this.Controls.Add(this.lblName);
             this.Name = "UcControllerModem";
             this.Size = new System.Drawing.Size(601, 371);
-            this.Load += new System.EventHandler(this.UcControllerModem_Load);
             this.grpDialog.ResumeLayout(false);
             this.ResumeLayout(false);
             this.PerformLayout();

@@ -63,13 +63,6 @@ namespace SelriZo.USER_CONTROLS
             }
         }
 
-        private void UcControllerModem_Load(object sender, EventArgs e)
-        {
-            // The rows bind their command lists in their own Load, which runs before this one, so
-            // the modem is shown again now that the commands can be selected.
-            Modem = _modem;
-        }
-
         public void LocalizeThis()
         {
             lblName.Text = DictionaryHelper.GetString(DictionaryConstants.MODEM_NAME) + ":";
