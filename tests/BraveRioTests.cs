@@ -59,10 +59,12 @@ namespace SiteManager.Tests
             Assert.Equal(4, request[5]);
 
             byte[] reply = Reply(request, new byte[] { 9, 8 });
-            byte[] noisy = new byte[reply.Length + 2];
+            // Noise before the reply, and the first byte of a further frame after it.
+            byte[] noisy = new byte[reply.Length + 3];
             noisy[0] = 0x55;
             noisy[1] = 0x00;
             reply.CopyTo(noisy, 2);
+            noisy[noisy.Length - 1] = 0x02;
             Assert.True(host.Fetch(noisy, 0, noisy.Length));
 
             byte source, error;

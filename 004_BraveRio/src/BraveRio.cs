@@ -198,18 +198,19 @@ namespace BraveRio {
                 return false;
             }
             // Length byte at index 5 gives the expected total frame size, payload plus nine.
-            if(iRxCnt < (abtRxBuffer[5] + 9)) {
+            int size = abtRxBuffer[5] + 9;
+            if(iRxCnt < size) {
                 return false;
             }
             // A bad end marker, CRC or address/id mismatch discards everything gathered so the
             // next call hunts for a new STX.
-            if(abtRxBuffer[iRxCnt - 1] != _ETX_) {
+            if(abtRxBuffer[size - 1] != _ETX_) {
                 iRxCnt = 0;
                 return false;
             }
 
-            ushort rx_crc = clCrc16.ComputeChecksum(abtRxBuffer, 1, iRxCnt - 4);
-            if((LSB(rx_crc) != abtRxBuffer[iRxCnt - 3]) || (MSB(rx_crc) != abtRxBuffer[iRxCnt - 2])) {
+            ushort rx_crc = clCrc16.ComputeChecksum(abtRxBuffer, 1, size - 4);
+            if((LSB(rx_crc) != abtRxBuffer[size - 3]) || (MSB(rx_crc) != abtRxBuffer[size - 2])) {
                 iRxCnt = 0;
                 return false;
             }

@@ -29,7 +29,7 @@ namespace BraveRio {
         static bool ShouldLog(LogLevel wanted) {
             // Levels are ordered Debug < Info < Error < None, so setting mLogLevel to None
             // suppresses everything.
-            if(wanted < mLogLevel) {
+            if(wanted < mLogLevel || mLogLevel == LogLevel.None) {
                 return false;
             }
             return true;
@@ -94,7 +94,8 @@ namespace BraveRio {
         }
 
         public static void WriteLine(string str) {
-            // Logs at the current threshold level, so these overloads always pass the filter.
+            // Logs at the current threshold level, so these overloads pass the filter unless it is
+            // None.
             WriteLine(mLogLevel, str);
         }
         public static void WriteLine(string str, Exception ex) {
