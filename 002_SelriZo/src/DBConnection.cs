@@ -299,16 +299,17 @@ namespace SelriZo
                     Connection.Open();
                 }
                 retVal = cmd.ExecuteNonQuery();
-                // If ExecuteNonQuery throws, this close is skipped and a connection opened here
-                // stays open whatever AccessMode says.
-                if (!originalState.Equals(ConnectionState.Open) && AccessMode.Equals(OperationMode.CloseConnection))
-                {
-                    Connection.Close();
-                }
             }
             catch (Exception eccezione)
             {
                 MessageBox.Show(TraceSqlException(eccezione, sqlStr), SelriZo.Dictionary.DictionaryHelper.GetString(3001), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            }
+            finally
+            {
+                if (!originalState.Equals(ConnectionState.Open) && AccessMode.Equals(OperationMode.CloseConnection))
+                {
+                    Connection.Close();
+                }
             }
             return retVal;
         }
@@ -330,12 +331,15 @@ namespace SelriZo
                 }
 
                 retVal = command.ExecuteNonQuery();
-                if (!originalState.Equals(ConnectionState.Open) && AccessMode.Equals(OperationMode.CloseConnection))
-                    command.Connection.Close();
             }
             catch (Exception eccezione)
             {
                 MessageBox.Show(TraceSqlException(eccezione, command), SelriZo.Dictionary.DictionaryHelper.GetString(3001), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            }
+            finally
+            {
+                if (!originalState.Equals(ConnectionState.Open) && AccessMode.Equals(OperationMode.CloseConnection))
+                    command.Connection.Close();
             }
 
             return retVal;
@@ -364,12 +368,15 @@ namespace SelriZo
                     // cast throw, which the catch reports as a database error.
                     retVal = (int)checkCommand.ExecuteScalar();
                 }
-                if (!originalState.Equals(ConnectionState.Open) && AccessMode.Equals(OperationMode.CloseConnection))
-                    command.Connection.Close();
             }
             catch (Exception eccezione)
             {
                 MessageBox.Show(TraceSqlException(eccezione, command), SelriZo.Dictionary.DictionaryHelper.GetString(3001), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            }
+            finally
+            {
+                if (!originalState.Equals(ConnectionState.Open) && AccessMode.Equals(OperationMode.CloseConnection))
+                    command.Connection.Close();
             }
             return retVal;
         }
@@ -428,14 +435,17 @@ namespace SelriZo
                 // A NULL or DBNull result makes this cast throw, which ends up in the catch. The
                 // caller then gets 0 after the MessageBox.
                 retVal = (int)cmd.ExecuteScalar();
-                if (!originalState.Equals(ConnectionState.Open) && AccessMode.Equals(OperationMode.CloseConnection))
-                {
-                    Connection.Close();
-                }
             }
             catch (Exception eccezione)
             {
                 MessageBox.Show(TraceSqlException(eccezione, sqlStr), SelriZo.Dictionary.DictionaryHelper.GetString(3001), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            }
+            finally
+            {
+                if (!originalState.Equals(ConnectionState.Open) && AccessMode.Equals(OperationMode.CloseConnection))
+                {
+                    Connection.Close();
+                }
             }
             return retVal;
         }
@@ -453,14 +463,17 @@ namespace SelriZo
                     Connection.Open();
                 }
                 retVal = cmd.ExecuteScalar();
-                if (!originalState.Equals(ConnectionState.Open) && AccessMode.Equals(OperationMode.CloseConnection))
-                {
-                    Connection.Close();
-                }
             }
             catch (Exception eccezione)
             {
                 MessageBox.Show(TraceSqlException(eccezione, sqlStr), SelriZo.Dictionary.DictionaryHelper.GetString(3001), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            }
+            finally
+            {
+                if (!originalState.Equals(ConnectionState.Open) && AccessMode.Equals(OperationMode.CloseConnection))
+                {
+                    Connection.Close();
+                }
             }
             return retVal;
         }
@@ -493,15 +506,17 @@ namespace SelriZo
                 retVal = command.ExecuteScalar();
                 if (retVal == DBNull.Value)
                     retVal = null;
-
-                if (!originalState.Equals(ConnectionState.Open) && AccessMode.Equals(OperationMode.CloseConnection))
-                {
-                    Connection.Close();
-                }
             }
             catch (Exception eccezione)
             {
                 MessageBox.Show(TraceSqlException(eccezione, command), SelriZo.Dictionary.DictionaryHelper.GetString(3001), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            }
+            finally
+            {
+                if (!originalState.Equals(ConnectionState.Open) && AccessMode.Equals(OperationMode.CloseConnection))
+                {
+                    Connection.Close();
+                }
             }
             return retVal;
         }
@@ -528,20 +543,21 @@ namespace SelriZo
                 {
                     retVal = 0;
                 }
-                if (!originalState.Equals(ConnectionState.Open) && AccessMode.Equals(OperationMode.CloseConnection))
-                    command.Connection.Close();
             }
             catch (Exception eccezione)
             {
                 MessageBox.Show(TraceSqlException(eccezione, command), SelriZo.Dictionary.DictionaryHelper.GetString(3001), MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
+            finally
+            {
+                if (!originalState.Equals(ConnectionState.Open) && AccessMode.Equals(OperationMode.CloseConnection))
+                    command.Connection.Close();
+            }
             return retVal;
         }
 
         /// <summary>
-        /// The only method that closes in finally, so the CloseConnection rule holds even when the
-        /// query fails. A NULL value gives "" because DBNull.ToString() is empty, and no rows also
-        /// gives "".
+        /// A NULL value gives "" because DBNull.ToString() is empty, and no rows also gives "".
         /// </summary>
         public static string ExecScalarStringCommand(OleDbCommand command)
         {
@@ -593,14 +609,17 @@ namespace SelriZo
                 }
 
                 da.Fill(retDs);
-                if (!originalState.Equals(ConnectionState.Open) && AccessMode.Equals(OperationMode.CloseConnection))
-                {
-                    Connection.Close();
-                }
             }
             catch (Exception eccezione)
             {
                 MessageBox.Show(TraceSqlException(eccezione, command), SelriZo.Dictionary.DictionaryHelper.GetString(3001), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            }
+            finally
+            {
+                if (!originalState.Equals(ConnectionState.Open) && AccessMode.Equals(OperationMode.CloseConnection))
+                {
+                    Connection.Close();
+                }
             }
 
             return retDs;
@@ -620,14 +639,17 @@ namespace SelriZo
                     command.Connection.Open();
                 }
                 da.Fill(table);
-                if (!originalState.Equals(ConnectionState.Open) && AccessMode.Equals(OperationMode.CloseConnection))
-                {
-                    command.Connection.Close();
-                }
             }
             catch (Exception eccezione)
             {
                 MessageBox.Show(TraceSqlException(eccezione, command), SelriZo.Dictionary.DictionaryHelper.GetString(3002), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            }
+            finally
+            {
+                if (!originalState.Equals(ConnectionState.Open) && AccessMode.Equals(OperationMode.CloseConnection))
+                {
+                    command.Connection.Close();
+                }
             }
             return table;
         }
@@ -732,7 +754,7 @@ namespace SelriZo
         /// <summary>
         /// Always ends with the connection closed when it succeeds, even if it was open before.
         /// Calling it during an open transaction or with a reader in use will interfere with them.
-        /// Open throws on a connection that is already open, and that error is shown to the user.
+        /// A connection that is already open is not opened again.
         /// </summary>
         public static bool TestConnection()
         {
@@ -741,7 +763,10 @@ namespace SelriZo
             {
                 try
                 {
-                    Connection.Open();
+                    if (!Connection.State.Equals(ConnectionState.Open))
+                    {
+                        Connection.Open();
+                    }
                     if (Connection.State == ConnectionState.Open)
                     {
                         retVal = true;

@@ -588,6 +588,7 @@ namespace SelriZo.AccessPersistence
         /// </summary>
         public static DatabaseOpOutcome WriteControllerConfigToDb(Controller controller)
         {
+            int hadAnId = controller.Id;
             DatabaseOpOutcome result = DatabaseOpOutcome.Failure;
             DatabaseOpOutcome opOutcome = DatabaseOpOutcome.Success;
             string sqlText = string.Empty;
@@ -656,6 +657,12 @@ namespace SelriZo.AccessPersistence
             finally
             {
                 DBConnection.CloseConnection();
+                // As in WriteCompleteControllerToDb: a new controller's rolled-back row must be
+                // inserted again by a later save.
+                if (result.Equals(DatabaseOpOutcome.Failure) && hadAnId == 0)
+                {
+                    controller.Id = 0;
+                }
             }
             return result;
         }
@@ -1918,9 +1925,11 @@ namespace SelriZo.AccessPersistence
                     {
                         foreach (DataRow row in dt.Rows)
                         {
-                            row["Wiegand1"] = Wiegand.FormatCode(row["Wiegand1"].ToString(), wiegandFormat);
-                            row["Wiegand2"] = Wiegand.FormatCode(row["Wiegand2"].ToString(), wiegandFormat);
-                            row["Wiegand3"] = Wiegand.FormatCode(row["Wiegand3"].ToString(), wiegandFormat);
+                            // Event rows hold the card's code in SourceDeviceCode.
+                            if ((int)row["EventTypeId"] == (int)RalrefenEventType.Wiegand)
+                            {
+                                row["SourceDeviceCode"] = Wiegand.FormatCode(row["SourceDeviceCode"].ToString(), wiegandFormat);
+                            }
                         }
                         dt.AcceptChanges();
                         break;
