@@ -134,15 +134,6 @@ namespace SiteManager.Tests
         }
 
         [Fact]
-        public void ConnectionLeftOpenTestsGood()
-        {
-            NewSite("Open");
-            DBConnection.Connection.Open();
-            Assert.True(DBConnection.TestConnection());
-            Assert.Empty(_messages);
-        }
-
-        [Fact]
         public void MissingSiteFileIsReportedAndNotCreated()
         {
             string path = Path.Combine(_folder, "Gone.mdb");

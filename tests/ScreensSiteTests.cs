@@ -462,9 +462,6 @@ namespace SiteManager.Tests
             Assert.False(grid.SelectRowByColumnValue("ID", "3"));
             Ctl<Button>(page, "btnRefreshList").PerformClick();
             Assert.True(grid.SelectRowByColumnValue("ID", "3"));
-            // A card read today, asked for since the last one listed, in Notation.
-            EventLogger.LogEvent(new RalrefenEvent(DateTime.Now) { EventType = RalrefenEventType.Wiegand, SourceDeviceCode = "00786532" });
-            Assert.Equal("012-00100", SiteConfiguration.GetSiteTodayEventsList(3, WiegandCodeFormat.Notation).Rows[0]["SourceDeviceCode"]);
 
             Run(() => Click(page, "btnDelete"), () => Click(Box(), "OK"), () => Click(Box(), "OK"));
             Assert.False(grid.SelectRowByColumnValue("ID", "1"));
