@@ -100,7 +100,8 @@ namespace SiteManager.Tests
         [Fact]
         public void RichGridLaysOutADataTableColoursConditionsAndSelectsRows()
         {
-            RichGrid grid = new RichGrid { PositiveColor = Color.DarkGreen, NegativeColor = Color.Red };
+            // The positive colour stays at its default, dark green.
+            RichGrid grid = new RichGrid { NegativeColor = Color.Red };
             using (Show(grid))
             {
                 DataTable table = Events();
@@ -178,18 +179,33 @@ namespace SiteManager.Tests
             RichGrid grid = new RichGrid();
             string file = Path.Combine(Path.GetTempPath(), "richgrid-export.csv");
             List<string> messages = new List<string>();
+            string empty;
             using (Show(grid))
-            using (AnswerDialogs(file, messages))
             {
-                grid.DataSource = Events();
+                // A table without columns gives an empty file.
+                grid.DataSource = new DataTable();
+                using (AnswerDialogs(file, messages))
+                    grid.ExportToCsv();
+                empty = File.ReadAllText(file);
+                File.Delete(file);
+                // A folder cannot be written as a file.
+                string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "richgrid-folder.csv")).FullName;
+                using (AnswerDialogs(folder, messages))
+                    grid.ExportToCsv();
+                Directory.Delete(folder);
+                DataTable table = Events();
+                table.Rows[2]["UserName"] = "Verdi \"Jr\"";
+                grid.DataSource = table;
                 LayOut(grid);
-                grid.ExportToCsv();
+                using (AnswerDialogs(file, messages))
+                    grid.ExportToCsv();
             }
             string[] lines = File.ReadAllText(file).Split('\n');
             File.Delete(file);
-            Assert.Equal(new[] { "Export completed" }, messages);
+            Assert.Equal(string.Empty, empty);
+            Assert.Equal(new[] { "Export completed", "I/O error", "Export completed" }, messages);
             Assert.Equal("\"Id\",\"Date\",\"Event\",\"UserName\",\"UserId\"", lines[0]);
-            Assert.Equal(string.Format("\"3\",\"{0}\",\"Granted\",\"Verdi\",\"12\"", new DateTime(2024, 3, 3, 17, 45, 0).ToString("G")), lines[1]);
+            Assert.Equal(string.Format("\"3\",\"{0}\",\"Granted\",\"Verdi \"\"Jr\"\"\",\"12\"", new DateTime(2024, 3, 3, 17, 45, 0).ToString("G")), lines[1]);
             Assert.Equal(4, lines.Length);
         }
 

@@ -34,8 +34,8 @@ namespace UiControls
         private Color _negativeColor = Color.Red;
 
         /// <summary>
-        /// Back colours reach these appearances only through the PositiveColor and NegativeColor
-        /// setters. The field defaults alone are not copied in.
+        /// The constructor copies the field default colours in as back colours; the PositiveColor
+        /// and NegativeColor setters replace them.
         /// </summary>
         private Appearance positiveAppearance = new Appearance();
         private Appearance negativeAppearance = new Appearance();
@@ -73,6 +73,8 @@ namespace UiControls
             Style = GridStyle.Default;
             positiveAppearance.ForeColor = Color.White;
             negativeAppearance.ForeColor = Color.White;
+            positiveAppearance.BackColor = _positiveColor;
+            negativeAppearance.BackColor = _negativeColor;
 
             AutoFitColumns = false;
         }
@@ -82,8 +84,10 @@ namespace UiControls
             Assembly _assembly = Assembly.GetExecutingAssembly();
             // The resource name is the default namespace plus the file name. Renaming either one
             // makes the stream null.
-            Stream _styleFileStream = _assembly.GetManifestResourceStream("UiControls.SelriZo.isl");
-            StyleManager.Load(_styleFileStream);
+            using (Stream _styleFileStream = _assembly.GetManifestResourceStream("UiControls.SelriZo.isl"))
+            {
+                StyleManager.Load(_styleFileStream);
+            }
         }
         #endregion
 
@@ -462,7 +466,7 @@ namespace UiControls
 
                 string fileName = saveFileDialog.FileName;
                 // BuildCsv runs outside the try, so only failures while writing the file reach the
-                // IOException handler.
+                // error handler.
                 string csvContent = BuildCsv();
 
                 try
@@ -480,7 +484,7 @@ namespace UiControls
                      MessageBox.Show(string.Format(_messageExportCompleted, fileName),
                     _titleExportCompleted, MessageBoxButtons.OK, MessageBoxIcon.Information); 
                 }
-                catch (IOException)
+                catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException)
                 {
                     MessageBox.Show(string.Format(_messageExportError, fileName),
                      _titleExportError, MessageBoxButtons.OK, MessageBoxIcon.Error); 
@@ -497,11 +501,11 @@ namespace UiControls
             // exported too.
             for (int i = 0; i < columns.Count; i++)
             {
-                csvLine += string.Format("\"{0}\",", columns[i].Header.Caption);
+                csvLine += string.Format("\"{0}\",", columns[i].Header.Caption.Replace("\"", "\"\""));
             }
-            // Strips the trailing comma from the header. With zero columns the string is still
-            // empty here, and Substring(0, -1) throws ArgumentOutOfRangeException.
-            csvLine = csvLine.Substring(0, csvLine.Length - 1);
+            // Strips the trailing comma from the header. With zero columns there is none, and the
+            // header line is empty.
+            csvLine = csvLine.TrimEnd(',');
             csvLine += "\n";
 
              for (int i = 0; i < grid.Rows.Count; i++)
@@ -511,14 +515,14 @@ namespace UiControls
                  {
                      // GetCellText gives the displayed text, so column formats and value-list
                      // display text go into the file rather than the raw values.
-                     csvLine += string.Format("\"{0}\",", row.GetCellText(columns[j]));
+                     csvLine += string.Format("\"{0}\",", row.GetCellText(columns[j]).Replace("\"", "\"\""));
                  }
-                csvLine = csvLine.Substring(0, csvLine.Length - 1);
+                csvLine = csvLine.TrimEnd(',');
                 csvLine += "\n";
             }
             // Drops only the final "\n", so the file has no trailing newline. For columns A,B and
-            // one row x,y the result is "A","B"\n"x","y" with every field quoted. With no rows,
-            // this removes the header's own newline.
+            // one row x,y the result is "A","B"\n"x","y" with every field quoted and its quotes
+            // doubled. With no rows, this removes the header's own newline.
             csvLine = csvLine.Substring(0, csvLine.Length - "\n".Length);
             return csvLine;
         }
