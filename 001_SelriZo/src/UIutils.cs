@@ -315,20 +315,27 @@ namespace SelriZo
 			File.Copy(srcFilepath, dstFilename, true);
 		}
 
-		internal static void BackupSiteFile(string sitename)
+		/// <summary>
+		/// The next save is numbered the count of existing saves plus one, or the first number
+		/// after it that no save has. With Site.sav.1 and Site.sav.2 present, the new copy is
+		/// Site.sav.3; with Site.sav.2 alone, it is Site.sav.3 too.
+		/// </summary>
+		private static string NextSaveFilePath(string sitename)
 		{
-			string savefileName = String.Format("{0}.sav.*", sitename);
-			string[] files = Directory.GetFiles(SitesCopiesFolder, savefileName);
-			// The next save number is the count of existing saves plus one, or the first after it
-			// that no save has. With Site.sav.1 and Site.sav.2 present, the new copy is Site.sav.3;
-			// with Site.sav.2 alone, it is Site.sav.3 too.
+			string[] files = Directory.GetFiles(SitesCopiesFolder, String.Format("{0}.sav.*", sitename));
 			int number = files.Length + 1;
-			while (File.Exists(Path.Combine(SitesCopiesFolder, String.Format("{0}.sav.{1}", sitename, number))))
+			string savefileName = Path.Combine(SitesCopiesFolder, String.Format("{0}.sav.{1}", sitename, number));
+			while (File.Exists(savefileName))
 			{
 				number++;
+				savefileName = Path.Combine(SitesCopiesFolder, String.Format("{0}.sav.{1}", sitename, number));
 			}
-			savefileName = String.Format("{0}.sav.{1}", sitename, number);
-			savefileName = Path.Combine(SitesCopiesFolder, savefileName);
+			return savefileName;
+		}
+
+		internal static void BackupSiteFile(string sitename)
+		{
+			string savefileName = NextSaveFilePath(sitename);
 			string siteFullFilePath = SitePathFromName(sitename);
 
 			File.Copy(siteFullFilePath, savefileName, true);
@@ -336,16 +343,7 @@ namespace SelriZo
 
 		internal static void CompactSiteFile(string sitename, bool backupOriginal)
 		{
-			string savefileName = String.Format("{0}.sav.*", sitename);
-			string[] files = Directory.GetFiles(SitesCopiesFolder, savefileName);
-			// Numbered as in BackupSiteFile, so no earlier save is overwritten.
-			int number = files.Length + 1;
-			while (File.Exists(Path.Combine(SitesCopiesFolder, String.Format("{0}.sav.{1}", sitename, number))))
-			{
-				number++;
-			}
-			savefileName = String.Format("{0}.sav.{1}", sitename, number);
-			savefileName = Path.Combine(SitesCopiesFolder, savefileName);
+			string savefileName = NextSaveFilePath(sitename);
 			string siteFullFilePath = SitePathFromName(sitename);
 
 			// The temp name is stamped to hundredths of a second and has no extension, e.g.
