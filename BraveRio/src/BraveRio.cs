@@ -115,8 +115,7 @@ namespace BraveRio {
         /// Combines two bytes little-endian: lsb 0x34, msb 0x12 gives 0x1234.
         /// </summary>
         protected ushort MAKEWORD(byte lsb, byte msb) {
-            int value = lsb + 256 * msb;
-            return (ushort)value;
+            return (ushort)(lsb + 256 * msb);
         }
         protected byte LSB(uint value) {
             return (byte)(value & 0x000000FF);
@@ -134,8 +133,7 @@ namespace BraveRio {
         /// Four bytes little-endian: 0x78, 0x56, 0x34, 0x12 gives 0x12345678.
         /// </summary>
         protected uint MAKEDWORD(byte lsb, byte lsb1, byte msb1, byte msb) {
-            uint value = lsb + (uint)(0x100 * lsb1) + (uint)(0x10000 * msb1) + (uint)(0x1000000 * msb);
-            return value;
+            return lsb + (uint)(0x100 * lsb1) + (uint)(0x10000 * msb1) + (uint)(0x1000000 * msb);
         }
 
         protected byte[] CreateMessage(byte destination_address, EN_CommandCode command, byte[] payload) {
@@ -308,7 +306,7 @@ namespace BraveRio {
         protected byte[] MEM1_Write(int offset, byte[] data_to_write) {
             return GetMemoryWriteMessage(EN_MEMORY_AREA.AREA_1, (uint)offset, data_to_write);
         }
-        protected byte[] CDM_Send(EN_CMD_Code cmd) {
+        protected byte[] CMD_Send(EN_CMD_Code cmd) {
             byte[] payload = new byte[1];
             payload[0] = (byte)cmd;
             return GetMemoryWriteMessage(EN_MEMORY_AREA.AREA_0, EN_MEMORY_AREA_0_ADDRESSES.CMD, payload);

@@ -353,7 +353,7 @@ namespace SelriZo.Common
         /// </summary>
         private void RunCommand(EN_CMD_Code command)
         {
-            WriteMemory(CDM_Send(command));
+            WriteMemory(CMD_Send(command));
             for (int poll = 0; ReadMemory(STATUS_Read())[0] != 0; poll++)
             {
                 if (poll == STATUS_POLLS)
