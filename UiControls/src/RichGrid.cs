@@ -494,19 +494,19 @@ namespace UiControls
 
         private string BuildCsv()
         {
-            string csvLine = string.Empty;
+            string csvText = string.Empty;
 
             ColumnsCollection columns = grid.DisplayLayout.Bands[0].Columns;
             // Loops over every column in band 0, hidden ones included, so hidden columns are
             // exported too.
             for (int i = 0; i < columns.Count; i++)
             {
-                csvLine += string.Format("\"{0}\",", columns[i].Header.Caption.Replace("\"", "\"\""));
+                csvText += string.Format("\"{0}\",", columns[i].Header.Caption.Replace("\"", "\"\""));
             }
             // Strips the trailing comma from the header. With zero columns there is none, and the
             // header line is empty.
-            csvLine = csvLine.TrimEnd(',');
-            csvLine += "\n";
+            csvText = csvText.TrimEnd(',');
+            csvText += "\n";
 
              for (int i = 0; i < grid.Rows.Count; i++)
              {
@@ -515,16 +515,16 @@ namespace UiControls
                  {
                      // GetCellText gives the displayed text, so column formats and value-list
                      // display text go into the file rather than the raw values.
-                     csvLine += string.Format("\"{0}\",", row.GetCellText(columns[j]).Replace("\"", "\"\""));
+                     csvText += string.Format("\"{0}\",", row.GetCellText(columns[j]).Replace("\"", "\"\""));
                  }
-                csvLine = csvLine.TrimEnd(',');
-                csvLine += "\n";
+                csvText = csvText.TrimEnd(',');
+                csvText += "\n";
             }
             // Drops only the final "\n", so the file has no trailing newline. For columns A,B and
             // one row x,y the result is "A","B"\n"x","y" with every field quoted and its quotes
             // doubled. With no rows, this removes the header's own newline.
-            csvLine = csvLine.Substring(0, csvLine.Length - "\n".Length);
-            return csvLine;
+            csvText = csvText.Substring(0, csvText.Length - "\n".Length);
+            return csvText;
         }
 
         private void grid_AfterRowActivate(object sender, EventArgs e)
@@ -532,14 +532,14 @@ namespace UiControls
             OnActiveRowChanged();
         }
 
-        public void AddFormatCondition(ConditionType conditionAppearance, object compareValue)
+        public void AddFormatCondition(ConditionType conditionType, object compareValue)
         {
             // Equals matches only cells whose value equals compareValue exactly. Near or range
             // matches do not apply.
             OperatorCondition operatorCondition = new OperatorCondition(ConditionOperator.Equals, compareValue);
 
             // Any type other than Positive uses the negative appearance.
-            if (conditionAppearance.Equals(ConditionType.Positive))
+            if (conditionType.Equals(ConditionType.Positive))
             {
                 conditionValueAppearance.Add(operatorCondition, positiveAppearance);
             }
