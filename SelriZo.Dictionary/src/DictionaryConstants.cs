@@ -32,7 +32,7 @@ namespace SelriZo.Dictionary
         public const short SUBZONES_USED                                    = 1005;
         public const short VALID_DAYS                                       = 1006;
         public const short INCORRECT_TRANSMITTER_CODE                       = 1007;
-        public const short TRASMITTER_CODE                                  = 1008;
+        public const short TRANSMITTER_CODE                                 = 1008;
         public const short BUTTON                                           = 1009;
         public const short GROUP                                            = 1010;
         public const short RELAY                                            = 1011;
@@ -284,7 +284,7 @@ namespace SelriZo.Dictionary
         public const short OPERATION_COMPLETED                              = 1254;
         public const short ADD_WIEGAND_CARDS                                = 1255;
         public const short GENERAL_EXCEPTION                                = 1256;
-        public const short MAXIMUM_BATCH_SIZE_IS_N_TRASNMITTERS             = 1257;
+        public const short MAXIMUM_BATCH_SIZE_IS_N_TRANSMITTERS             = 1257;
         public const short PROCESS_ABORTED_BY_USER                          = 1258;
         public const short PROCESS_COMPLETED                                = 1259;
         public const short GENERIC_USER                                     = 1260;
@@ -449,7 +449,7 @@ namespace SelriZo.Dictionary
 		/// <summary>
 		/// Ids 1391 to 1399 are unused here.
 		/// </summary>
-		public const short MASTER_CONTOLLER									= 1400;
+		public const short MASTER_CONTROLLER									= 1400;
 		public const short APPLICATION_ALREADY_RUNNING						= 1401;
 		public const short CONNECTION_TIME									= 1402;
 		public const short AUTO_DISCONNECT_IN								= 1403;

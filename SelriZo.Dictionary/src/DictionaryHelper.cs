@@ -14,7 +14,7 @@ namespace SelriZo.Dictionary
         /// Tab separates id from text in each dictionary line, so translated text cannot contain a
         /// tab.
         /// </summary>
-        static char separator = "\t".ToCharArray()[0];
+        static char separator = '\t';
 		static string _localizedStringsFilename = String.Empty;
 		static string _dictionariesFolder = String.Empty;
 
@@ -139,8 +139,8 @@ namespace SelriZo.Dictionary
                     // GetFiles already returns full paths, and Combine with a rooted second part
                     // returns that part unchanged.
                     string completePath = System.IO.Path.Combine(DirPath, allFiles[i]);
-                    string so = System.IO.Path.GetFileNameWithoutExtension(completePath);
-                    mFiles.Add(so);
+                    string dictionaryName = System.IO.Path.GetFileNameWithoutExtension(completePath);
+                    mFiles.Add(dictionaryName);
                 }
             }
             return mFiles;
@@ -155,9 +155,9 @@ namespace SelriZo.Dictionary
             string DirPath = System.IO.Path.Combine(Application.StartupPath, DICTIONARIES_FOLDER);
             if (!Directory.Exists(DirPath)) Directory.CreateDirectory(DirPath);
 
-            string _st = System.IO.Path.Combine(DirPath, dictionaryName);
-            _st += DICTIONARY_FILE_EXTENSION;
-            return _st;
+            string filePath = System.IO.Path.Combine(DirPath, dictionaryName);
+            filePath += DICTIONARY_FILE_EXTENSION;
+            return filePath;
         }
     }
 }

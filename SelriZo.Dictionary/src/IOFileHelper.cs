@@ -15,7 +15,6 @@ namespace SelriZo.Dictionary
         /// </summary>
         public static string[] SplitFileByLine(string FileName)
         {
-            string[] toRet;
             StreamReader Reader=null;
 
             try
@@ -33,9 +32,7 @@ namespace SelriZo.Dictionary
                 }
                 // Replacing other 'newline' characters with '\n' (0A)
                 fileContents = fileContents.Replace("\r\n", "\n");
-                toRet = fileContents.ToString().Split('\n');
-                
-               return toRet;
+                return fileContents.ToString().Split('\n');
 
             }
             catch (Exception ex)
@@ -57,7 +54,6 @@ namespace SelriZo.Dictionary
 		/// </summary>
 		public static string[] SplitFileByLineOnSemicolon(string FileName)
 		{
-			string[] toRet;
             StreamReader Reader = null;
 
 			try
@@ -76,9 +72,7 @@ namespace SelriZo.Dictionary
 				fileContents = fileContents.Replace("\r\n", "\n");
 				// Must follow the CRLF fold, or each CR would survive inside an entry.
 				fileContents = fileContents.Replace("\n", "");  // to remove newlines
-				toRet = fileContents.ToString().Split(';');
-
-				return toRet;
+				return fileContents.ToString().Split(';');
 			}
 			catch(Exception ex)
 			{

@@ -195,7 +195,7 @@ namespace SelriZo
             lblPassCode.Text = DictionaryHelper.GetString(DictionaryConstants.PASSCODE) + ":";
             grpConnection.Text = DictionaryHelper.GetString(DictionaryConstants.CONNECTION_DATA);
             lblControllerType.Text = DictionaryHelper.GetString(DictionaryConstants.CONTROLLER_TYPE) + ":";
-            lblMaster.Text = DictionaryHelper.GetString(DictionaryConstants.MASTER_CONTOLLER) + ":";
+            lblMaster.Text = DictionaryHelper.GetString(DictionaryConstants.MASTER_CONTROLLER) + ":";
             lblCommunicationType.Text = DictionaryHelper.GetString(DictionaryConstants.COMMUNICATION_TYPE) + ":";
             lblPort.Text = DictionaryHelper.GetString(DictionaryConstants.PORT) + ":";
             lblBaudRate.Text = DictionaryHelper.GetString(DictionaryConstants.BAUD_RATE) + ":";
