@@ -302,7 +302,7 @@ namespace SelriZo
             }
             catch (Exception eccezione)
             {
-                MessageBox.Show(TraceSqlException(eccezione, sqlStr), SelriZo.Dictionary.DictionaryHelper.GetString(3001), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                MessageBox.Show(TraceSqlException(eccezione, sqlStr), SelriZo.Dictionary.DictionaryHelper.GetString(DictionaryConstants.ERROR_SQL_COMMAND), MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
             finally
             {
@@ -334,7 +334,7 @@ namespace SelriZo
             }
             catch (Exception eccezione)
             {
-                MessageBox.Show(TraceSqlException(eccezione, command), SelriZo.Dictionary.DictionaryHelper.GetString(3001), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                MessageBox.Show(TraceSqlException(eccezione, command), SelriZo.Dictionary.DictionaryHelper.GetString(DictionaryConstants.ERROR_SQL_COMMAND), MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
             finally
             {
@@ -371,7 +371,7 @@ namespace SelriZo
             }
             catch (Exception eccezione)
             {
-                MessageBox.Show(TraceSqlException(eccezione, command), SelriZo.Dictionary.DictionaryHelper.GetString(3001), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                MessageBox.Show(TraceSqlException(eccezione, command), SelriZo.Dictionary.DictionaryHelper.GetString(DictionaryConstants.ERROR_SQL_COMMAND), MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
             finally
             {
@@ -403,7 +403,7 @@ namespace SelriZo
             }
             catch (Exception eccezione)
             {
-                MessageBox.Show(TraceSqlException(eccezione, command), SelriZo.Dictionary.DictionaryHelper.GetString(3001), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                MessageBox.Show(TraceSqlException(eccezione, command), SelriZo.Dictionary.DictionaryHelper.GetString(DictionaryConstants.ERROR_SQL_COMMAND), MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
             return retVal;
 
@@ -438,7 +438,7 @@ namespace SelriZo
             }
             catch (Exception eccezione)
             {
-                MessageBox.Show(TraceSqlException(eccezione, sqlStr), SelriZo.Dictionary.DictionaryHelper.GetString(3001), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                MessageBox.Show(TraceSqlException(eccezione, sqlStr), SelriZo.Dictionary.DictionaryHelper.GetString(DictionaryConstants.ERROR_SQL_COMMAND), MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
             finally
             {
@@ -466,7 +466,7 @@ namespace SelriZo
             }
             catch (Exception eccezione)
             {
-                MessageBox.Show(TraceSqlException(eccezione, sqlStr), SelriZo.Dictionary.DictionaryHelper.GetString(3001), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                MessageBox.Show(TraceSqlException(eccezione, sqlStr), SelriZo.Dictionary.DictionaryHelper.GetString(DictionaryConstants.ERROR_SQL_COMMAND), MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
             finally
             {
@@ -509,7 +509,7 @@ namespace SelriZo
             }
             catch (Exception eccezione)
             {
-                MessageBox.Show(TraceSqlException(eccezione, command), SelriZo.Dictionary.DictionaryHelper.GetString(3001), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                MessageBox.Show(TraceSqlException(eccezione, command), SelriZo.Dictionary.DictionaryHelper.GetString(DictionaryConstants.ERROR_SQL_COMMAND), MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
             finally
             {
@@ -546,7 +546,7 @@ namespace SelriZo
             }
             catch (Exception eccezione)
             {
-                MessageBox.Show(TraceSqlException(eccezione, command), SelriZo.Dictionary.DictionaryHelper.GetString(3001), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                MessageBox.Show(TraceSqlException(eccezione, command), SelriZo.Dictionary.DictionaryHelper.GetString(DictionaryConstants.ERROR_SQL_COMMAND), MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
             finally
             {
@@ -578,7 +578,7 @@ namespace SelriZo
             }
             catch (Exception eccezione)
             {
-                MessageBox.Show(TraceSqlException(eccezione, command), SelriZo.Dictionary.DictionaryHelper.GetString(3001), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                MessageBox.Show(TraceSqlException(eccezione, command), SelriZo.Dictionary.DictionaryHelper.GetString(DictionaryConstants.ERROR_SQL_COMMAND), MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
             finally
             {
@@ -612,7 +612,7 @@ namespace SelriZo
             }
             catch (Exception eccezione)
             {
-                MessageBox.Show(TraceSqlException(eccezione, command), SelriZo.Dictionary.DictionaryHelper.GetString(3001), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                MessageBox.Show(TraceSqlException(eccezione, command), SelriZo.Dictionary.DictionaryHelper.GetString(DictionaryConstants.ERROR_SQL_COMMAND), MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
             finally
             {
@@ -642,7 +642,7 @@ namespace SelriZo
             }
             catch (Exception eccezione)
             {
-                MessageBox.Show(TraceSqlException(eccezione, command), SelriZo.Dictionary.DictionaryHelper.GetString(3002), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                MessageBox.Show(TraceSqlException(eccezione, command), SelriZo.Dictionary.DictionaryHelper.GetString(DictionaryConstants.ERROR_SQL_COMMAND_GETTABLE), MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
             finally
             {
@@ -669,7 +669,7 @@ namespace SelriZo
             }
             catch (Exception eccezione)
             {
-                MessageBox.Show(TraceSqlException(eccezione, command), SelriZo.Dictionary.DictionaryHelper.GetString(3002), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                MessageBox.Show(TraceSqlException(eccezione, command), SelriZo.Dictionary.DictionaryHelper.GetString(DictionaryConstants.ERROR_SQL_COMMAND_GETTABLE), MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
             return table;
         }
@@ -686,7 +686,7 @@ namespace SelriZo
             }
             catch (Exception eccezione)
             {
-                MessageBox.Show(TraceSqlException(eccezione, command), SelriZo.Dictionary.DictionaryHelper.GetString(3002), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                MessageBox.Show(TraceSqlException(eccezione, command), SelriZo.Dictionary.DictionaryHelper.GetString(DictionaryConstants.ERROR_SQL_COMMAND_GETTABLE), MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
             return ds;
         }
@@ -729,7 +729,7 @@ namespace SelriZo
             }
             catch (Exception eccezione)
             {
-                MessageBox.Show(TraceSqlException(eccezione, command), SelriZo.Dictionary.DictionaryHelper.GetString(3003), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                MessageBox.Show(TraceSqlException(eccezione, command), SelriZo.Dictionary.DictionaryHelper.GetString(DictionaryConstants.ERROR_SQL_EXEC_TRANS_COMMAND), MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
             return retVal;
         }
@@ -743,7 +743,7 @@ namespace SelriZo
             }
             catch (Exception eccezione)
             {
-                MessageBox.Show(eccezione.Message, SelriZo.Dictionary.DictionaryHelper.GetString(3004), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                MessageBox.Show(eccezione.Message, SelriZo.Dictionary.DictionaryHelper.GetString(DictionaryConstants.ERROR_SQL_EXEC_SCALAR_TRANS_COMMAND), MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
             return retVal;
         }
