@@ -317,7 +317,7 @@ namespace SelriZo
 
         private bool IsSlave
         {
-            get { return ControllerType.Slave.Equals(cboControllerType.SelectedValue); }
+            get { return ControllerType.SlaveController.Equals(cboControllerType.SelectedValue); }
         }
 
         /// <summary>
@@ -331,7 +331,7 @@ namespace SelriZo
             cboCommunicationType.Enabled = !IsSlave;
             cboPort.Enabled = CommunicationType.Serial.Equals(channel) || CommunicationType.Usb.Equals(channel);
             cboBaudRate.Enabled = CommunicationType.Serial.Equals(channel);
-            txtIpAddress.Enabled = txtTcpPort.Enabled = CommunicationType.Tcp.Equals(channel);
+            txtIpAddress.Enabled = txtTcpPort.Enabled = CommunicationType.Tcpip.Equals(channel);
             cboModemName.Enabled = txtPhoneNumber.Enabled = CommunicationType.Modem.Equals(channel);
             cboUsbMode.Enabled = CommunicationType.Usb.Equals(channel);
         }

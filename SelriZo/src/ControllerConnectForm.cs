@@ -277,7 +277,7 @@ namespace SelriZo
 			// master.
 			_thisController.MasterController = null;
 
-			if (_thisController.ControllerType.Equals(ControllerType.Slave))
+			if (_thisController.ControllerType.Equals(ControllerType.SlaveController))
 			{
 				_thisController.MasterController = SiteConfiguration.GetController(_thisController.MasterControllerId);
 			}
@@ -555,7 +555,7 @@ namespace SelriZo
 			string connModeData = String.Empty;
 			// A slave is reached through its master, so the connection details shown are the
 			// master's.
-			Controller comController = (ThisController.ControllerType.Equals(ControllerType.Slave)) ? ThisController.MasterController : ThisController;
+			Controller comController = (ThisController.ControllerType.Equals(ControllerType.SlaveController)) ? ThisController.MasterController : ThisController;
 			CommunicationType conType = comController.CommunicationType;
 			switch(conType)
 			{
@@ -565,7 +565,7 @@ namespace SelriZo
 				case CommunicationType.Serial:
 					connModeData = String.Format("{0} [{1}]", comController.ComPort, comController.BaudRate);
 					break;
-				case CommunicationType.Tcp:
+				case CommunicationType.Tcpip:
 					connModeData = String.Format("{0}:{1}", comController.IpAddress, comController.TcpPort);
 					break;
 				case CommunicationType.Usb:

@@ -191,8 +191,8 @@ namespace SelriZo
                 CurrentSchedule.TimePeriods[_currentPeriodProg] = ucPeriod.Period;
             }
             var res = SiteConfiguration.WriteControllerScheduleToDb(CurrentSession.CurrentController);
-            // Only Error counts as failure, and any other outcome reports the schedule as saved.
-            if (res == DatabaseOpOutcome.Error)
+            // Only Failure counts as failure, and any other outcome reports the schedule as saved.
+            if (res == DatabaseOpOutcome.Failure)
             {
                 MessageBox.Show(Dictionary.DictionaryHelper.GetString(Dictionary.DictionaryConstants.ERROR_SAVING_CONTROLLER_SCHEDULE),
                     Dictionary.DictionaryHelper.GetString(Dictionary.DictionaryConstants.SAVE_CONTROLLER_SCHEDULE),

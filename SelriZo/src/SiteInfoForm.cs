@@ -558,7 +558,7 @@ namespace SelriZo
                 // The site object is already updated in memory; a failed write leaves it different
                 // from the database.
                 var res = SiteConfiguration.WriteSiteInfoToDb(CurrentSession.CurrentSite.Site);
-                if (res.Equals(DatabaseOpOutcome.Completed))
+                if (res.Equals(DatabaseOpOutcome.Success))
                     MessageBox.Show(DictionaryHelper.GetString((short)DictionaryConstants.DATA_UPDATED_SUCCESSFULLY), "Data updated", 
                         MessageBoxButtons.OK,MessageBoxIcon.Information);
                 else

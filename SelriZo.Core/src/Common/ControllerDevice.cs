@@ -44,7 +44,7 @@ namespace SelriZo.Common
 
         private Controller LinkOwner
         {
-            get { return ControllerType == ControllerType.Slave && MasterController != null ? MasterController : this; }
+            get { return ControllerType == ControllerType.SlaveController && MasterController != null ? MasterController : this; }
         }
 
         #region Link

@@ -3,14 +3,12 @@ using System;
 namespace SelriZo.Common
 {
     /// <summary>
-    /// Result of a database write. Error and Completed are other names for Failure and Success.
+    /// Result of a database write.
     /// </summary>
     public enum DatabaseOpOutcome
     {
         Success = 0,
-        Failure = 1,
-        Completed = Success,
-        Error = Failure
+        Failure = 1
     }
 
     /// <summary>
@@ -21,8 +19,7 @@ namespace SelriZo.Common
         Serial = 0,
         Usb = 1,
         Modem = 2,
-        Tcpip = 3,
-        Tcp = Tcpip
+        Tcpip = 3
     }
 
     /// <summary>
@@ -32,8 +29,7 @@ namespace SelriZo.Common
     {
         Controller = 0,
         SlaveController = 1,
-        CloneController = 2,
-        Slave = SlaveController
+        CloneController = 2
     }
 
     public enum ApbMode
