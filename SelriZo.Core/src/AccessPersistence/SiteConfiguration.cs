@@ -489,7 +489,7 @@ namespace SelriZo.AccessPersistence
         {
             // Keeps the Id from before the write so the finally block can tell whether this call
             // created the row.
-            int hadAnId = controller.Id;
+            int initialId = controller.Id;
             DatabaseOpOutcome outCome = DatabaseOpOutcome.Failure;
             DatabaseOpOutcome opOutcome = DatabaseOpOutcome.Success;
             string sqlText = string.Empty;
@@ -572,7 +572,7 @@ namespace SelriZo.AccessPersistence
                 // A controller that started unsaved gets its Id set back to zero on failure,
                 // because the new row was rolled back and a later save must insert it again.
                 if (outCome.Equals(DatabaseOpOutcome.Failure)
-                    && hadAnId == 0)
+                    && initialId == 0)
                 {
                     controller.Id = 0;
                 }
@@ -588,7 +588,7 @@ namespace SelriZo.AccessPersistence
         /// </summary>
         public static DatabaseOpOutcome WriteControllerConfigToDb(Controller controller)
         {
-            int hadAnId = controller.Id;
+            int initialId = controller.Id;
             DatabaseOpOutcome result = DatabaseOpOutcome.Failure;
             DatabaseOpOutcome opOutcome = DatabaseOpOutcome.Success;
             string sqlText = string.Empty;
@@ -620,8 +620,8 @@ namespace SelriZo.AccessPersistence
                 }
                 else
                 {
-                    int query = DBConnection.ExecTransactionCommand(command);
-                    if (query == 1)
+                    int queryResult = DBConnection.ExecTransactionCommand(command);
+                    if (queryResult == 1)
                     {
                         opOutcome = DatabaseOpOutcome.Success;
                     }
@@ -659,7 +659,7 @@ namespace SelriZo.AccessPersistence
                 DBConnection.CloseConnection();
                 // As in WriteCompleteControllerToDb: a new controller's rolled-back row must be
                 // inserted again by a later save.
-                if (result.Equals(DatabaseOpOutcome.Failure) && hadAnId == 0)
+                if (result.Equals(DatabaseOpOutcome.Failure) && initialId == 0)
                 {
                     controller.Id = 0;
                 }
@@ -1870,8 +1870,8 @@ namespace SelriZo.AccessPersistence
             DataTable dt = DBConnection.GetDataTable(command);
             foreach (DataRow row in dt.Rows)
             {
-                int ralrefenDeviceType = (int)row["EventTypeId"];
-                switch (ralrefenDeviceType)
+                int eventTypeId = (int)row["EventTypeId"];
+                switch (eventTypeId)
                 {
                     //Transmitter
                     case 0:
@@ -1982,8 +1982,8 @@ namespace SelriZo.AccessPersistence
             DataTable dt = DBConnection.GetDataTable(command);
             foreach (DataRow row in dt.Rows)
             {
-                int ralrefenDeviceType = (int)row["EventTypeId"];
-                switch (ralrefenDeviceType)
+                int eventTypeId = (int)row["EventTypeId"];
+                switch (eventTypeId)
                 {
                     //Transmitter
                     case 0:
@@ -2329,8 +2329,8 @@ namespace SelriZo.AccessPersistence
                 DataRow row = dt.Rows[r];
                 // For example, a device named "Gate" at address 5 in group 12 at "Lobby" is shown
                 // as "Gate |[005/012] |Lobby".
-                string strKey = string.Format("{0} |[{1:000}/{2:000}] |{3}", row["DeviceName"], (int)row["Address"], (int)row["Group"], row["Location"]);
-                masters.Add((int)row["ID"], strKey);
+                string displayText = string.Format("{0} |[{1:000}/{2:000}] |{3}", row["DeviceName"], (int)row["Address"], (int)row["Group"], row["Location"]);
+                masters.Add((int)row["ID"], displayText);
             }
             if (masters.Count == 0)
             {
