@@ -1874,7 +1874,7 @@ namespace SelriZo.AccessPersistence
                 switch (eventTypeId)
                 {
                     //Transmitter
-                    case 0:
+                    case (int)RalrefenEventType.Transmitter:
                         {
                             switch (transmitterFormat)
                             {
@@ -1890,7 +1890,7 @@ namespace SelriZo.AccessPersistence
                             break;
                         }
                     //Wiegand
-                    case 1:
+                    case (int)RalrefenEventType.Wiegand:
                         {
                             switch (wiegandFormat)
                             {
@@ -1986,7 +1986,7 @@ namespace SelriZo.AccessPersistence
                 switch (eventTypeId)
                 {
                     //Transmitter
-                    case 0:
+                    case (int)RalrefenEventType.Transmitter:
                         {
                             switch (transmitterFormat)
                             {
@@ -2002,7 +2002,7 @@ namespace SelriZo.AccessPersistence
                             break;
                         }
                     //Wiegand
-                    case 1:
+                    case (int)RalrefenEventType.Wiegand:
                         {
                             switch (wiegandFormat)
                             {
