@@ -9,7 +9,7 @@ using System.Threading;
 namespace SelriZo.Common
 {
     /// <summary>
-    /// The device operations, over 004's BraveRio frames. Each one but Connect, UnConnect and
+    /// The device operations, over the BraveRio frames. Each one but Connect, UnConnect and
     /// AbortLastCommand returns whether it was sent, runs on a worker thread, raises
     /// DeviceCommandStarted, DeviceCommandProcessing (0..100) and DeviceCommandCompleted, and
     /// leaves what it read on the controller's properties. A slave talks through its master's link.
