@@ -385,20 +385,18 @@ namespace SelriZo
         /// For commands enlisted in a transaction. The connection is neither opened nor closed
         /// here, because the transaction owns it. The identity is read through p_GetNewIdentity on
         /// the shared Connection with the command's transaction, so the command must run on that
-        /// same connection. originalState is not used.
+        /// same connection.
         /// </summary>
         public static int ExecSingleRowTransactionCommandPlusNewId(OleDbCommand command)
         {
             int retVal = 0;
-            ConnectionState originalState = Connection.State;
 
             try
             {
                 retVal = command.ExecuteNonQuery();
                 if (retVal == 1) // nessun errore e una sola riga aggiunta da INSERT - leggo quindi l'identity
                 {
-                    int newId = GetNewIdentity(command.Transaction);
-                    retVal = newId;
+                    retVal = GetNewIdentity(command.Transaction);
                 }
             }
             catch (Exception eccezione)

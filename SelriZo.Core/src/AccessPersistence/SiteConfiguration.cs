@@ -492,7 +492,6 @@ namespace SelriZo.AccessPersistence
             int initialId = controller.Id;
             DatabaseOpOutcome outCome = DatabaseOpOutcome.Failure;
             DatabaseOpOutcome opOutcome = DatabaseOpOutcome.Success;
-            string sqlText = string.Empty;
 
             // The body, schedule and relays are written in one transaction, so a failure in any
             // part rolls back all three.
@@ -591,7 +590,6 @@ namespace SelriZo.AccessPersistence
             int initialId = controller.Id;
             DatabaseOpOutcome result = DatabaseOpOutcome.Failure;
             DatabaseOpOutcome opOutcome = DatabaseOpOutcome.Success;
-            string sqlText = string.Empty;
 
             OleDbTransaction transaction = DBConnection.StartTransaction("UpdateController");
             OleDbCommand command = new OleDbCommand();
@@ -675,8 +673,6 @@ namespace SelriZo.AccessPersistence
         {
             DatabaseOpOutcome outCome = DatabaseOpOutcome.Failure;
  
-            string sqlText = string.Empty;
-
             OleDbCommand command = new OleDbCommand();
             command.Connection = DBConnection.Connection;
             command.CommandType = CommandType.Text;
