@@ -302,7 +302,7 @@ namespace SelriZo
             }
             catch (Exception eccezione)
             {
-                MessageBox.Show(TraceSqlException(eccezione, sqlStr), SelriZo.Dictionary.DictionaryHelper.GetString(3001), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                MessageBox.Show(TraceSqlException(eccezione, sqlStr), SelriZo.Dictionary.DictionaryHelper.GetString(DictionaryConstants.ERROR_SQL_COMMAND), MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
             finally
             {
@@ -334,7 +334,7 @@ namespace SelriZo
             }
             catch (Exception eccezione)
             {
-                MessageBox.Show(TraceSqlException(eccezione, command), SelriZo.Dictionary.DictionaryHelper.GetString(3001), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                MessageBox.Show(TraceSqlException(eccezione, command), SelriZo.Dictionary.DictionaryHelper.GetString(DictionaryConstants.ERROR_SQL_COMMAND), MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
             finally
             {
@@ -371,7 +371,7 @@ namespace SelriZo
             }
             catch (Exception eccezione)
             {
-                MessageBox.Show(TraceSqlException(eccezione, command), SelriZo.Dictionary.DictionaryHelper.GetString(3001), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                MessageBox.Show(TraceSqlException(eccezione, command), SelriZo.Dictionary.DictionaryHelper.GetString(DictionaryConstants.ERROR_SQL_COMMAND), MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
             finally
             {
@@ -385,25 +385,23 @@ namespace SelriZo
         /// For commands enlisted in a transaction. The connection is neither opened nor closed
         /// here, because the transaction owns it. The identity is read through p_GetNewIdentity on
         /// the shared Connection with the command's transaction, so the command must run on that
-        /// same connection. originalState is not used.
+        /// same connection.
         /// </summary>
         public static int ExecSingleRowTransactionCommandPlusNewId(OleDbCommand command)
         {
             int retVal = 0;
-            ConnectionState originalState = Connection.State;
 
             try
             {
                 retVal = command.ExecuteNonQuery();
                 if (retVal == 1) // nessun errore e una sola riga aggiunta da INSERT - leggo quindi l'identity
                 {
-                    int newId = GetNewIdentity(command.Transaction);
-                    retVal = newId;
+                    retVal = GetNewIdentity(command.Transaction);
                 }
             }
             catch (Exception eccezione)
             {
-                MessageBox.Show(TraceSqlException(eccezione, command), SelriZo.Dictionary.DictionaryHelper.GetString(3001), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                MessageBox.Show(TraceSqlException(eccezione, command), SelriZo.Dictionary.DictionaryHelper.GetString(DictionaryConstants.ERROR_SQL_COMMAND), MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
             return retVal;
 
@@ -438,7 +436,7 @@ namespace SelriZo
             }
             catch (Exception eccezione)
             {
-                MessageBox.Show(TraceSqlException(eccezione, sqlStr), SelriZo.Dictionary.DictionaryHelper.GetString(3001), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                MessageBox.Show(TraceSqlException(eccezione, sqlStr), SelriZo.Dictionary.DictionaryHelper.GetString(DictionaryConstants.ERROR_SQL_COMMAND), MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
             finally
             {
@@ -466,7 +464,7 @@ namespace SelriZo
             }
             catch (Exception eccezione)
             {
-                MessageBox.Show(TraceSqlException(eccezione, sqlStr), SelriZo.Dictionary.DictionaryHelper.GetString(3001), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                MessageBox.Show(TraceSqlException(eccezione, sqlStr), SelriZo.Dictionary.DictionaryHelper.GetString(DictionaryConstants.ERROR_SQL_COMMAND), MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
             finally
             {
@@ -509,7 +507,7 @@ namespace SelriZo
             }
             catch (Exception eccezione)
             {
-                MessageBox.Show(TraceSqlException(eccezione, command), SelriZo.Dictionary.DictionaryHelper.GetString(3001), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                MessageBox.Show(TraceSqlException(eccezione, command), SelriZo.Dictionary.DictionaryHelper.GetString(DictionaryConstants.ERROR_SQL_COMMAND), MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
             finally
             {
@@ -546,7 +544,7 @@ namespace SelriZo
             }
             catch (Exception eccezione)
             {
-                MessageBox.Show(TraceSqlException(eccezione, command), SelriZo.Dictionary.DictionaryHelper.GetString(3001), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                MessageBox.Show(TraceSqlException(eccezione, command), SelriZo.Dictionary.DictionaryHelper.GetString(DictionaryConstants.ERROR_SQL_COMMAND), MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
             finally
             {
@@ -578,7 +576,7 @@ namespace SelriZo
             }
             catch (Exception eccezione)
             {
-                MessageBox.Show(TraceSqlException(eccezione, command), SelriZo.Dictionary.DictionaryHelper.GetString(3001), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                MessageBox.Show(TraceSqlException(eccezione, command), SelriZo.Dictionary.DictionaryHelper.GetString(DictionaryConstants.ERROR_SQL_COMMAND), MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
             finally
             {
@@ -612,7 +610,7 @@ namespace SelriZo
             }
             catch (Exception eccezione)
             {
-                MessageBox.Show(TraceSqlException(eccezione, command), SelriZo.Dictionary.DictionaryHelper.GetString(3001), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                MessageBox.Show(TraceSqlException(eccezione, command), SelriZo.Dictionary.DictionaryHelper.GetString(DictionaryConstants.ERROR_SQL_COMMAND), MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
             finally
             {
@@ -642,7 +640,7 @@ namespace SelriZo
             }
             catch (Exception eccezione)
             {
-                MessageBox.Show(TraceSqlException(eccezione, command), SelriZo.Dictionary.DictionaryHelper.GetString(3002), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                MessageBox.Show(TraceSqlException(eccezione, command), SelriZo.Dictionary.DictionaryHelper.GetString(DictionaryConstants.ERROR_SQL_COMMAND_GETTABLE), MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
             finally
             {
@@ -669,7 +667,7 @@ namespace SelriZo
             }
             catch (Exception eccezione)
             {
-                MessageBox.Show(TraceSqlException(eccezione, command), SelriZo.Dictionary.DictionaryHelper.GetString(3002), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                MessageBox.Show(TraceSqlException(eccezione, command), SelriZo.Dictionary.DictionaryHelper.GetString(DictionaryConstants.ERROR_SQL_COMMAND_GETTABLE), MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
             return table;
         }
@@ -686,7 +684,7 @@ namespace SelriZo
             }
             catch (Exception eccezione)
             {
-                MessageBox.Show(TraceSqlException(eccezione, command), SelriZo.Dictionary.DictionaryHelper.GetString(3002), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                MessageBox.Show(TraceSqlException(eccezione, command), SelriZo.Dictionary.DictionaryHelper.GetString(DictionaryConstants.ERROR_SQL_COMMAND_GETTABLE), MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
             return ds;
         }
@@ -729,7 +727,7 @@ namespace SelriZo
             }
             catch (Exception eccezione)
             {
-                MessageBox.Show(TraceSqlException(eccezione, command), SelriZo.Dictionary.DictionaryHelper.GetString(3003), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                MessageBox.Show(TraceSqlException(eccezione, command), SelriZo.Dictionary.DictionaryHelper.GetString(DictionaryConstants.ERROR_SQL_EXEC_TRANS_COMMAND), MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
             return retVal;
         }
@@ -743,7 +741,7 @@ namespace SelriZo
             }
             catch (Exception eccezione)
             {
-                MessageBox.Show(eccezione.Message, SelriZo.Dictionary.DictionaryHelper.GetString(3004), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                MessageBox.Show(eccezione.Message, SelriZo.Dictionary.DictionaryHelper.GetString(DictionaryConstants.ERROR_SQL_EXEC_SCALAR_TRANS_COMMAND), MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
             return retVal;
         }

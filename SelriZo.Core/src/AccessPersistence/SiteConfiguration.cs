@@ -489,10 +489,9 @@ namespace SelriZo.AccessPersistence
         {
             // Keeps the Id from before the write so the finally block can tell whether this call
             // created the row.
-            int hadAnId = controller.Id;
+            int initialId = controller.Id;
             DatabaseOpOutcome outCome = DatabaseOpOutcome.Failure;
             DatabaseOpOutcome opOutcome = DatabaseOpOutcome.Success;
-            string sqlText = string.Empty;
 
             // The body, schedule and relays are written in one transaction, so a failure in any
             // part rolls back all three.
@@ -572,7 +571,7 @@ namespace SelriZo.AccessPersistence
                 // A controller that started unsaved gets its Id set back to zero on failure,
                 // because the new row was rolled back and a later save must insert it again.
                 if (outCome.Equals(DatabaseOpOutcome.Failure)
-                    && hadAnId == 0)
+                    && initialId == 0)
                 {
                     controller.Id = 0;
                 }
@@ -588,10 +587,9 @@ namespace SelriZo.AccessPersistence
         /// </summary>
         public static DatabaseOpOutcome WriteControllerConfigToDb(Controller controller)
         {
-            int hadAnId = controller.Id;
+            int initialId = controller.Id;
             DatabaseOpOutcome result = DatabaseOpOutcome.Failure;
             DatabaseOpOutcome opOutcome = DatabaseOpOutcome.Success;
-            string sqlText = string.Empty;
 
             OleDbTransaction transaction = DBConnection.StartTransaction("UpdateController");
             OleDbCommand command = new OleDbCommand();
@@ -620,8 +618,8 @@ namespace SelriZo.AccessPersistence
                 }
                 else
                 {
-                    int query = DBConnection.ExecTransactionCommand(command);
-                    if (query == 1)
+                    int queryResult = DBConnection.ExecTransactionCommand(command);
+                    if (queryResult == 1)
                     {
                         opOutcome = DatabaseOpOutcome.Success;
                     }
@@ -659,7 +657,7 @@ namespace SelriZo.AccessPersistence
                 DBConnection.CloseConnection();
                 // As in WriteCompleteControllerToDb: a new controller's rolled-back row must be
                 // inserted again by a later save.
-                if (result.Equals(DatabaseOpOutcome.Failure) && hadAnId == 0)
+                if (result.Equals(DatabaseOpOutcome.Failure) && initialId == 0)
                 {
                     controller.Id = 0;
                 }
@@ -675,8 +673,6 @@ namespace SelriZo.AccessPersistence
         {
             DatabaseOpOutcome outCome = DatabaseOpOutcome.Failure;
  
-            string sqlText = string.Empty;
-
             OleDbCommand command = new OleDbCommand();
             command.Connection = DBConnection.Connection;
             command.CommandType = CommandType.Text;
@@ -1870,11 +1866,11 @@ namespace SelriZo.AccessPersistence
             DataTable dt = DBConnection.GetDataTable(command);
             foreach (DataRow row in dt.Rows)
             {
-                int ralrefenDeviceType = (int)row["EventTypeId"];
-                switch (ralrefenDeviceType)
+                int eventTypeId = (int)row["EventTypeId"];
+                switch (eventTypeId)
                 {
                     //Transmitter
-                    case 0:
+                    case (int)RalrefenEventType.Transmitter:
                         {
                             switch (transmitterFormat)
                             {
@@ -1890,7 +1886,7 @@ namespace SelriZo.AccessPersistence
                             break;
                         }
                     //Wiegand
-                    case 1:
+                    case (int)RalrefenEventType.Wiegand:
                         {
                             switch (wiegandFormat)
                             {
@@ -1982,11 +1978,11 @@ namespace SelriZo.AccessPersistence
             DataTable dt = DBConnection.GetDataTable(command);
             foreach (DataRow row in dt.Rows)
             {
-                int ralrefenDeviceType = (int)row["EventTypeId"];
-                switch (ralrefenDeviceType)
+                int eventTypeId = (int)row["EventTypeId"];
+                switch (eventTypeId)
                 {
                     //Transmitter
-                    case 0:
+                    case (int)RalrefenEventType.Transmitter:
                         {
                             switch (transmitterFormat)
                             {
@@ -2002,7 +1998,7 @@ namespace SelriZo.AccessPersistence
                             break;
                         }
                     //Wiegand
-                    case 1:
+                    case (int)RalrefenEventType.Wiegand:
                         {
                             switch (wiegandFormat)
                             {
@@ -2329,8 +2325,8 @@ namespace SelriZo.AccessPersistence
                 DataRow row = dt.Rows[r];
                 // For example, a device named "Gate" at address 5 in group 12 at "Lobby" is shown
                 // as "Gate |[005/012] |Lobby".
-                string strKey = string.Format("{0} |[{1:000}/{2:000}] |{3}", row["DeviceName"], (int)row["Address"], (int)row["Group"], row["Location"]);
-                masters.Add((int)row["ID"], strKey);
+                string displayText = string.Format("{0} |[{1:000}/{2:000}] |{3}", row["DeviceName"], (int)row["Address"], (int)row["Group"], row["Location"]);
+                masters.Add((int)row["ID"], displayText);
             }
             if (masters.Count == 0)
             {
