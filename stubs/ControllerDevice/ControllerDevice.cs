@@ -1,4 +1,4 @@
-// Stand-in for the access-control controller device that 004's BraveRio frames address. It listens
+// Stand-in for the access-control controller device that the BraveRio frames address. It listens
 // on 127.0.0.1 and answers LOGIN, LOGOUT, VERSION, MEMORY_READ and MEMORY_WRITE, runs the commands
 // written to the CMD register, keeps the configuration and transmitter images as written and an
 // event log loaded from a file. With --modem it first answers a modem's AT dialog. Serial and USB
