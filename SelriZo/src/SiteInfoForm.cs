@@ -401,20 +401,20 @@ namespace SelriZo
         {
             //set buttons labels   
             //top commands
-            btnUpdate.Text = DictionaryHelper.GetString((short) DictionaryConstants.UPDATE);
-            lblUser1Pwd.Text = DictionaryHelper.GetString((short)DictionaryConstants.USER_1_PASSWORD) + ":";
-            label6.Text = DictionaryHelper.GetString((short)DictionaryConstants.USER_2_PASSWORD) + ":";
-            label7.Text = DictionaryHelper.GetString((short)DictionaryConstants.USER_3_PASSWORD) + ":";
-            lblDescription.Text = DictionaryHelper.GetString((short)DictionaryConstants.DESCRIPTION) + ":";
-            lblConfiguratorPwd2.Text = DictionaryHelper.GetString((short)DictionaryConstants.RE_TYPE_CONFIGURATOR_PASSWORD) + ":";
-            lblConfiguratorpwd.Text = DictionaryHelper.GetString((short)DictionaryConstants.CONFIGURATOR_PASSWORD) + ":";
-            lblSiteName.Text = DictionaryHelper.GetString((short)DictionaryConstants.NAME) + ":";
-            grpMainData.Text = DictionaryHelper.GetString((short)DictionaryConstants.MAIN_DATA);
-            grpSavedCopies.Text = DictionaryHelper.GetString((short)DictionaryConstants.SAVED_COPIES);
-            btnSaveCopy.Text = DictionaryHelper.GetString((short)DictionaryConstants.SAVE_A_COPY);
-            btnRestoreCopy.Text = DictionaryHelper.GetString((short)DictionaryConstants.RESTORE_SAVED_COPY);
-            btnDelete.Text = DictionaryHelper.GetString((short)DictionaryConstants.DELETE);
-            llblBackupsFolder.Text = DictionaryHelper.GetString((short)DictionaryConstants.SITES_BACKUP_FOLDER);
+            btnUpdate.Text = DictionaryHelper.GetString(DictionaryConstants.UPDATE);
+            lblUser1Pwd.Text = DictionaryHelper.GetString(DictionaryConstants.USER_1_PASSWORD) + ":";
+            label6.Text = DictionaryHelper.GetString(DictionaryConstants.USER_2_PASSWORD) + ":";
+            label7.Text = DictionaryHelper.GetString(DictionaryConstants.USER_3_PASSWORD) + ":";
+            lblDescription.Text = DictionaryHelper.GetString(DictionaryConstants.DESCRIPTION) + ":";
+            lblConfiguratorPwd2.Text = DictionaryHelper.GetString(DictionaryConstants.RE_TYPE_CONFIGURATOR_PASSWORD) + ":";
+            lblConfiguratorpwd.Text = DictionaryHelper.GetString(DictionaryConstants.CONFIGURATOR_PASSWORD) + ":";
+            lblSiteName.Text = DictionaryHelper.GetString(DictionaryConstants.NAME) + ":";
+            grpMainData.Text = DictionaryHelper.GetString(DictionaryConstants.MAIN_DATA);
+            grpSavedCopies.Text = DictionaryHelper.GetString(DictionaryConstants.SAVED_COPIES);
+            btnSaveCopy.Text = DictionaryHelper.GetString(DictionaryConstants.SAVE_A_COPY);
+            btnRestoreCopy.Text = DictionaryHelper.GetString(DictionaryConstants.RESTORE_SAVED_COPY);
+            btnDelete.Text = DictionaryHelper.GetString(DictionaryConstants.DELETE);
+            llblBackupsFolder.Text = DictionaryHelper.GetString(DictionaryConstants.SITES_BACKUP_FOLDER);
             // Grid headers are captioned again so they follow a language change.
             UIUtils.SetupColumnsHeaderCaption(rgGrid);
         }
@@ -439,12 +439,12 @@ namespace SelriZo
         private bool CheckData()
         {
             Control ctrl = null;
-            string strMsg2 = DictionaryHelper.GetString((short)DictionaryConstants.CHECKINPUT_DATA);
+            string strMsg2 = DictionaryHelper.GetString(DictionaryConstants.CHECKINPUT_DATA);
             string strMsg1 = string.Empty;
             if (String.IsNullOrEmpty(txtPassword1.Text))
             {
                 ctrl = txtPassword1;
-                strMsg1 = DictionaryHelper.GetString((short)DictionaryConstants.PLEASE_TYPE_CONFIGURATOR_PASSWORD);
+                strMsg1 = DictionaryHelper.GetString(DictionaryConstants.PLEASE_TYPE_CONFIGURATOR_PASSWORD);
             }
             else if (String.IsNullOrEmpty(txtPassword2.Text))
             {
@@ -454,7 +454,7 @@ namespace SelriZo
             else if (!txtPassword1.Text.Equals(txtPassword2.Text))
             {
                 ctrl = txtPassword2;
-                strMsg1 = DictionaryHelper.GetString((short)DictionaryConstants.TYPED_PASSWORDS_ARE_DIFFERENT);
+                strMsg1 = DictionaryHelper.GetString(DictionaryConstants.TYPED_PASSWORDS_ARE_DIFFERENT);
             }
             if (!String.IsNullOrEmpty(strMsg1))
             {
@@ -499,12 +499,12 @@ namespace SelriZo
         }
         private void SetupGridLayout()
         {
-            rgGrid.SetColumnAppearance("Filename", true, DictionaryHelper.GetString((short)DictionaryConstants.FILE_NAME), 300,
+            rgGrid.SetColumnAppearance("Filename", true, DictionaryHelper.GetString(DictionaryConstants.FILE_NAME), 300,
                 RichGridAlignment.Left, RichGridAlignment.Center, string.Empty);
-            rgGrid.SetColumnAppearance("Size", true, DictionaryHelper.GetString((short)DictionaryConstants.SIZE), -1,
+            rgGrid.SetColumnAppearance("Size", true, DictionaryHelper.GetString(DictionaryConstants.SIZE), -1,
                 RichGridAlignment.Left, RichGridAlignment.Left, string.Empty);
             // "G" is the general date/time format: short date plus long time.
-            rgGrid.SetColumnAppearance("LastSaveDate", true, DictionaryHelper.GetString((short)DictionaryConstants.LAST_SAVE_DATE), 150,
+            rgGrid.SetColumnAppearance("LastSaveDate", true, DictionaryHelper.GetString(DictionaryConstants.LAST_SAVE_DATE), 150,
                 RichGridAlignment.Left, RichGridAlignment.Left, "G");
             UIUtils.SetupColumnsHeaderCaption(rgGrid);
         }
@@ -530,7 +530,7 @@ namespace SelriZo
                 // if no row is active.
                 string filename = rgGrid.GetActiveRowColumnValue("Filename").ToString();
                 var msg = string.Format("@Replace current site database using saved copy from \n\n<{0}> ?", filename);
-                DialogResult res = MessageBox.Show(msg, DictionaryHelper.GetString((short)DictionaryConstants.RESTORE_SAVED_COPY), 
+                DialogResult res = MessageBox.Show(msg, DictionaryHelper.GetString(DictionaryConstants.RESTORE_SAVED_COPY), 
                     MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
                 if (res.Equals(DialogResult.Cancel))
                     return;
@@ -541,7 +541,7 @@ namespace SelriZo
                     return;
                 DBConnection.CloseConnection();
                 UIUtils.RestoreSiteFile(filename, siteName);
-                MessageBox.Show(DictionaryHelper.GetString((short)DictionaryConstants.DATABASE_SUCCESSFULLY_RESTORED), DictionaryHelper.GetString((short)DictionaryConstants.RESTORE_SAVED_COPY),
+                MessageBox.Show(DictionaryHelper.GetString(DictionaryConstants.DATABASE_SUCCESSFULLY_RESTORED), DictionaryHelper.GetString(DictionaryConstants.RESTORE_SAVED_COPY),
                     MessageBoxButtons.OK, MessageBoxIcon.Information);
                 // A new SitePresenter is built from the site's path and made current, so the
                 // session reads the restored file rather than the closed one.
@@ -559,10 +559,10 @@ namespace SelriZo
                 // from the database.
                 var res = SiteConfiguration.WriteSiteInfoToDb(CurrentSession.CurrentSite.Site);
                 if (res.Equals(DatabaseOpOutcome.Completed))
-                    MessageBox.Show(DictionaryHelper.GetString((short)DictionaryConstants.DATA_UPDATED_SUCCESSFULLY), "Data updated", 
+                    MessageBox.Show(DictionaryHelper.GetString(DictionaryConstants.DATA_UPDATED_SUCCESSFULLY), "Data updated", 
                         MessageBoxButtons.OK,MessageBoxIcon.Information);
                 else
-                    MessageBox.Show(DictionaryHelper.GetString((short)DictionaryConstants.DATA_UPDATE_FAILED), "Data updated", 
+                    MessageBox.Show(DictionaryHelper.GetString(DictionaryConstants.DATA_UPDATE_FAILED), "Data updated", 
                         MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
         }
@@ -574,15 +574,15 @@ namespace SelriZo
 
         private void DeleteSite()
         {
-            string Title = DictionaryHelper.GetString((short)DictionaryConstants.DELETE_SITE);
+            string Title = DictionaryHelper.GetString(DictionaryConstants.DELETE_SITE);
             // If the site cannot be closed, only a warning is shown; nothing is closed or deleted.
             if (!CurrentSession.CurrentSite.CanClose())
             {
-                MessageBox.Show(DictionaryHelper.GetString((short)DictionaryConstants.REAL_TIME_EVENTS), DictionaryHelper.GetString((short)DictionaryConstants.OPERATION), MessageBoxButtons.OK,
+                MessageBox.Show(DictionaryHelper.GetString(DictionaryConstants.REAL_TIME_EVENTS), DictionaryHelper.GetString(DictionaryConstants.OPERATION), MessageBoxButtons.OK,
                     MessageBoxIcon.Warning);
                 return;
             }
-            var cfmMessage = DictionaryHelper.GetString((short)DictionaryConstants.DELETE_CURRENT_SITE_Q);
+            var cfmMessage = DictionaryHelper.GetString(DictionaryConstants.DELETE_CURRENT_SITE_Q);
             DialogResult res = MessageBox.Show(cfmMessage, Title,
                 MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
             if (res.Equals(DialogResult.Cancel))

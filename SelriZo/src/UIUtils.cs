@@ -247,7 +247,7 @@ namespace SelriZo
 			}
 			else
 			{
-				MessageBox.Show(String.Format("@Help file <{0}> not found.", helpFile), DictionaryHelper.GetString((short)DictionaryConstants.WARNING), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+				MessageBox.Show(String.Format("@Help file <{0}> not found.", helpFile), DictionaryHelper.GetString(DictionaryConstants.WARNING), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 			}
 		}
 		#endregion
@@ -466,132 +466,132 @@ namespace SelriZo
 				switch (columnName)
 				{
 					case "Filename":
-						headerText = DictionaryHelper.GetString((short)DictionaryConstants.FILE_NAME);
+						headerText = DictionaryHelper.GetString(DictionaryConstants.FILE_NAME);
 						break;
 					case "Size":
-						headerText = DictionaryHelper.GetString((short)DictionaryConstants.SIZE);
+						headerText = DictionaryHelper.GetString(DictionaryConstants.SIZE);
 						break;
 					case "LastSaveDate":
-						headerText = DictionaryHelper.GetString((short)DictionaryConstants.LAST_SAVE_DATE);
+						headerText = DictionaryHelper.GetString(DictionaryConstants.LAST_SAVE_DATE);
 						break;
 					case "Description":
-						headerText = DictionaryHelper.GetString((short)DictionaryConstants.DESCRIPTION);
+						headerText = DictionaryHelper.GetString(DictionaryConstants.DESCRIPTION);
 						break;
 					case "Location":
-						headerText = DictionaryHelper.GetString((short)DictionaryConstants.LOCATION);
+						headerText = DictionaryHelper.GetString(DictionaryConstants.LOCATION);
 						break;
 					case "Address":
 					case "SourceDeviceAddress":
-						headerText = DictionaryHelper.GetString((short)DictionaryConstants.ADDRESS);
+						headerText = DictionaryHelper.GetString(DictionaryConstants.ADDRESS);
 						break;
 					case "ControllerType":
-						headerText = DictionaryHelper.GetString((short)DictionaryConstants.CONTROLLER_TYPE);
+						headerText = DictionaryHelper.GetString(DictionaryConstants.CONTROLLER_TYPE);
 						break;
 					case "CommunicationType":
-						headerText = DictionaryHelper.GetString((short)DictionaryConstants.COMMUNICATION_TYPE);
+						headerText = DictionaryHelper.GetString(DictionaryConstants.COMMUNICATION_TYPE);
 						break;
 					case "Status":
-						headerText = DictionaryHelper.GetString((short)DictionaryConstants.STATUS);
+						headerText = DictionaryHelper.GetString(DictionaryConstants.STATUS);
 						break;
 					case "FirstName":
-						headerText = DictionaryHelper.GetString((short)DictionaryConstants.FIRST_NAME);
+						headerText = DictionaryHelper.GetString(DictionaryConstants.FIRST_NAME);
 						break;
 					case "LastName":
-						headerText = DictionaryHelper.GetString((short)DictionaryConstants.LAST_NAME);
+						headerText = DictionaryHelper.GetString(DictionaryConstants.LAST_NAME);
 						break;
 					case "Transmitter1":
-						headerText = DictionaryHelper.GetString((short)DictionaryConstants.TRANSMITTER_1);
+						headerText = DictionaryHelper.GetString(DictionaryConstants.TRANSMITTER_1);
 						break;
 					case "Transmitter2":
-						headerText = DictionaryHelper.GetString((short)DictionaryConstants.TRANSMITTER_2);
+						headerText = DictionaryHelper.GetString(DictionaryConstants.TRANSMITTER_2);
 						break;
 					case "Transmitter3":
-						headerText = DictionaryHelper.GetString((short)DictionaryConstants.TRANSMITTER_3);
+						headerText = DictionaryHelper.GetString(DictionaryConstants.TRANSMITTER_3);
 						break;
 					case "Wiegand1":
-						headerText = DictionaryHelper.GetString((short)DictionaryConstants.WIEGAND_1);
+						headerText = DictionaryHelper.GetString(DictionaryConstants.WIEGAND_1);
 						break;
 					case "Wiegand2":
-						headerText = DictionaryHelper.GetString((short)DictionaryConstants.WIEGAND_2);
+						headerText = DictionaryHelper.GetString(DictionaryConstants.WIEGAND_2);
 						break;
 					case "Wiegand3":
-						headerText = DictionaryHelper.GetString((short)DictionaryConstants.WIEGAND_3);
+						headerText = DictionaryHelper.GetString(DictionaryConstants.WIEGAND_3);
 						break;
 					case "Phone":
-						headerText = DictionaryHelper.GetString((short)DictionaryConstants.PHONE);
+						headerText = DictionaryHelper.GetString(DictionaryConstants.PHONE);
 						break;
 					case "Mobile":
-						headerText = DictionaryHelper.GetString((short)DictionaryConstants.MOBILE);
+						headerText = DictionaryHelper.GetString(DictionaryConstants.MOBILE);
 						break;
 					case "UserName":
 					case "User":
-						headerText = DictionaryHelper.GetString((short)DictionaryConstants.USERNAME);
+						headerText = DictionaryHelper.GetString(DictionaryConstants.USERNAME);
 						break;
 					case "EventDate":
-						headerText = DictionaryHelper.GetString((short)DictionaryConstants.EVENT_TIME);
+						headerText = DictionaryHelper.GetString(DictionaryConstants.EVENT_TIME);
 						break;
 					case "SiteGroup":
 					case "Ralrefen Group":
 					case "RalrefenGroup":
 					case "RALREFENGroup":
-						headerText = DictionaryHelper.GetString((short)DictionaryConstants.RALREFEN_GROUP);
+						headerText = DictionaryHelper.GetString(DictionaryConstants.RALREFEN_GROUP);
 						break;
 					case "Group":
-						headerText = DictionaryHelper.GetString((short)DictionaryConstants.GROUP);
+						headerText = DictionaryHelper.GetString(DictionaryConstants.GROUP);
 						break;
 					case "Source":
-						headerText = DictionaryHelper.GetString((short)DictionaryConstants.SOURCE);
+						headerText = DictionaryHelper.GetString(DictionaryConstants.SOURCE);
 						break;
 					case "SourceAddress":
-						headerText = DictionaryHelper.GetString((short)DictionaryConstants.SOURCE_ADDRESS);
+						headerText = DictionaryHelper.GetString(DictionaryConstants.SOURCE_ADDRESS);
 						break;
 					case "DeviceName":
-						headerText = DictionaryHelper.GetString((short)DictionaryConstants.DEVICE_NAME);
+						headerText = DictionaryHelper.GetString(DictionaryConstants.DEVICE_NAME);
 						break;
 					case "EventTypeId":
 					case "RalrefenEventType":
-						headerText = DictionaryHelper.GetString((short)DictionaryConstants.EVENT_TYPE);
+						headerText = DictionaryHelper.GetString(DictionaryConstants.EVENT_TYPE);
 						break;
 					case "SourceTypeId":
-						headerText = DictionaryHelper.GetString((short)DictionaryConstants.SOURCE_TYPE);
+						headerText = DictionaryHelper.GetString(DictionaryConstants.SOURCE_TYPE);
 						break;
 					case "LongName":
-						headerText = DictionaryHelper.GetString((short)DictionaryConstants.USER_LONG_NAME);
+						headerText = DictionaryHelper.GetString(DictionaryConstants.USER_LONG_NAME);
 						break;
 					case "Details":
-						headerText = DictionaryHelper.GetString((short)DictionaryConstants.DETAILS);
+						headerText = DictionaryHelper.GetString(DictionaryConstants.DETAILS);
 						break;
 					case "SourceDeviceCode":
 					case "DeviceCode":
 					case "Code":
-						headerText = DictionaryHelper.GetString((short)DictionaryConstants.DEVICE_CODE);
+						headerText = DictionaryHelper.GetString(DictionaryConstants.DEVICE_CODE);
 						break;
 					case "Outcome":
-						headerText = DictionaryHelper.GetString((short)DictionaryConstants.OUTCOME);
+						headerText = DictionaryHelper.GetString(DictionaryConstants.OUTCOME);
 						break;
 					case "Duration":
-						headerText = DictionaryHelper.GetString((short)DictionaryConstants.DURATION);
+						headerText = DictionaryHelper.GetString(DictionaryConstants.DURATION);
 						break;
 					case "Parameters":
-						headerText = DictionaryHelper.GetString((short)DictionaryConstants.PARAMETERS);
+						headerText = DictionaryHelper.GetString(DictionaryConstants.PARAMETERS);
 						break;
 					case "Command":
-						headerText = DictionaryHelper.GetString((short)DictionaryConstants.COMMAND);
+						headerText = DictionaryHelper.GetString(DictionaryConstants.COMMAND);
 						break;
 					case "Date":
-						headerText = DictionaryHelper.GetString((short)DictionaryConstants.DATE_TIME);
+						headerText = DictionaryHelper.GetString(DictionaryConstants.DATE_TIME);
 						break;
 					case "Process":
-						headerText = DictionaryHelper.GetString((short)DictionaryConstants.PROCESS);
+						headerText = DictionaryHelper.GetString(DictionaryConstants.PROCESS);
 						break;
 					case "DeviceUserType":
-						headerText = DictionaryHelper.GetString((short)DictionaryConstants.DEVICE_USER_TYPE);
+						headerText = DictionaryHelper.GetString(DictionaryConstants.DEVICE_USER_TYPE);
 						break;
 					case "Name":
-						headerText = DictionaryHelper.GetString((short)DictionaryConstants.NAME);
+						headerText = DictionaryHelper.GetString(DictionaryConstants.NAME);
 						break;
 					case "ComPort":
-						headerText = DictionaryHelper.GetString((short)DictionaryConstants.PORT);
+						headerText = DictionaryHelper.GetString(DictionaryConstants.PORT);
 						break;
 					default:
 						// A null result means columns with unknown names keep whatever caption
@@ -608,12 +608,12 @@ namespace SelriZo
 
 		internal static void LocalizeGridMessages(RichGrid grid)
 		{
-			grid.CsvExportDialogFilter = DictionaryHelper.GetString((short)DictionaryConstants.CSV_EXPORT_DIALOG_FILTER);
-			grid.CsvExportDialogTitle = DictionaryHelper.GetString((short)DictionaryConstants.CSV_EXPORT_DIALOG_TITLE);
-			grid.MessageExportCompleted = DictionaryHelper.GetString((short)DictionaryConstants.CSV_EXPORTCOMPLETED_MESSAGE);
-			grid.MessageExportError = DictionaryHelper.GetString((short)DictionaryConstants.CSV_EXPORTERROR_MESSAGE);
-			grid.TitleExportCompleted = DictionaryHelper.GetString((short)DictionaryConstants.CSV_EXPORTCOMPLETED_TITLE);
-			grid.TitleExportError = DictionaryHelper.GetString((short)DictionaryConstants.CSV_EXPORTERROR_TITLE);
+			grid.CsvExportDialogFilter = DictionaryHelper.GetString(DictionaryConstants.CSV_EXPORT_DIALOG_FILTER);
+			grid.CsvExportDialogTitle = DictionaryHelper.GetString(DictionaryConstants.CSV_EXPORT_DIALOG_TITLE);
+			grid.MessageExportCompleted = DictionaryHelper.GetString(DictionaryConstants.CSV_EXPORTCOMPLETED_MESSAGE);
+			grid.MessageExportError = DictionaryHelper.GetString(DictionaryConstants.CSV_EXPORTERROR_MESSAGE);
+			grid.TitleExportCompleted = DictionaryHelper.GetString(DictionaryConstants.CSV_EXPORTCOMPLETED_TITLE);
+			grid.TitleExportError = DictionaryHelper.GetString(DictionaryConstants.CSV_EXPORTERROR_TITLE);
 		}
 		#endregion
 
@@ -746,15 +746,15 @@ namespace SelriZo
 			// the current controller.
 			if (!String.IsNullOrEmpty(ralrefenEvent.DecodedRalrefenRelays))
 			{
-				details += String.Format("{0}: {1}; ", DictionaryHelper.GetString((short)DictionaryConstants.RELAY), ralrefenEvent.DecodeRelays(CurrentSession.CurrentController));
+				details += String.Format("{0}: {1}; ", DictionaryHelper.GetString(DictionaryConstants.RELAY), ralrefenEvent.DecodeRelays(CurrentSession.CurrentController));
 			}
 			if (!String.IsNullOrEmpty(ralrefenEvent.DecodedTransmitterButtons))
 			{
-				details += String.Format("{0}: {1}; ", DictionaryHelper.GetString((short)DictionaryConstants.TRANSMITTER_BUTTON), ralrefenEvent.DecodedTransmitterButtons);
+				details += String.Format("{0}: {1}; ", DictionaryHelper.GetString(DictionaryConstants.TRANSMITTER_BUTTON), ralrefenEvent.DecodedTransmitterButtons);
 			}
 			if (!String.IsNullOrEmpty(ralrefenEvent.DecodedRalrefenButtons))
 			{
-				details += String.Format("{0}: {1}; ", DictionaryHelper.GetString((short)DictionaryConstants.RALREFEN_BUTTON), ralrefenEvent.DecodedRalrefenButtons);
+				details += String.Format("{0}: {1}; ", DictionaryHelper.GetString(DictionaryConstants.RALREFEN_BUTTON), ralrefenEvent.DecodedRalrefenButtons);
 			}
 
 			// Each part ends in "; ". Trim drops the final space and the Substring drops the final
