@@ -702,7 +702,7 @@ namespace SelriZo
 
 			Int32 thumbnailWidthInPixels;
 			Int32 thumbnailHeightInPixels;
-			double imageAspect = (double)pictureHeight / pictureWidth;
+			double imageAspect = pictureHeight / pictureWidth;
 
 			thumbnailHeightInPixels = USER_PICTURE_PIXEL_HEIGHT;
 			// Height is fixed at 300 and width keeps the aspect ratio. For example, a 600x400
