@@ -99,9 +99,9 @@ namespace SelriZo
 
         private void LocalizeThis()
         {
-            Text = DictionaryHelper.GetString(1303);
-            lblRefreshRate.Text = DictionaryHelper.GetString(1304);
-            btnOk.Text = DictionaryHelper.GetString(1127);
+            Text = DictionaryHelper.GetString(DictionaryConstants.REALTIME_EVENTS_REFRESH_RATE);
+            lblRefreshRate.Text = DictionaryHelper.GetString(DictionaryConstants.REFRESH_RATE_S);
+            btnOk.Text = DictionaryHelper.GetString(DictionaryConstants.OK);
         }
 
         private void RalrefenEventsSelectionForm_Load(object sender, EventArgs e)

@@ -334,12 +334,12 @@ namespace SelriZo
 
         private void LocalizeThis()
         {
-            this.btnExportCsv.Text = DictionaryHelper.GetString((short)1145);
-            this.btnReport.Text = DictionaryHelper.GetString((short)1146);
-            this.lblTo.Text = DictionaryHelper.GetString((short)1147) + ":";
-            this.lblDateRangeType.Text = DictionaryHelper.GetString((short)1148) + ":";
-            this.lblFrom.Text = DictionaryHelper.GetString((short)1149) + ":";
-            this.lblEventsType.Text = DictionaryHelper.GetString((short)1093) + ":";
+            this.btnExportCsv.Text = DictionaryHelper.GetString(DictionaryConstants.EXPORT_TO_CSV);
+            this.btnReport.Text = DictionaryHelper.GetString(DictionaryConstants.REPORT);
+            this.lblTo.Text = DictionaryHelper.GetString(DictionaryConstants.TO) + ":";
+            this.lblDateRangeType.Text = DictionaryHelper.GetString(DictionaryConstants.DATE_RANGE) + ":";
+            this.lblFrom.Text = DictionaryHelper.GetString(DictionaryConstants.FROM) + ":";
+            this.lblEventsType.Text = DictionaryHelper.GetString(DictionaryConstants.STATUS) + ":";
             // The pickers show only the culture's short date, but Value still carries the time
             // part set by SetDates.
             dtpFromDate.Format = DateTimePickerFormat.Custom;

@@ -266,8 +266,8 @@ public class SitesListForm : Form
 		if (CurrentSession.CurrentController!=null &&
 			!CurrentSession.CurrentController.CanClose())
 		{
-			MessageBox.Show(DictionaryHelper.GetString(1280),
-				DictionaryHelper.GetString(1281), MessageBoxButtons.OK,
+			MessageBox.Show(DictionaryHelper.GetString(DictionaryConstants.CURRENT_CONTROLLER_IS_CONNECTED),
+				DictionaryHelper.GetString(DictionaryConstants.RUNNING_ACTIVITIES), MessageBoxButtons.OK,
 				MessageBoxIcon.Warning);
 			return;
 		}
@@ -282,8 +282,8 @@ public class SitesListForm : Form
 				CurrentSession.CurrentSite.Site.SiteName!=fileName &&
 				!CurrentSession.CurrentSite.CanClose())
 			{
-				MessageBox.Show(DictionaryHelper.GetString(1280),
-					DictionaryHelper.GetString(1281), MessageBoxButtons.OK,
+				MessageBox.Show(DictionaryHelper.GetString(DictionaryConstants.CURRENT_CONTROLLER_IS_CONNECTED),
+					DictionaryHelper.GetString(DictionaryConstants.RUNNING_ACTIVITIES), MessageBoxButtons.OK,
 					MessageBoxIcon.Warning);
 				return;
 			}
@@ -408,14 +408,14 @@ public class SitesListForm : Form
 
 	private void LocalizeThis()
 	{
-		btnDelete.Text = DictionaryHelper.GetString(1098);
-		btnNew.Text = DictionaryHelper.GetString(1099);
-		btnRefreshList.Text = DictionaryHelper.GetString(1100);
-		btnClose.Text = DictionaryHelper.GetString(1012);
-		btnOpen.Text = DictionaryHelper.GetString(1151);
-		btnCompact.Text = DictionaryHelper.GetString(1378);
-		lblWiegandFormat.Text = DictionaryHelper.GetString(1410) + ":";
-		lblTransmitterFormat.Text = DictionaryHelper.GetString(1420) + ":";
+		btnDelete.Text = DictionaryHelper.GetString(DictionaryConstants.DELETE);
+		btnNew.Text = DictionaryHelper.GetString(DictionaryConstants.NEW);
+		btnRefreshList.Text = DictionaryHelper.GetString(DictionaryConstants.REFRESH_LIST);
+		btnClose.Text = DictionaryHelper.GetString(DictionaryConstants.CLOSE);
+		btnOpen.Text = DictionaryHelper.GetString(DictionaryConstants.OPEN);
+		btnCompact.Text = DictionaryHelper.GetString(DictionaryConstants.COMPACT);
+		lblWiegandFormat.Text = DictionaryHelper.GetString(DictionaryConstants.WIEGAND_CODES_FORMAT) + ":";
+		lblTransmitterFormat.Text = DictionaryHelper.GetString(DictionaryConstants.TRANSMITTER_CODES_FORMAT) + ":";
 
 		UIUtils.SetupColumnsHeaderCaption(rgGrid);
 	}
@@ -435,8 +435,8 @@ public class SitesListForm : Form
 		if (CurrentSession.CurrentSite != null &&
 			!CurrentSession.CurrentSite.CanClose())
 		{
-			MessageBox.Show(DictionaryHelper.GetString(1280),
-				DictionaryHelper.GetString(1281), MessageBoxButtons.OK,
+			MessageBox.Show(DictionaryHelper.GetString(DictionaryConstants.CURRENT_CONTROLLER_IS_CONNECTED),
+				DictionaryHelper.GetString(DictionaryConstants.RUNNING_ACTIVITIES), MessageBoxButtons.OK,
 				MessageBoxIcon.Warning);
 			return;
 		}
@@ -485,10 +485,10 @@ public class SitesListForm : Form
 
 	private void CompactSite()
 	{
-		string caption = DictionaryHelper.GetString(1377);
+		string caption = DictionaryHelper.GetString(DictionaryConstants.COMPACT_SITE);
 		if (!rgGrid.HasActiveRow)
 		{
-			MessageBox.Show(DictionaryHelper.GetString(1374),
+			MessageBox.Show(DictionaryHelper.GetString(DictionaryConstants.NO_SITE_SELECTED),
 				caption, MessageBoxButtons.OK, MessageBoxIcon.Warning);
 			return;
 		}
@@ -497,11 +497,11 @@ public class SitesListForm : Form
 		if (CurrentSession.CurrentSite != null &&
 			CurrentSession.CurrentSite.Site.SiteName == siteName)
 		{
-			MessageBox.Show(DictionaryHelper.GetString(1375),
+			MessageBox.Show(DictionaryHelper.GetString(DictionaryConstants.SELECTED_SITE_IS_IN_USE),
 				caption, MessageBoxButtons.OK, MessageBoxIcon.Warning);
 			return;
 		}
-		DialogResult res = MessageBox.Show(DictionaryHelper.GetString(1376),
+		DialogResult res = MessageBox.Show(DictionaryHelper.GetString(DictionaryConstants.COMPACT_SELECTED_SITE_Q),
 			caption, MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
 
 		// Any answer other than Cancel goes on to compact.

@@ -235,7 +235,7 @@ namespace SelriZo
 
 		private void LocalizeThis()
 		{
-			btnSave.Text = DictionaryHelper.GetString((short)1035);
+			btnSave.Text = DictionaryHelper.GetString(DictionaryConstants.SAVE);
 			UIUtils.SetupColumnsHeaderCaption(rgGrid);
 			ucControllerModem1.LocalizeThis();
 		}

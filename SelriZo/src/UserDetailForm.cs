@@ -214,11 +214,11 @@ namespace SelriZo
         {
             if (this._view.Equals(FormView.AddNew))
             {
-                this.btnSave.Text = DictionaryHelper.GetString(1208);    // @Add
+                this.btnSave.Text = DictionaryHelper.GetString(DictionaryConstants.ADD);
             }
             else
             {
-                this.btnSave.Text = DictionaryHelper.GetString(1154);    // @Update
+                this.btnSave.Text = DictionaryHelper.GetString(DictionaryConstants.UPDATE);
             }
         }
         #endregion
@@ -391,7 +391,7 @@ namespace SelriZo
             {
                 string filter = "@Picture files (*.BMP;*.JPG;*.GIF;*.PNG)|*.BMP;*.JPG;*.GIF;*.PNG";
                 fileDialog.Filter = filter;
-                fileDialog.Title = DictionaryHelper.GetString(1209); // "@Choose a picture";
+                fileDialog.Title = DictionaryHelper.GetString(DictionaryConstants.SELECT_USER_PICTURE);
                 fileDialog.Multiselect = false;
                 DialogResult result = fileDialog.ShowDialog();
                 if (!result.Equals(DialogResult.OK))
@@ -651,16 +651,16 @@ namespace SelriZo
 
             if (CurrentSession.CurrentSite.AddUpdateUser(_currentUser))
             {
-                message = DictionaryHelper.GetString(1210);     // "@Operation successfully completed";
+                message = DictionaryHelper.GetString(DictionaryConstants.USER_SUCCESSFULLY_UPDATED);
                 icon = MessageBoxIcon.Asterisk;
             }
             else
             {
-                message = DictionaryHelper.GetString(1211);     // @An error occurred during save operation
+                message = DictionaryHelper.GetString(DictionaryConstants.ERROR_SAVING_USER);
                 icon = MessageBoxIcon.Exclamation;
             }
 
-            MessageBox.Show(message, DictionaryHelper.GetString(1002), MessageBoxButtons.OK, icon); // @Information
+            MessageBox.Show(message, DictionaryHelper.GetString(DictionaryConstants.SAVE_USER), MessageBoxButtons.OK, icon);
             
             // Subscribe the event handler again, on the singleton only: the form taking a user never had it.
             if (this == _instance)
@@ -675,25 +675,25 @@ namespace SelriZo
         private bool CheckData()
         {
             Control focusCtrl = null;
-            string caption = DictionaryHelper.GetString(1060);    // @Save user
+            string caption = DictionaryHelper.GetString(DictionaryConstants.CHECK_INPUT_DATA);
             string errorMessage = string.Empty;
 
             // Mandatory fields
             if (string.IsNullOrEmpty(txtFirstName.Text))
             {
                 focusCtrl = txtFirstName;
-                errorMessage = DictionaryHelper.GetString(1212);    // @You must specify a first name
+                errorMessage = DictionaryHelper.GetString(DictionaryConstants.PLEASE_TYPE_USER_FIRST_NAME);
             }
             else if (string.IsNullOrEmpty(txtLastName.Text))
             {
                 focusCtrl = txtLastName;
-                errorMessage = DictionaryHelper.GetString(1213);    // @You must specify a last name
+                errorMessage = DictionaryHelper.GetString(DictionaryConstants.PLEASE_TYPE_USER_LAST_NAME);
             }
             else if (cboGroup1.SelectedValue == null)
             {
                 // Only a controller of the site gives a group to choose.
                 focusCtrl = cboGroup1;
-                errorMessage = DictionaryHelper.GetString(1103);    // No controller selected.
+                errorMessage = DictionaryHelper.GetString(DictionaryConstants.NO_CONTROLLER_SELECTED);
             }
             else
             {
@@ -703,22 +703,22 @@ namespace SelriZo
 
                 {
                     focusCtrl = grpTransmitterCodes.Controls[String.Format("ucTransmitter{0}", tControl)];
-                    errorMessage = DictionaryHelper.GetString(1007);     // @You must specify a transmitter serial number
+                    errorMessage = DictionaryHelper.GetString(DictionaryConstants.INCORRECT_TRANSMITTER_CODE);
                 }
                 else if ((tControl = this.DuplicateTransmitterCodeExists()) != 0)  
                 {
                     focusCtrl = grpTransmitterCodes.Controls[String.Format("ucTransmitter{0}", tControl)];
-                    errorMessage = DictionaryHelper.GetString(1215);     // @Transmitter codes must be unique
+                    errorMessage = DictionaryHelper.GetString(DictionaryConstants.IDENTICAL_TRANSMITTER_CODES);
                 }
                 else if ((tControl = this.IncompleteWiegandCodeExists()) != 0)  
                 {
                     focusCtrl = grpWiegands.Controls[String.Format("ucWiegandCard{0}", tControl)];
-                    errorMessage = DictionaryHelper.GetString(1216);     // @You must specify a Wiegand code
+                    errorMessage = DictionaryHelper.GetString(DictionaryConstants.INCORRECT_WIEGAND_CODE);
                 }
                 else if ((tControl = this.DuplicateWiegandCodeExists()) != 0)  
                 {
                     focusCtrl = grpWiegands.Controls[String.Format("ucWiegandCard{0}", tControl)];
-                    errorMessage = DictionaryHelper.GetString(1217);     // "@Wiegand codes must be unique";
+                    errorMessage = DictionaryHelper.GetString(DictionaryConstants.IDENTICAL_WIEGAND_CODES);
                 }
             }
 
@@ -768,7 +768,7 @@ namespace SelriZo
             // The code column label names the active format, so it is rebuilt whenever the format
             // changes.
             lblWiegandCode.Text = String.Format("{0} ({1})",
-                DictionaryHelper.GetString(1230), UiDataSources.WiegandCodeFormats[CurrentSession.WiegandFormat]); // "@Wiegand HEX Code");
+                DictionaryHelper.GetString(DictionaryConstants.CODE), UiDataSources.WiegandCodeFormats[CurrentSession.WiegandFormat]);
         }
 
         void CurrentSession_LanguageChanged()
@@ -806,37 +806,37 @@ namespace SelriZo
 
         private void LocalizeThis()
         {
-            tabPage1.Text = DictionaryHelper.GetString(1218);    // "@General data";
-            grpTechnicalData.Text = DictionaryHelper.GetString(1219);    // "@Technical data";
-            lblGroups.Text = DictionaryHelper.GetString(1220) + ":";  // "@Groups:";
-            lblStatus.Text = DictionaryHelper.GetString(1093) + ":";  // "@Status";
-            lblTimeSchedule.Text = DictionaryHelper.GetString(1221) + ":";       // "@Time Schedule:";
-            grpPersonalData.Text = DictionaryHelper.GetString(1222);             // "@Personal data";
-            lblNotes.Text = DictionaryHelper.GetString(1223) + ":";              // "@Notes:";
-            lblAddress.Text = DictionaryHelper.GetString(1054) + ":";            // "@Address:";
-            lblFirstName.Text = DictionaryHelper.GetString(1224) + ":";          // "@First Name:";
-            lblLastName.Text = DictionaryHelper.GetString(1225) + ":";           // "@Last Name:";
-            lblMobile.Text = DictionaryHelper.GetString(1203) + ":";             // "@Mobile:";
-            btnSelectPicture.Text = DictionaryHelper.GetString(1226);            // "@Select picture";
-            lblPhone.Text = DictionaryHelper.GetString(1202) + ":";              // "@Phone:";
-            tabPage2.Text = DictionaryHelper.GetString(1227);                    // "@Devices";
-            grpWiegands.Text = DictionaryHelper.GetString(1228);                 // "@Wiegand cards";
-            label3.Text = DictionaryHelper.GetString(1229);                      // "@Hex code";
+            tabPage1.Text = DictionaryHelper.GetString(DictionaryConstants.GENERAL_DATA);
+            grpTechnicalData.Text = DictionaryHelper.GetString(DictionaryConstants.TECHNICAL_DATA);
+            lblGroups.Text = DictionaryHelper.GetString(DictionaryConstants.GROUPS) + ":";
+            lblStatus.Text = DictionaryHelper.GetString(DictionaryConstants.STATUS) + ":";
+            lblTimeSchedule.Text = DictionaryHelper.GetString(DictionaryConstants.TIME_SCHEDULE) + ":";
+            grpPersonalData.Text = DictionaryHelper.GetString(DictionaryConstants.PERSONAL_DATA);
+            lblNotes.Text = DictionaryHelper.GetString(DictionaryConstants.NOTES) + ":";
+            lblAddress.Text = DictionaryHelper.GetString(DictionaryConstants.ADDRESS) + ":";
+            lblFirstName.Text = DictionaryHelper.GetString(DictionaryConstants.FIRST_NAME) + ":";
+            lblLastName.Text = DictionaryHelper.GetString(DictionaryConstants.LAST_NAME) + ":";
+            lblMobile.Text = DictionaryHelper.GetString(DictionaryConstants.MOBILE) + ":";
+            btnSelectPicture.Text = DictionaryHelper.GetString(DictionaryConstants.SELECT_PICTURE);
+            lblPhone.Text = DictionaryHelper.GetString(DictionaryConstants.PHONE) + ":";
+            tabPage2.Text = DictionaryHelper.GetString(DictionaryConstants.DEVICES);
+            grpWiegands.Text = DictionaryHelper.GetString(DictionaryConstants.WIEGAND_CARDS);
+            label3.Text = DictionaryHelper.GetString(DictionaryConstants.HEX_CODE);
             lblWiegandCode.Text = String.Format("{0} ({1})", 
-                DictionaryHelper.GetString(1230), UiDataSources.WiegandCodeFormats[CurrentSession.WiegandFormat]); // "@Wiegand HEX Code");
-            lblWiegandGroups.Text = DictionaryHelper.GetString(1220);            // "@Groups";
-            grpTransmitterCodes.Text = DictionaryHelper.GetString(1231);         // "@Transmitter codes";
-            lblTrasmitterType.Text = DictionaryHelper.GetString(1045);           // "@Type";
-            lblCodes.Text = DictionaryHelper.GetString(1230);                    // "@Code";
-            grpButtonsLayout.Text = DictionaryHelper.GetString(1232);            // "@Buttons";
+                DictionaryHelper.GetString(DictionaryConstants.CODE), UiDataSources.WiegandCodeFormats[CurrentSession.WiegandFormat]);
+            lblWiegandGroups.Text = DictionaryHelper.GetString(DictionaryConstants.GROUPS);
+            grpTransmitterCodes.Text = DictionaryHelper.GetString(DictionaryConstants.TRANSMITTER_CODES);
+            lblTrasmitterType.Text = DictionaryHelper.GetString(DictionaryConstants.TYPE);
+            lblCodes.Text = DictionaryHelper.GetString(DictionaryConstants.CODE);
+            grpButtonsLayout.Text = DictionaryHelper.GetString(DictionaryConstants.BUTTONS);
             // This overwrites the Add or Update caption set by SetFormViewAppearance.
-            btnSave.Text = DictionaryHelper.GetString(1035);                     // "@Save";
-            btnClose.Text = DictionaryHelper.GetString(1012);                    // "@Cancel";
+            btnSave.Text = DictionaryHelper.GetString(DictionaryConstants.SAVE);
+            btnClose.Text = DictionaryHelper.GetString(DictionaryConstants.CLOSE);
             
-            uctb1.Text = DictionaryHelper.GetString(1009) + " A";                // "@Transmitter"
-            uctb2.Text = DictionaryHelper.GetString(1009) + " B";                // "@Transmitter"
-            uctb3.Text = DictionaryHelper.GetString(1009) + " C";                // "@Transmitter"
-            uctb4.Text = DictionaryHelper.GetString(1009) + " D";                // "@Transmitter"
+            uctb1.Text = DictionaryHelper.GetString(DictionaryConstants.BUTTON) + " A";
+            uctb2.Text = DictionaryHelper.GetString(DictionaryConstants.BUTTON) + " B";
+            uctb3.Text = DictionaryHelper.GetString(DictionaryConstants.BUTTON) + " C";
+            uctb4.Text = DictionaryHelper.GetString(DictionaryConstants.BUTTON) + " D";
         }
 
         #endregion

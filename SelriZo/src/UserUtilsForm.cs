@@ -142,33 +142,33 @@ namespace SelriZo
         
         private void LocalizeThis()
         {
-            lblGroups.Text = DictionaryHelper.GetString(1220) + ":";
-            lblTimeSchedule.Text = DictionaryHelper.GetString(1221) + ":";
+            lblGroups.Text = DictionaryHelper.GetString(DictionaryConstants.GROUPS) + ":";
+            lblTimeSchedule.Text = DictionaryHelper.GetString(DictionaryConstants.TIME_SCHEDULE) + ":";
 
-            grpTransmitters.Text = DictionaryHelper.GetString(1236);
-            label1.Text = DictionaryHelper.GetString(1237) + ":";
-            label4.Text = DictionaryHelper.GetString(1238) + ":";
+            grpTransmitters.Text = DictionaryHelper.GetString(DictionaryConstants.ADD_TRANSMITTERS_BATCH);
+            label1.Text = DictionaryHelper.GetString(DictionaryConstants.END_CODE) + ":";
+            label4.Text = DictionaryHelper.GetString(DictionaryConstants.START_CODE) + ":";
 
             lblWiegandFormat.Text = string.Format("({0})", UiDataSources.WiegandCodeFormats[CurrentSession.WiegandFormat]); ;
 
-            grpCommondata.Text = DictionaryHelper.GetString(1240);
-            grpWiegands.Text = DictionaryHelper.GetString(1241);
-            label5.Text = DictionaryHelper.GetString(1237) + ":";
-            label6.Text = DictionaryHelper.GetString(1238) + ":";
-            btnAddWiegands.Text = DictionaryHelper.GetString(1243);
-            grpCurrentActivity.Text = DictionaryHelper.GetString(1244);
-            btnAbort.Text = DictionaryHelper.GetString(1094);
+            grpCommondata.Text = DictionaryHelper.GetString(DictionaryConstants.COMMON_DATA);
+            grpWiegands.Text = DictionaryHelper.GetString(DictionaryConstants.ADD_WIEGANDS_BATCH);
+            label5.Text = DictionaryHelper.GetString(DictionaryConstants.END_CODE) + ":";
+            label6.Text = DictionaryHelper.GetString(DictionaryConstants.START_CODE) + ":";
+            btnAddWiegands.Text = DictionaryHelper.GetString(DictionaryConstants.ADD_WIEGANDS);
+            grpCurrentActivity.Text = DictionaryHelper.GetString(DictionaryConstants.CURRENT_ACTIVITY_PROGRESS);
+            btnAbort.Text = DictionaryHelper.GetString(DictionaryConstants.ABORT);
 
-            uctb1.Text = DictionaryHelper.GetString(1009) + " A";
-            uctb2.Text = DictionaryHelper.GetString(1009) + " B";
-            uctb3.Text = DictionaryHelper.GetString(1009) + " C";
-            uctb4.Text = DictionaryHelper.GetString(1009) + " D";
+            uctb1.Text = DictionaryHelper.GetString(DictionaryConstants.BUTTON) + " A";
+            uctb2.Text = DictionaryHelper.GetString(DictionaryConstants.BUTTON) + " B";
+            uctb3.Text = DictionaryHelper.GetString(DictionaryConstants.BUTTON) + " C";
+            uctb4.Text = DictionaryHelper.GetString(DictionaryConstants.BUTTON) + " D";
 
-            lblType.Text = DictionaryHelper.GetString(1045) + ":";
-            chkIncludeWiegand.Text = DictionaryHelper.GetString(1414);
+            lblType.Text = DictionaryHelper.GetString(DictionaryConstants.TYPE) + ":";
+            chkIncludeWiegand.Text = DictionaryHelper.GetString(DictionaryConstants.INCLUDE_WIEGANDS);
             // This must give the same caption as SetupBatchModeAppearance, or a language change
             // would show the wrong text for the mode.
-            btnAddTransmitters.Text = _currentBatchMode.Equals(BatchMode.Default) ? DictionaryHelper.GetString(1242) : DictionaryHelper.GetString(1413);
+            btnAddTransmitters.Text = _currentBatchMode.Equals(BatchMode.Default) ? DictionaryHelper.GetString(DictionaryConstants.ADD_TRANSMITTERS) : DictionaryHelper.GetString(DictionaryConstants.ADD_TRANSMITTERS_PLUS_WIEGANDS);
         }
 
         #region Control Properties
@@ -202,13 +202,13 @@ namespace SelriZo
             switch (_currentBatchMode)
             {
                 case BatchMode.Default:
-                    btnAddTransmitters.Text = DictionaryHelper.GetString(1242);
+                    btnAddTransmitters.Text = DictionaryHelper.GetString(DictionaryConstants.ADD_TRANSMITTERS);
                     btnAddTransmitters.Height = 40;
                     grpWiegands.Enabled = true;
                     btnAddWiegands.Enabled = true;
                     break;
                 case BatchMode.TransmitterPlusWiegand:
-                    btnAddTransmitters.Text = DictionaryHelper.GetString(1413);
+                    btnAddTransmitters.Text = DictionaryHelper.GetString(DictionaryConstants.ADD_TRANSMITTERS_PLUS_WIEGANDS);
                     btnAddTransmitters.Height = 66;
                     grpWiegands.Enabled = false;
                     btnAddWiegands.Enabled = false;
@@ -337,7 +337,7 @@ namespace SelriZo
         {
             // Every user of a batch takes the first group, which only a controller of the site gives.
             if (cboGroup1.SelectedValue != null) return true;
-            MessageBox.Show(DictionaryHelper.GetString(1103), DictionaryHelper.GetString(1060), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+            MessageBox.Show(DictionaryHelper.GetString(DictionaryConstants.NO_CONTROLLER_SELECTED), DictionaryHelper.GetString(DictionaryConstants.CHECK_INPUT_DATA), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             cboGroup1.Focus();
             return false;
         }
@@ -352,7 +352,7 @@ namespace SelriZo
             bool result;
             Control errorCtrl = null;
 
-            string message = DictionaryHelper.GetString(1060);
+            string message = DictionaryHelper.GetString(DictionaryConstants.CHECK_INPUT_DATA);
             string error = string.Empty;
 
             result = CheckCommonData();
@@ -364,22 +364,22 @@ namespace SelriZo
                 if (!txtTransmittersStartCodePrefix.MaskFull)
                 {
                     errorCtrl = txtTransmittersStartCodePrefix;
-                    error = DictionaryHelper.GetString(1245);
+                    error = DictionaryHelper.GetString(DictionaryConstants.PLEASE_TYPE_TRANSMITTER_START_CODE_PREFIX);
                 }
                 else if (int.Parse(txtTransmittersStartCodePrefix.Text) < 1 || int.Parse(txtTransmittersStartCodePrefix.Text) > 255)
                 {
                     errorCtrl = txtTransmittersStartCodePrefix;
-                    error = DictionaryHelper.GetString(1007);
+                    error = DictionaryHelper.GetString(DictionaryConstants.INCORRECT_TRANSMITTER_CODE);
                 }
                 else if (!txtTransmittersStartCodeSuffix.MaskFull)
                 {
                     errorCtrl = txtTransmittersStartCodeSuffix;
-                    error = DictionaryHelper.GetString(1246);
+                    error = DictionaryHelper.GetString(DictionaryConstants.PLEASE_TYPE_TRANSMITTER_START_CODE_SUFFIX);
                 }
                 else if (int.Parse(txtTransmittersStartCodeSuffix.Text) > 65535)
                 {
                     errorCtrl = txtTransmittersStartCodeSuffix;
-                    error = DictionaryHelper.GetString(1007);
+                    error = DictionaryHelper.GetString(DictionaryConstants.INCORRECT_TRANSMITTER_CODE);
                 }
 
                 #endregion
@@ -389,22 +389,22 @@ namespace SelriZo
                 else if (!txtTransmittersEndCodePrefix.MaskFull)
                 {
                     errorCtrl = txtTransmittersEndCodePrefix;
-                    error = DictionaryHelper.GetString(1247);
+                    error = DictionaryHelper.GetString(DictionaryConstants.PLEASE_TYPE_TRANSMITTER_END_CODE_PREFIX);
                 }
                 else if (int.Parse(txtTransmittersEndCodePrefix.Text) < 1 || int.Parse(txtTransmittersEndCodePrefix.Text) > 255)
                 {
                     errorCtrl = txtTransmittersEndCodePrefix;
-                    error = DictionaryHelper.GetString(1007);
+                    error = DictionaryHelper.GetString(DictionaryConstants.INCORRECT_TRANSMITTER_CODE);
                 }
                 else if (!txtTransmittersEndCodeSuffix.MaskFull)
                 {
                     errorCtrl = txtTransmittersEndCodeSuffix;
-                    error = DictionaryHelper.GetString(1248);
+                    error = DictionaryHelper.GetString(DictionaryConstants.PLEASE_TYPE_TRANSMITTER_END_CODE_SUFFIX);
                 }
                 else if (int.Parse(txtTransmittersEndCodeSuffix.Text) > 65535)
                 {
                     errorCtrl = txtTransmittersEndCodeSuffix;
-                    error = DictionaryHelper.GetString(1007);
+                    error = DictionaryHelper.GetString(DictionaryConstants.INCORRECT_TRANSMITTER_CODE);
                 }
 
                 #endregion
@@ -412,12 +412,12 @@ namespace SelriZo
                 else if (int.Parse(txtTransmittersEndCodePrefix.Text) < int.Parse(txtTransmittersStartCodePrefix.Text))
                 {
                     errorCtrl = txtTransmittersEndCodePrefix;
-                    error = DictionaryHelper.GetString(1249);
+                    error = DictionaryHelper.GetString(DictionaryConstants.END_CODE_PREFIX_MUST_BE_GREATER_THAN_START_CODE_PREFIX);
                 }
                 else if (int.Parse(txtTransmittersEndCodeSuffix.Text) < int.Parse(txtTransmittersStartCodeSuffix.Text))
                 {
                     errorCtrl = txtTransmittersEndCodeSuffix;
-                    error = DictionaryHelper.GetString(1249);
+                    error = DictionaryHelper.GetString(DictionaryConstants.END_CODE_PREFIX_MUST_BE_GREATER_THAN_START_CODE_PREFIX);
                 }
             }
 
@@ -439,7 +439,7 @@ namespace SelriZo
             bool result;
             Control errorCtrl = null;
 
-            string message = DictionaryHelper.GetString(1060);
+            string message = DictionaryHelper.GetString(DictionaryConstants.CHECK_INPUT_DATA);
             string error = string.Empty;
 
             result = CheckCommonData();
@@ -450,17 +450,17 @@ namespace SelriZo
                 if (string.IsNullOrEmpty(ucWiegandStartCode.Code.Trim()) || !ucWiegandStartCode.CheckData())
                 {
                     errorCtrl = ucWiegandStartCode;
-                    error = DictionaryHelper.GetString(1250);
+                    error = DictionaryHelper.GetString(DictionaryConstants.PLEASE_TYPE_WIEGAND_START_CODE);
                 }
                 else if (string.IsNullOrEmpty(ucWiegandEndCode.Code.Trim()) || !ucWiegandEndCode.CheckData())
                 {
                     errorCtrl = ucWiegandEndCode;
-                    error = DictionaryHelper.GetString(1251);
+                    error = DictionaryHelper.GetString(DictionaryConstants.PLEASE_TYPE_WIEGAND_END_CODE);
                 }
                 else if (int.Parse(ucWiegandEndCode.Code) < int.Parse(ucWiegandStartCode.Code))
                 {
                     errorCtrl = ucWiegandEndCode;
-                    error = DictionaryHelper.GetString(1252);
+                    error = DictionaryHelper.GetString(DictionaryConstants.END_CODE_MUST_BE_GREATER_THAN_START_CODE);
                 }
             }
 
@@ -488,7 +488,7 @@ namespace SelriZo
         private void BatchAddWiegands()
         {
             string info;
-            string message = DictionaryHelper.GetString(1060);
+            string message = DictionaryHelper.GetString(DictionaryConstants.CHECK_INPUT_DATA);
 
             if (!CheckWiegandsData()) return;
             string startCodeData = ucWiegandStartCode.Code;
@@ -499,7 +499,7 @@ namespace SelriZo
             int count = endCode - startCode + 1;
             if (count > MAX_BATCH_SIZE)
             {
-                info = string.Format(DictionaryHelper.GetString(1253), MAX_BATCH_SIZE);
+                info = string.Format(DictionaryHelper.GetString(DictionaryConstants.MAXIMUM_BATCH_SIZE_IS_N_WIEGAND_CARDS), MAX_BATCH_SIZE);
                 MessageBox.Show(info, message, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 return;
             }
@@ -507,20 +507,20 @@ namespace SelriZo
             int existentRangeCount = CurrentSession.CurrentSite.CountExistentWiegandsByRange(startCodeData, endCodeData);
             if (existentRangeCount > 0)
             {
-                info = string.Format(DictionaryHelper.GetString(1274), existentRangeCount);
+                info = string.Format(DictionaryHelper.GetString(DictionaryConstants.WIEGANDS_N_ALREADY_EXISTENT), existentRangeCount);
                 MessageBox.Show(info, message, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 return;
             }
 
-            message = DictionaryHelper.GetString(1254);
+            message = DictionaryHelper.GetString(DictionaryConstants.OPERATION_COMPLETED);
             User user = new User();
             PutWiegandsFormData(user);
 
-            info = string.Format(DictionaryHelper.GetString(1275), count);
+            info = string.Format(DictionaryHelper.GetString(DictionaryConstants.WIEGANDS_N_GOING_TO_BE_ADDED), count);
             // Dictionary strings hold a literal backslash-n, which is turned into a real line
             // break here.
             info = info.Replace("\\n", "\n");
-            if (MessageBox.Show(info, DictionaryHelper.GetString(1255),
+            if (MessageBox.Show(info, DictionaryHelper.GetString(DictionaryConstants.ADD_WIEGAND_CARDS),
             MessageBoxButtons.OKCancel, MessageBoxIcon.Question).Equals(System.Windows.Forms.DialogResult.Cancel))
                 return;
 
@@ -534,7 +534,7 @@ namespace SelriZo
             }
             catch (Exception ex)
             {
-                MessageBox.Show(ex.Message, DictionaryHelper.GetString(1256), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(ex.Message, DictionaryHelper.GetString(DictionaryConstants.GENERAL_EXCEPTION), MessageBoxButtons.OK, MessageBoxIcon.Error);
                 StopActivityShow();
 
             }
@@ -549,7 +549,7 @@ namespace SelriZo
         private void BatchAddTransmitters()
         {
             string info;
-            string message = DictionaryHelper.GetString(1060);
+            string message = DictionaryHelper.GetString(DictionaryConstants.CHECK_INPUT_DATA);
 
             if (!CheckTransmittersData()) return;
             string startCodeData = txtTransmittersStartCodeSuffix.Text;
@@ -561,7 +561,7 @@ namespace SelriZo
             int count = endCode - startCode + 1;
             if (count > MAX_BATCH_SIZE)
             {
-                info = string.Format(DictionaryHelper.GetString(1257), MAX_BATCH_SIZE);
+                info = string.Format(DictionaryHelper.GetString(DictionaryConstants.MAXIMUM_BATCH_SIZE_IS_N_TRASNMITTERS), MAX_BATCH_SIZE);
                 MessageBox.Show(info, message, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 return;
             }
@@ -569,7 +569,7 @@ namespace SelriZo
             int existentRangeCount = CurrentSession.CurrentSite.CountExistentTransmittersByRange(startCodeData, endCodeData, transmittersModelCode);
             if (existentRangeCount > 0)
             {
-                info = string.Format(DictionaryHelper.GetString(1277), existentRangeCount);
+                info = string.Format(DictionaryHelper.GetString(DictionaryConstants.TRANSMITTERS_N_ALREADY_EXISTENT), existentRangeCount);
                 MessageBox.Show(info, message, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 return;
             }
@@ -579,7 +579,7 @@ namespace SelriZo
                 existentRangeCount = CurrentSession.CurrentSite.CountExistentWiegandsByRange(ucWiegandStartCode.Code, ucWiegandEndCode.Code);
                 if (existentRangeCount > 0)
                 {
-                    info = string.Format(DictionaryHelper.GetString(1274), existentRangeCount);
+                    info = string.Format(DictionaryHelper.GetString(DictionaryConstants.WIEGANDS_N_ALREADY_EXISTENT), existentRangeCount);
                     MessageBox.Show(info, message, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     return;
                 }
@@ -588,9 +588,9 @@ namespace SelriZo
             User user = new User();
             PutTransmittersFormData(user);
 
-            info = string.Format(DictionaryHelper.GetString(1278), count);
+            info = string.Format(DictionaryHelper.GetString(DictionaryConstants.TRANSMITTERS_N_GOING_TO_BE_ADDED), count);
             info = info.Replace("\\n", "\n");
-            if (MessageBox.Show(info, DictionaryHelper.GetString(1242),
+            if (MessageBox.Show(info, DictionaryHelper.GetString(DictionaryConstants.ADD_TRANSMITTERS),
             MessageBoxButtons.OKCancel, MessageBoxIcon.Question).Equals(System.Windows.Forms.DialogResult.Cancel))
                 return;
 
@@ -603,7 +603,7 @@ namespace SelriZo
             }
             catch (Exception ex)
             {
-                MessageBox.Show(ex.Message, DictionaryHelper.GetString(1256), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(ex.Message, DictionaryHelper.GetString(DictionaryConstants.GENERAL_EXCEPTION), MessageBoxButtons.OK, MessageBoxIcon.Error);
                 StopActivityShow();
             }
         }
@@ -622,25 +622,25 @@ namespace SelriZo
             {
                 if (e.Cancelled)
                 {
-                    info = string.Format(DictionaryHelper.GetString(1258));
+                    info = string.Format(DictionaryHelper.GetString(DictionaryConstants.PROCESS_ABORTED_BY_USER));
                 }
                 else
                 {
                     int addedItems = (int)e.Result;
 
                     if (_currentBatchMode.Equals(BatchMode.Default))
-                        info = string.Format(DictionaryHelper.GetString(1279), addedItems);
+                        info = string.Format(DictionaryHelper.GetString(DictionaryConstants.TRANSMITTERS_N_SUCCESSFULLY_ADDED), addedItems);
                     else
-                        info = string.Format(DictionaryHelper.GetString(1412), addedItems);
+                        info = string.Format(DictionaryHelper.GetString(DictionaryConstants.TRANSMITTERS_PLUS_WIEGANDS_N_SUCCESSFULLY_ADDED), addedItems);
                 }
             }
             catch (Exception)
             {
-                info = string.Format(DictionaryHelper.GetString(1258));
+                info = string.Format(DictionaryHelper.GetString(DictionaryConstants.PROCESS_ABORTED_BY_USER));
             }
             finally
             {
-                MessageBox.Show(info, DictionaryHelper.GetString(1259), MessageBoxButtons.OK, MessageBoxIcon.Information);
+                MessageBox.Show(info, DictionaryHelper.GetString(DictionaryConstants.PROCESS_COMPLETED), MessageBoxButtons.OK, MessageBoxIcon.Information);
                 StopActivityShow();
                 worker.Dispose();
                 worker = null;
@@ -659,21 +659,21 @@ namespace SelriZo
             {
                 if (e.Cancelled)
                 {
-                    info = string.Format(DictionaryHelper.GetString(1258));
+                    info = string.Format(DictionaryHelper.GetString(DictionaryConstants.PROCESS_ABORTED_BY_USER));
                 }
                 else
                 {
                     int addedItems = (int)e.Result;
-                    info = string.Format(DictionaryHelper.GetString(1276), addedItems);
+                    info = string.Format(DictionaryHelper.GetString(DictionaryConstants.WIEGANDS_N_SUCCESSFULLY_ADDED), addedItems);
                 }
             }
             catch (Exception)
             {
-                info = string.Format(DictionaryHelper.GetString(1258));
+                info = string.Format(DictionaryHelper.GetString(DictionaryConstants.PROCESS_ABORTED_BY_USER));
             }
             finally
             {
-                MessageBox.Show(info, DictionaryHelper.GetString(1259), MessageBoxButtons.OK, MessageBoxIcon.Information);
+                MessageBox.Show(info, DictionaryHelper.GetString(DictionaryConstants.PROCESS_COMPLETED), MessageBoxButtons.OK, MessageBoxIcon.Information);
                 StopActivityShow();
                 worker.Dispose();
                 worker = null;
@@ -755,9 +755,9 @@ namespace SelriZo
         {
             user.Id = 0;
             // Every user in a batch gets these same localized placeholder names.
-            user.FirstName = DictionaryHelper.GetString(1260);
-            user.LastName = DictionaryHelper.GetString(1261);
-            user.Address = DictionaryHelper.GetString(1262);
+            user.FirstName = DictionaryHelper.GetString(DictionaryConstants.GENERIC_USER);
+            user.LastName = DictionaryHelper.GetString(DictionaryConstants.UNDEFINED);
+            user.Address = DictionaryHelper.GetString(DictionaryConstants.BATCH_INSERTED);
             user.TimeScheduleId = (int)cboTimeSchedule.SelectedValue;
             user.Status = UserStatus.Enabled;
             for (int i = 1; i <= 4; i++)
