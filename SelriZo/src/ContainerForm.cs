@@ -60,9 +60,9 @@ namespace SelriZo {
         /// and LocalizeExplorerBar both read them, so a caption stays the same after a language
         /// change.
         /// </summary>
-        private const short CurrentSiteGroupText = 1023;
-        private const short CurrentControllerGroupText = 1029;
-        private const short CurrentUserGroupText = 1033;
+        private const short CurrentSiteGroupText = DictionaryConstants.SITE;
+        private const short CurrentControllerGroupText = DictionaryConstants.CONTROLLER;
+        private const short CurrentUserGroupText = DictionaryConstants.USER;
         #endregion
 
         protected override void Dispose(bool disposing) {
