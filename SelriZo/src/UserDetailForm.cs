@@ -13,8 +13,7 @@ namespace SelriZo
     public partial class UserDetailForm : Form
     {
         /// <summary>
-        /// Number of transmitter and card slots. Only SetupWiegandFormat reads it; the other slot
-        /// loops use 3 directly, so both must change together.
+        /// Number of transmitter and card slots.
         /// </summary>
         private const int MAX_DEVICES_NUM = 3;
 
@@ -255,7 +254,7 @@ namespace SelriZo
             bool anyTransmitter = false;
             bool anyWiegand = false;
 
-            for (int index = 1; index <= 3; index++)
+            for (int index = 1; index <= MAX_DEVICES_NUM; index++)
             {
                 UcTransmitter uc = grpTransmitterCodes.Controls[String.Format("ucTransmitter{0}", index)] as UcTransmitter;
                 uc.Transmitter = _currentUser.Transmitters[index];
@@ -329,7 +328,7 @@ namespace SelriZo
             bool anyTransmitter = false;
             bool anyWiegand = false;
 
-            for (int index = 1; index <= 3; index++)
+            for (int index = 1; index <= MAX_DEVICES_NUM; index++)
             {
                 UcTransmitter uc = grpTransmitterCodes.Controls[String.Format("ucTransmitter{0}", index)] as UcTransmitter;
                 _currentUser.Transmitters[index].Code = uc.Transmitter.Code;
@@ -349,7 +348,7 @@ namespace SelriZo
 
             if (anyTransmitter)
             {
-                for (int device = 1; device <= 3; device++)
+                for (int device = 1; device <= MAX_DEVICES_NUM; device++)
                 {
                     for (int index = 1; index <= 4; index++)
                     {
@@ -418,7 +417,7 @@ namespace SelriZo
 
             List<string> codes = new List<string>();
 
-            for (int index = 1; index <= 3; index++)
+            for (int index = 1; index <= MAX_DEVICES_NUM; index++)
             {
                 UcWiegandCard uc = grpWiegands.Controls[String.Format("ucWiegandCard{0}", index)] as UcWiegandCard;
                 string code = uc.Code;
@@ -446,7 +445,7 @@ namespace SelriZo
 
             List<string> codes = new List<string>();
 
-            for (int index = 1; index <= 3; index++)
+            for (int index = 1; index <= MAX_DEVICES_NUM; index++)
             {
                 UcTransmitter uc = grpTransmitterCodes.Controls[String.Format("ucTransmitter{0}", index)] as UcTransmitter;
                 string code = uc.Transmitter.Code;
@@ -474,7 +473,7 @@ namespace SelriZo
             int returnValue = 0;
 
             {
-                for (int index = 1; index <= 3; index++)
+                for (int index = 1; index <= MAX_DEVICES_NUM; index++)
                 {
                     UcWiegandCard uc2 = grpWiegands.Controls[String.Format("ucWiegandCard{0}", index)] as UcWiegandCard;
                     if (!uc2.CheckData())
@@ -497,7 +496,7 @@ namespace SelriZo
             int returnValue = 0;
 
             {
-                for (int index = 1; index <= 3; index++)
+                for (int index = 1; index <= MAX_DEVICES_NUM; index++)
                 {
                     UcTransmitter uc = grpTransmitterCodes.Controls[String.Format("ucTransmitter{0}", index)] as UcTransmitter;
                     if (!uc.CheckData())
