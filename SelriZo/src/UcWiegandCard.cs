@@ -83,7 +83,7 @@ namespace SelriZo
             // is read from its text provider.
             string code = txtDecCode.MaskedTextProvider.ToString().Trim();
             int value;
-            bool valid = txtDecCode.MaskCompleted && int.TryParse(code, out value) && value <= 0xffffff;
+            bool valid = txtDecCode.MaskCompleted && int.TryParse(code, out value) && value <= Wiegand.MAX_CODE;
             MaskedTextBox input = InputBox;
             if (input != txtDecCode && !input.Focused)
             {
@@ -133,7 +133,7 @@ namespace SelriZo
             // An empty box passes. The mask allows up to 99999999, but only values up to 0xffffff
             // (16777215) are accepted; digits with a gap between them are no number.
             int value;
-            if (!string.IsNullOrEmpty(txtDecCode.Text.Trim()) && (!int.TryParse(txtDecCode.Text.Trim(), out value) || value > 0xffffff))
+            if (!string.IsNullOrEmpty(txtDecCode.Text.Trim()) && (!int.TryParse(txtDecCode.Text.Trim(), out value) || value > Wiegand.MAX_CODE))
             {
                 ret = false;
             }
