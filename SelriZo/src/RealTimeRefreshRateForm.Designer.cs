@@ -74,7 +74,7 @@ namespace SelriZo
             this.slRefreshRate.Size = new System.Drawing.Size(188, 22);
             this.slRefreshRate.TabIndex = 81;
             this.slRefreshRate.TickFrequency = 100;
-            this.slRefreshRate.ValueChanged += new System.EventHandler(this.slStartTime_ValueChanged);
+            this.slRefreshRate.ValueChanged += new System.EventHandler(this.slRefreshRate_ValueChanged);
             this.slRefreshRate.Scroll += new System.EventHandler(this.slRefreshRate_Scroll);
             // 
             // RealTimeRefreshRateForm
@@ -91,8 +91,8 @@ namespace SelriZo
             this.Name = "RealTimeRefreshRateForm";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "@Real time events refresh rate";
-            this.Load += new System.EventHandler(this.RalrefenEventsSelectionForm_Load);
-            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.RalrefenEventsSelectionForm_FormClosing);
+            this.Load += new System.EventHandler(this.RealTimeRefreshRateForm_Load);
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.RealTimeRefreshRateForm_FormClosing);
             this.panel1.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.slRefreshRate)).EndInit();
             this.ResumeLayout(false);

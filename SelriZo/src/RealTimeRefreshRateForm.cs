@@ -104,7 +104,7 @@ namespace SelriZo
             btnOk.Text = DictionaryHelper.GetString(DictionaryConstants.OK);
         }
 
-        private void RalrefenEventsSelectionForm_Load(object sender, EventArgs e)
+        private void RealTimeRefreshRateForm_Load(object sender, EventArgs e)
         {
             LocalizeThis();
             // Pushes the field bounds onto the slider, replacing the designer range of 0 to 1439
@@ -114,7 +114,7 @@ namespace SelriZo
             txtRefreshRate.Text = RefreshRate.ToString("000");
         }
 
-        private void RalrefenEventsSelectionForm_FormClosing(object sender, FormClosingEventArgs e)
+        private void RealTimeRefreshRateForm_FormClosing(object sender, FormClosingEventArgs e)
         {
         }
 
@@ -141,7 +141,7 @@ namespace SelriZo
             }
         }
 
-        private void slStartTime_ValueChanged(object sender, EventArgs e)
+        private void slRefreshRate_ValueChanged(object sender, EventArgs e)
         {
         }
 

@@ -160,7 +160,7 @@ public class SitesListForm : Form
             this.rgGrid.TabIndex = 2;
             this.rgGrid.TitleExportCompleted = "Export completed";
             this.rgGrid.TitleExportError = "I/O error";
-            this.rgGrid.DoubleClickRow += new UiControls.EventHandler(this.richGrid1_DoubleClickRow);
+            this.rgGrid.DoubleClickRow += new UiControls.EventHandler(this.rgGrid_DoubleClickRow);
             // 
             // cboWiegandCodeFormat
             // 
@@ -473,7 +473,7 @@ public class SitesListForm : Form
 
 	#endregion
 
-	private void richGrid1_DoubleClickRow(object sender)
+	private void rgGrid_DoubleClickRow(object sender)
 	{
 		OpenSite();
 	}

@@ -29,7 +29,7 @@ namespace SelriZo
 		
 		}
 
-        private void UcTrasmitter_Load(object sender, EventArgs e)
+        private void UcTransmitter_Load(object sender, EventArgs e)
         {
 
         }
@@ -164,7 +164,7 @@ namespace SelriZo
             this.Controls.Add(this.cboType);
             this.Name = "UcTransmitter";
             this.Size = new System.Drawing.Size(226, 30);
-            this.Load += new System.EventHandler(this.UcTrasmitter_Load);
+            this.Load += new System.EventHandler(this.UcTransmitter_Load);
             this.ResumeLayout(false);
             this.PerformLayout();
 		}

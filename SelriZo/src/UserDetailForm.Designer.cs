@@ -735,7 +735,7 @@ namespace SelriZo
             this.Name = "UserDetailForm";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "UserDetailForm";
-            this.Load += new System.EventHandler(this.UserEditForm_Load);
+            this.Load += new System.EventHandler(this.UserDetailForm_Load);
             this.tabControl1.ResumeLayout(false);
             this.tabPage1.ResumeLayout(false);
             this.grpTechnicalData.ResumeLayout(false);

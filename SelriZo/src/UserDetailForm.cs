@@ -735,7 +735,7 @@ namespace SelriZo
             return true;
         }
 
-        private void UserEditForm_Load(object sender, EventArgs e)
+        private void UserDetailForm_Load(object sender, EventArgs e)
         {
             this.txtFirstName.Focus();
         }
