@@ -378,7 +378,7 @@ namespace SelriZo {
       /// </summary>
       private static bool MergeTransmitterUser(RalrefenUser ralrefenUser) {
          bool retval = false;
-         int treadermGroup = CurrentSession.CurrentController.Group;
+         int controllerGroup = CurrentSession.CurrentController.Group;
          User dbUser = SiteConfiguration.GetUserByTransmitterCode(ralrefenUser.Code);
          if (dbUser == null) {
             dbUser = new User();
@@ -391,12 +391,12 @@ namespace SelriZo {
          dbUser.Status = ralrefenUser.Status;
 
          // Check groups
-         if (!dbUser.RalrefenGroups.ContainsValue(treadermGroup)) {
+         if (!dbUser.RalrefenGroups.ContainsValue(controllerGroup)) {
             // Group slots are 1-based and a value of 0 marks a free slot. For example, with groups
             // {1:5, 2:0, 3:0, 4:0}, group 7 goes into slot 2.
             for (int n = 1; n <= MAX_USER_GROUPS; n++) {
                if (dbUser.RalrefenGroups[n] == 0) {
-                  dbUser.RalrefenGroups[n] = treadermGroup;
+                  dbUser.RalrefenGroups[n] = controllerGroup;
                   retval = true;
                   break;
                }
@@ -416,7 +416,7 @@ namespace SelriZo {
                      // is 0-based and Buttons is 1-based.
                      if (ralrefenUser.ButtonRelays[n] != 0) {
                         transmitter.Buttons[n + 1].Relay = ralrefenUser.ButtonRelays[n];
-                        transmitter.Buttons[n + 1].RalrefenGroup = treadermGroup;
+                        transmitter.Buttons[n + 1].RalrefenGroup = controllerGroup;
                      }
                   }
                   break;
@@ -430,7 +430,7 @@ namespace SelriZo {
             transmitter.Type = ralrefenUser.TransmitterType;
             for (int n = 0; n < MAX_TRANSMITTER_BUTTONS; n++) {
                transmitter.Buttons[n + 1].Relay = ralrefenUser.ButtonRelays[n];
-               transmitter.Buttons[n + 1].RalrefenGroup = treadermGroup;
+               transmitter.Buttons[n + 1].RalrefenGroup = controllerGroup;
             }
          }
 

@@ -476,9 +476,9 @@ namespace SelriZo
 
 		private void btnReport_Click(object sender, EventArgs e)
 		{
-			SiteEventsReportForm ef = new SiteEventsReportForm();
-			ef.ShowDialog(this);
-			ef.Dispose();
+			SiteEventsReportForm reportForm = new SiteEventsReportForm();
+			reportForm.ShowDialog(this);
+			reportForm.Dispose();
 		}
 
 		private void rgGrid_ActiveRowChanged(object sender)

@@ -439,26 +439,26 @@ namespace SelriZo
         private bool CheckData()
         {
             Control ctrl = null;
-            string strMsg2 = DictionaryHelper.GetString(DictionaryConstants.CHECKINPUT_DATA);
-            string strMsg1 = string.Empty;
+            string caption = DictionaryHelper.GetString(DictionaryConstants.CHECKINPUT_DATA);
+            string message = string.Empty;
             if (String.IsNullOrEmpty(txtPassword1.Text))
             {
                 ctrl = txtPassword1;
-                strMsg1 = DictionaryHelper.GetString(DictionaryConstants.PLEASE_TYPE_CONFIGURATOR_PASSWORD);
+                message = DictionaryHelper.GetString(DictionaryConstants.PLEASE_TYPE_CONFIGURATOR_PASSWORD);
             }
             else if (String.IsNullOrEmpty(txtPassword2.Text))
             {
                 ctrl = txtPassword2;
-                strMsg1 = "@Please re-type configurator password.";
+                message = "@Please re-type configurator password.";
             }
             else if (!txtPassword1.Text.Equals(txtPassword2.Text))
             {
                 ctrl = txtPassword2;
-                strMsg1 = DictionaryHelper.GetString(DictionaryConstants.TYPED_PASSWORDS_ARE_DIFFERENT);
+                message = DictionaryHelper.GetString(DictionaryConstants.TYPED_PASSWORDS_ARE_DIFFERENT);
             }
-            if (!String.IsNullOrEmpty(strMsg1))
+            if (!String.IsNullOrEmpty(message))
             {
-                MessageBox.Show(strMsg1, strMsg2, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                MessageBox.Show(message, caption, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 // ctrl is set in every branch that sets a message.
                 ctrl.Focus();
                 return false;

@@ -298,10 +298,10 @@ public class SitesListForm : Form
 			CurrentSession.CurrentSite = null;
 
 			String path = UIUtils.SitePathFromName(fileName);
-			SitePresenter dummySite = new SitePresenter(path);
-			if (CanLogin(dummySite))
+			SitePresenter site = new SitePresenter(path);
+			if (CanLogin(site))
 			{
-				CurrentSession.CurrentSite = dummySite;
+				CurrentSession.CurrentSite = site;
 				// A successful open drops the current controller, which was checked with CanClose
 				// above.
 				CurrentSession.CurrentController = null;
@@ -312,9 +312,9 @@ public class SitesListForm : Form
 		}
 	}
 
-	private bool CanLogin(SitePresenter dummySite)
+	private bool CanLogin(SitePresenter site)
 	{
-		LoginForm loginForm = new LoginForm(dummySite);
+		LoginForm loginForm = new LoginForm(site);
 		DialogResult res = loginForm.ShowDialog(this);
 		loginForm.Dispose();
 		return res.Equals(DialogResult.OK);

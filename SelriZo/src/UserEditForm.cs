@@ -934,8 +934,8 @@ namespace SelriZo
 
 			for (int i = 1; i <= 4; i++)
 			{
-				var x = grpTechnicalData.Controls[string.Format("cboGroup{0}", i)] as ComboBox;
-				x.SelectedValue = _currentUser.RalrefenGroups[i];
+				var combo = grpTechnicalData.Controls[string.Format("cboGroup{0}", i)] as ComboBox;
+				combo.SelectedValue = _currentUser.RalrefenGroups[i];
 			}
 			// Must follow the group assignments above, since the button and card group lists are
 			// derived from them.
@@ -972,8 +972,8 @@ namespace SelriZo
 			{
 				for (int i = 1; i <= 4; i++)
 				{
-					var x = grpWiegands.Controls[string.Format("cboWiegandGroup{0}", i)] as ComboBox;
-					x.SelectedValue = _currentUser.Wiegands[1].RalrefenGroups[i];
+					var combo = grpWiegands.Controls[string.Format("cboWiegandGroup{0}", i)] as ComboBox;
+					combo.SelectedValue = _currentUser.Wiegands[1].RalrefenGroups[i];
 				}
 			}
 		}
@@ -994,8 +994,8 @@ namespace SelriZo
 
 			for (int i = 1; i <= 4; i++)
 			{
-				var x = grpTechnicalData.Controls[string.Format("cboGroup{0}", i)] as ComboBox;
-				_currentUser.RalrefenGroups[i] = (int)x.SelectedValue;
+				var combo = grpTechnicalData.Controls[string.Format("cboGroup{0}", i)] as ComboBox;
+				_currentUser.RalrefenGroups[i] = (int)combo.SelectedValue;
 			}
 
 			// Transmitter Codes
@@ -1035,10 +1035,10 @@ namespace SelriZo
 			{
 				for (int i = 1; i <= 4; i++)
 				{
-					var x = grpWiegands.Controls[string.Format("cboWiegandGroup{0}", i)] as ComboBox;
+					var combo = grpWiegands.Controls[string.Format("cboWiegandGroup{0}", i)] as ComboBox;
 					// Card groups are stored on card 1 only and are shared by all cards, mirroring
 					// how GetObjectData reads them back.
-					_currentUser.Wiegands[1].RalrefenGroups[i] = (int)x.SelectedValue;
+					_currentUser.Wiegands[1].RalrefenGroups[i] = (int)combo.SelectedValue;
 				}
 			}
 		}
@@ -1081,7 +1081,7 @@ namespace SelriZo
 			// from rebuilding the derived lists from half-bound combos.
 			if (loadTime) return;
 			ComboBox cbo;
-			string cboUser = string.Empty;
+			string controlName = string.Empty;
 			_availableGroups.Clear();
 			_availableValidGroups.Clear();
 
@@ -1090,8 +1090,8 @@ namespace SelriZo
 			_availableGroups.Add(0, string.Empty);
 			for (int i = 1; i <= 4; i++)
 			{
-				cboUser = string.Format("cboGroup{0}", i);
-				cbo = grpTechnicalData.Controls[cboUser] as ComboBox;
+				controlName = string.Format("cboGroup{0}", i);
+				cbo = grpTechnicalData.Controls[controlName] as ComboBox;
 				if (cbo != null && cbo.SelectedValue != null)
 				{
 					// The group combos are expected to be bound to DataRowView items with "ID" and
@@ -1110,16 +1110,16 @@ namespace SelriZo
 
 			for (int i = 1; i <= 4; i++)
 			{
-				cboUser = string.Format("uctb{0}", i);
-				var uctb = grpButtonsLayout.Controls[cboUser] as UcTransmitterButton;
+				controlName = string.Format("uctb{0}", i);
+				var uctb = grpButtonsLayout.Controls[controlName] as UcTransmitterButton;
 				if (uctb != null)
 				{
 					// Button group combos only ever offer groups actually assigned to the user.
 					UpdateComboSource(uctb.cboGroup, true);
 				}
 
-				cboUser = string.Format("cboWiegandGroup{0}", i);
-				cbo = grpWiegands.Controls[cboUser] as ComboBox;
+				controlName = string.Format("cboWiegandGroup{0}", i);
+				cbo = grpWiegands.Controls[controlName] as ComboBox;
 				if (cbo != null)
 				{
 					// Only the first card group must be a real group. Groups 2 to 4 may stay empty
