@@ -761,8 +761,7 @@ namespace SelriZo {
             lblControllerOnLine.Text = CurrentSession.CurrentController != null ? CurrentSession.CurrentController.IsConnected ? DictionaryHelper.GetString(DictionaryConstants.YES) : DictionaryHelper.GetString(DictionaryConstants.NO) : DictionaryHelper.GetString(DictionaryConstants.NO);
             LocalizeExplorerBar();
             // The title is the group caption alone, or "group - item" when an item is current.
-            string contentText = currentGroup == null ? string.Empty : currentItem == null ? currentGroup.Text : string.Format("{0} - {1}", currentGroup.Text, currentItem.Text);
-            lblContent.Text = contentText;
+            lblContent.Text = currentGroup == null ? string.Empty : currentItem == null ? currentGroup.Text : string.Format("{0} - {1}", currentGroup.Text, currentItem.Text);
         }
 
         /// <summary>
@@ -903,7 +902,6 @@ namespace SelriZo {
                     break;
             }
             if (frm != null) {
-                string title = string.Empty;
                 // A page is embedded only the first time it is shown. After that it is just
                 // brought to the front. TopLevel must be false before the page is added to
                 // pnlBody, because Windows Forms rejects a top-level form as a child control.
@@ -914,9 +912,8 @@ namespace SelriZo {
                     pnlBody.Controls.Add(frm);
                     frm.Show();
                 }
-                title = nodeCaption;
                 frm.BringToFront();
-                lblContent.Text = title;
+                lblContent.Text = nodeCaption;
                 frm.Activate();
             }
             this.Cursor = Cursors.Default;

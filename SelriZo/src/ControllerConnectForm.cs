@@ -1038,10 +1038,7 @@ namespace SelriZo
 			ralrefenEvent.Details = UIUtils.BuildRalrefenEventDeviceDetails(ralrefenEvent);
 			ralrefenEvent.EventIdStamp = ralrefenEvent.BuildEventIdStamp();
 
-			DatabaseOpOutcome outcome = SiteConfiguration.WriteRalrefenEventToDb(ralrefenEvent);
-
-			////Check for updates and nevew transactions
-			return outcome.Equals(DatabaseOpOutcome.Success);
+			return SiteConfiguration.WriteRalrefenEventToDb(ralrefenEvent).Equals(DatabaseOpOutcome.Success);
 		}
 
 		#endregion

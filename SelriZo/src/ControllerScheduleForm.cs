@@ -208,8 +208,7 @@ namespace SelriZo
 
         private void ProcessGrantLevel()
         {
-            var currentLevel = CurrentSession.CurrentGrantLevel;
-            btnOk.Visible = currentLevel == GrantLevel.Configurator;
+            btnOk.Visible = CurrentSession.CurrentGrantLevel == GrantLevel.Configurator;
         }
 
         protected override void Dispose(bool disposing)

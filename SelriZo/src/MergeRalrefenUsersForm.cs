@@ -434,9 +434,7 @@ namespace SelriZo {
             }
          }
 
-         DatabaseOpOutcome outcome = SiteConfiguration.WriteUserToDb(dbUser, true, false);
-
-         return outcome.Equals(DatabaseOpOutcome.Success);
+         return SiteConfiguration.WriteUserToDb(dbUser, true, false).Equals(DatabaseOpOutcome.Success);
       }
 
       /// <summary>
@@ -500,9 +498,7 @@ namespace SelriZo {
             wiegand.RalrefenGroups[1] = wiegandGroup;
          }
 
-         DatabaseOpOutcome outcome = SiteConfiguration.WriteUserToDb(dbUser, false, true);
-
-         return outcome.Equals(DatabaseOpOutcome.Success);
+         return SiteConfiguration.WriteUserToDb(dbUser, false, true).Equals(DatabaseOpOutcome.Success);
       }
       #endregion
 

@@ -469,9 +469,8 @@ namespace SelriZo
 
 		private void ProcessGrantLevel()
 		{
-			GrantLevel gl = CurrentSession.CurrentGrantLevel;
 			// Only configurators see the delete button; this is re-checked on every site change.
-			btnDelete.Visible = (gl.Equals(GrantLevel.Configurator));
+			btnDelete.Visible = CurrentSession.CurrentGrantLevel.Equals(GrantLevel.Configurator);
 		}
 
 		private void btnReport_Click(object sender, EventArgs e)

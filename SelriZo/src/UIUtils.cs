@@ -368,8 +368,7 @@ namespace SelriZo
 
 		internal static bool SiteExists(string name)
 		{
-			bool siteExists = File.Exists(UIUtils.SitePathFromName(name));
-			return siteExists;
+			return File.Exists(UIUtils.SitePathFromName(name));
 		}
 
 		internal static string SitePathFromName(string name)
@@ -709,10 +708,8 @@ namespace SelriZo
 			// source gives aspect 0.667 and a width of 450.
 			thumbnailWidthInPixels = (int)(thumbnailHeightInPixels / imageAspect);
 
-			Image thumbnail = originalImage.GetThumbnailImage(thumbnailWidthInPixels,
+			return originalImage.GetThumbnailImage(thumbnailWidthInPixels,
 									  thumbnailHeightInPixels, null, IntPtr.Zero);
-
-			return thumbnail;
 		}
 		#endregion
 
