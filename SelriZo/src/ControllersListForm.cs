@@ -252,9 +252,6 @@ namespace SelriZo
         /// </summary>
         private void DeleteController()
         {
-            string mCaption = DictionaryHelper.GetString(
-                DictionaryConstants.DELETE_CONTROLLER);
-
             string tCaption = string.Empty;
 
             if (!rgGrid.HasActiveRow)

@@ -548,7 +548,6 @@ namespace SelriZo
                     // data rows with ID and Description columns. Any other item type makes this
                     // cast throw.
                     int key = (int)(((DataRowView)cbo.SelectedItem)["ID"]);
-                    string value = cbo.SelectedText;
                     // A group picked in several combos is listed once. Example: selections 3, 0,
                     // 3, 7 give _availableGroups {0, 3, 7} and _availableValidGroups {3, 7}.
                     if (!_availableGroups.ContainsKey(key))

@@ -1097,7 +1097,6 @@ namespace SelriZo
 					// The group combos are expected to be bound to DataRowView items with "ID" and
 					// "Description" columns. Any other item type fails this cast.
 					int Key = (int)((System.Data.DataRowView)cbo.SelectedItem)["ID"];
-					string value = cbo.SelectedText;
 					// Picking the same group in two combos yields one entry. For example, choosing
 					// 3, 3, 5 and 0 gives {0, 3, 5} and valid {3, 5}.
 					if (!_availableGroups.ContainsKey(Key))

@@ -276,7 +276,6 @@ namespace SelriZo
                         // The common group combos are bound to data rows, so the ID is read from
                         // the DataRowView rather than from SelectedValue.
                         int comboSelectedValue = (int)((System.Data.DataRowView)combo.SelectedItem)["ID"];
-                        string comboSelectedText = combo.SelectedText;
                         if (!_availableGroups.ContainsKey(comboSelectedValue)) 
                             if (comboSelectedValue != 0)
                             { 
