@@ -55,7 +55,7 @@ namespace SelriZo {
         }
 
         public bool Close() {
-            bool canClose = false;
+            bool closed = false;
             if (CanClose()) {
                 // The log-out event is written once, before the database connection is released.
                 if (_hasUserLogged) {
@@ -63,9 +63,9 @@ namespace SelriZo {
                     _hasUserLogged = false;
                 }
                 SiteConfiguration.FreeDbConnection();
-                canClose = true;
+                closed = true;
             }
-            return canClose;
+            return closed;
         }
 
         public bool AddController(Controller newController) {
