@@ -12,16 +12,13 @@ namespace SelriZo
         /// </summary>
         public static bool LogEvent(RalrefenEvent ralrefenEvent)
         {
-            const bool success = true;
-            const bool fail = false;
-
             if (SiteConfiguration.WriteRalrefenEventToDb(ralrefenEvent) == DatabaseOpOutcome.Success)
             {
-                return success;
+                return true;
             }
             else
             {
-                return fail;
+                return false;
             }
         }
 
@@ -31,8 +28,6 @@ namespace SelriZo
         /// </summary>
         public static bool LogHostEvent(RalrefenEventType eventType, DateTime dateTime)
         {
-            const bool success = true;
-            const bool fail = false;
             DatabaseOpOutcome outcome = DatabaseOpOutcome.Success;
 
             if (CurrentSession.CurrentSite != null)
@@ -52,11 +47,11 @@ namespace SelriZo
             }
             if (outcome == DatabaseOpOutcome.Success)
             {
-                return success;
+                return true;
             }
             else
             {
-                return fail;
+                return false;
             }
 
         }
