@@ -99,12 +99,12 @@ namespace SelriZo
 
         private void LocalizeThis()
         {
-            Text = DictionaryHelper.GetString(1303);
-            lblRefreshRate.Text = DictionaryHelper.GetString(1304);
-            btnOk.Text = DictionaryHelper.GetString(1127);
+            Text = DictionaryHelper.GetString(DictionaryConstants.REALTIME_EVENTS_REFRESH_RATE);
+            lblRefreshRate.Text = DictionaryHelper.GetString(DictionaryConstants.REFRESH_RATE_S);
+            btnOk.Text = DictionaryHelper.GetString(DictionaryConstants.OK);
         }
 
-        private void RalrefenEventsSelectionForm_Load(object sender, EventArgs e)
+        private void RealTimeRefreshRateForm_Load(object sender, EventArgs e)
         {
             LocalizeThis();
             // Pushes the field bounds onto the slider, replacing the designer range of 0 to 1439
@@ -114,7 +114,7 @@ namespace SelriZo
             txtRefreshRate.Text = RefreshRate.ToString("000");
         }
 
-        private void RalrefenEventsSelectionForm_FormClosing(object sender, FormClosingEventArgs e)
+        private void RealTimeRefreshRateForm_FormClosing(object sender, FormClosingEventArgs e)
         {
         }
 
@@ -141,7 +141,7 @@ namespace SelriZo
             }
         }
 
-        private void slStartTime_ValueChanged(object sender, EventArgs e)
+        private void slRefreshRate_ValueChanged(object sender, EventArgs e)
         {
         }
 

@@ -469,16 +469,15 @@ namespace SelriZo
 
 		private void ProcessGrantLevel()
 		{
-			GrantLevel gl = CurrentSession.CurrentGrantLevel;
 			// Only configurators see the delete button; this is re-checked on every site change.
-			btnDelete.Visible = (gl.Equals(GrantLevel.Configurator));
+			btnDelete.Visible = CurrentSession.CurrentGrantLevel.Equals(GrantLevel.Configurator);
 		}
 
 		private void btnReport_Click(object sender, EventArgs e)
 		{
-			SiteEventsReportForm ef = new SiteEventsReportForm();
-			ef.ShowDialog(this);
-			ef.Dispose();
+			SiteEventsReportForm reportForm = new SiteEventsReportForm();
+			reportForm.ShowDialog(this);
+			reportForm.Dispose();
 		}
 
 		private void rgGrid_ActiveRowChanged(object sender)
