@@ -560,7 +560,7 @@ namespace SelriZo
             int count = endCode - startCode + 1;
             if (count > MAX_BATCH_SIZE)
             {
-                info = string.Format(DictionaryHelper.GetString(DictionaryConstants.MAXIMUM_BATCH_SIZE_IS_N_TRASNMITTERS), MAX_BATCH_SIZE);
+                info = string.Format(DictionaryHelper.GetString(DictionaryConstants.MAXIMUM_BATCH_SIZE_IS_N_TRANSMITTERS), MAX_BATCH_SIZE);
                 MessageBox.Show(info, message, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 return;
             }
