@@ -104,6 +104,7 @@ namespace SiteManager.Tests
             user.Wiegands[1].Code = "00001234";
             user.Wiegands[1].RalrefenGroups[1] = 3;
             user.Wiegands[1].RalrefenGroups[2] = 3;
+            user.Wiegands[2].Code = "00005678"; // as the forms save it: the groups stand on card 1
             Assert.Equal(DatabaseOpOutcome.Success, SiteConfiguration.WriteUserToDb(user));
             Assert.Equal(DatabaseOpOutcome.Success, SiteConfiguration.WriteUserToDb(user));
 
@@ -119,9 +120,11 @@ namespace SiteManager.Tests
             Assert.Equal(1, SiteConfiguration.CountExistentTransmittersByRange("00100", "00200", "012"));
             Assert.Equal(1, SiteConfiguration.CountExistentWiegandsByRange("00001000", "00002000"));
 
-            // What a controller of group 3 gets: the transmitter with its button's relay, and the card.
+            // What a controller of group 3 gets: the transmitter with its button's relay, and both cards;
+            // one of group 5 (the user's, not the cards') gets the transmitter alone.
             List<RalrefenUser> device = SiteConfiguration.GetSiteRalrefenUsers(3).Values.ToList();
-            Assert.Equal(new[] { "012-00123", "00001234" }, device.Select(u => u.Code));
+            Assert.Equal(new[] { "012-00123", "00001234", "00005678" }, device.Select(u => u.Code));
+            Assert.Equal(new[] { "012-00123" }, SiteConfiguration.GetSiteRalrefenUsers(5).Values.Select(u => u.Code));
             Assert.Equal(new[] { 0, 4, 0, 0 }, device[0].ButtonRelays);
             Assert.Equal(new[] { "00001234", "012-00123" },
                 new[] { SiteConfiguration.GetSiteUsersList().Rows[0]["Wiegand1"], SiteConfiguration.GetSiteUsersListByRalrefenGroup(5).Rows[0]["Transmitter1"] });

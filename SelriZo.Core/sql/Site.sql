@@ -188,7 +188,8 @@ INSERT INTO SavedQueries (Name, SqlText) VALUES
 ('p_VwUsersList', 'SELECT * FROM Vw_UsersList ORDER BY ID'),
 ('p_GetUsersListByRalrefenGroup', 'SELECT * FROM Vw_UsersList WHERE ID IN (SELECT UserID FROM UserGroups WHERE RalrefenGroup = @Ralrefen_Group) ORDER BY ID'),
 -- what a controller of the group holds: the transmitters of the group's users (RalrefenType 0),
--- each with its four buttons' group and relay, then the Wiegand cards of the group (RalrefenType 1)
+-- each with its four buttons' group and relay, then the Wiegand cards of the group (RalrefenType 1):
+-- a card's own groups, or those of its user's first card, which the forms keep for all the cards
 ('pVw_RalrefenUsers', 'SELECT 0 AS RalrefenType, t.TransmitterCode AS Code, t.TransmitterType, u.Status, u.TimeScheduleID,
   COALESCE((SELECT RalrefenGroup FROM TransmitterButtons b WHERE b.TransmitterCode = t.TransmitterCode AND b.ButtonProg = 1), 0) AS B1Group,
   COALESCE((SELECT Relay FROM TransmitterButtons b WHERE b.TransmitterCode = t.TransmitterCode AND b.ButtonProg = 1), 0) AS B1Relay,
@@ -204,4 +205,5 @@ UNION ALL
 SELECT 1, w.WiegandCode, 0, u.Status, u.TimeScheduleID, 0, 0, 0, 0, 0, 0, 0, 0
 FROM UserWiegands w INNER JOIN Users u ON u.ID = w.UserID
 WHERE w.WiegandCode IN (SELECT WiegandCode FROM WiegandGroups WHERE RalrefenGroup = @RalrefenGroup)
+  OR w.UserID IN (SELECT f.UserID FROM UserWiegands f INNER JOIN WiegandGroups g ON g.WiegandCode = f.WiegandCode WHERE f.Prog = 1 AND g.RalrefenGroup = @RalrefenGroup)
 ORDER BY RalrefenType, Code');
