@@ -84,7 +84,8 @@ namespace SiteManager.Tests
             return new TcpIpController { IpAddress = "127.0.0.1", TcpPort = device.Port };
         }
 
-        // Refused by the device: a wrong password, and a configuration never written to it.
+        // Refused by the device: a wrong password, a configuration never written to it, and a Logout
+        // after it dropped an idle login, which leaves the controller not connected all the same.
         [Fact]
         public void WrongPasswordAndAConfigurationNeverWrittenAreRefused()
         {
@@ -100,6 +101,14 @@ namespace SiteManager.Tests
                 Assert.False(controller.IsConnected);
 
                 Assert.Equal(DeviceCommandOutcome.Error, Run(LoggedIn(Tcp(device)), c => c.ReadConfiguration()).Outcome);
+            }
+            using (Device device = new Device("--idle", "1"))
+            {
+                Controller controller = LoggedIn(Tcp(device));
+                Thread.Sleep(1500);
+                Assert.Equal(DeviceCommandOutcome.Error, Run(controller, c => c.Logout()).Outcome);
+                Assert.False(controller.IsConnected);
+                Succeeds(controller, c => c.Login());
             }
         }
 

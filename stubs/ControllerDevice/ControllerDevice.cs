@@ -30,6 +30,7 @@ namespace ControllerDevice {
         public readonly byte Address;
         public Station Master;
         public bool Modem;
+        public TimeSpan Idle = TimeSpan.FromMinutes(5);
         public readonly Dictionary<byte, Station> Line;
         string password;
         readonly string version;
@@ -100,7 +101,7 @@ namespace ControllerDevice {
 
         /// <summary>
         /// Serves one connection: the modem dialog if any, then frames to the stations on the line.
-        /// A login lapses after five minutes without frames.
+        /// A login lapses after Idle (five minutes unless --idle gives seconds) without frames.
         /// </summary>
         public void Serve(TcpClient client) {
             using(client) {
@@ -122,7 +123,7 @@ namespace ControllerDevice {
                             if(!Line.TryGetValue(frame[1], out station)) {
                                 continue;
                             }
-                            if(DateTime.Now - last > TimeSpan.FromMinutes(5)) {
+                            if(DateTime.Now - last > Idle) {
                                 session.Clear();
                             }
                             last = DateTime.Now;
@@ -361,7 +362,7 @@ namespace ControllerDevice {
     }
 
     static class Program {
-        const string USAGE = "ControllerDevice --port N --password P --version V [--events FILE] [--address A] [--capacity N] [--modem] [--slave ADDRESS:PASSWORD]...";
+        const string USAGE = "ControllerDevice --port N --password P --version V [--events FILE] [--address A] [--capacity N] [--idle SECONDS] [--modem] [--slave ADDRESS:PASSWORD]...";
 
         static int Main(string[] args) {
             var options = new Dictionary<string, string>();
@@ -388,6 +389,9 @@ namespace ControllerDevice {
             var master = new Station(options.TryGetValue("--address", out value) ? byte.Parse(value) : (byte)1,
                 options["--password"], options["--version"], capacity, line);
             master.Modem = options.ContainsKey("--modem");
+            if(options.TryGetValue("--idle", out value)) {
+                master.Idle = TimeSpan.FromSeconds(int.Parse(value));
+            }
             if(options.TryGetValue("--events", out value)) {
                 master.LoadEvents(value);
             }

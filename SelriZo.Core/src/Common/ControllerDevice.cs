@@ -500,8 +500,15 @@ namespace SelriZo.Common
         {
             return Run(DeviceCommand.Logout, () =>
             {
-                Ask(EN_CommandCode.LOGOUT, null);
-                IsConnected = false;
+                // Not connected whatever the device answers: it may have dropped an idle login already.
+                try
+                {
+                    Ask(EN_CommandCode.LOGOUT, null);
+                }
+                finally
+                {
+                    IsConnected = false;
+                }
             });
         }
 
